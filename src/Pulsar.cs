@@ -1,0 +1,26 @@
+using UnityEngine;
+using System.Collections;
+
+public class Pulsar : MonoBehaviour {
+
+	public GameObject particleElectric;
+
+	// Use this for initialization
+	void Start () {
+
+		StartCoroutine (pulsarCoroutine());
+	}
+
+	IEnumerator pulsarCoroutine(){
+
+		if (particleElectric) {
+			int rand = (int)Random.Range (2f, 6f);
+			particleElectric.SetActive (false);
+			yield return new WaitForSeconds (rand);
+			particleElectric.SetActive (true);
+			yield return new WaitForSeconds (1f);
+			StartCoroutine (pulsarCoroutine());
+		}
+
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class StarSliderPickup : MonoBehaviour
+{
+    
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}

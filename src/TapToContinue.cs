@@ -1,0 +1,49 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using System;
+using UnityEngine.SceneManagement;
+
+public class TapToContinue : MonoBehaviour {
+
+	public Text textIntro;
+	[HideInInspector]public AsyncOperation operation;
+	[HideInInspector]public bool sceneReady;
+	DataBase db;
+
+	// Use this for initialization
+	void Start () {
+		db = GetComponent<DataBase>();
+		int rand = (int)UnityEngine.Random.Range(0f, (float)(db.options.Length-1));
+		textIntro.text = db.options[rand];
+
+		StartCoroutine(loadAsync("Map"));
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+	public void startGame(){
+
+	}
+
+
+	IEnumerator loadAsync(string levelName){
+		
+		yield return new WaitForSeconds(1f);
+			
+
+		operation=SceneManager.LoadSceneAsync(levelName);
+		
+		while(operation.isDone==false){
+			int rand = (int)UnityEngine.Random.Range(0f, (float)(db.options.Length-1));
+			textIntro.text = db.options[rand];
+			yield return new WaitForSeconds(1f);
+		}
+
+		sceneReady=true;
+	}
+}

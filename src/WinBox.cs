@@ -1,0 +1,94 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class WinBox : MonoBehaviour
+{
+
+    public Transform[] winSpawnPoints;
+    public Transform winFireWorkPrefab;
+    public AudioClip winFireworkSound;
+    public AudioClip winSound;
+    public AudioClip loseSound;
+
+    private bool executeOnce;
+
+    public void Awake()
+    {
+        gameObject.GetComponent<AudioSource>().Stop();
+    }
+
+    void Start()
+    {
+        if (Mathf.Floor(GameControll.instance.level / 5) % 2 == 1)
+        {
+            gameObject.GetComponent<AudioSource>().clip = GameControll.instance.soundControll.alternativeMusic;
+            if (PlayerPrefs.GetInt("MusicOff") == 0)
+            {
+                gameObject.GetComponent<AudioSource>().Play();
+            }
+        }
+        else
+        {
+            gameObject.GetComponent<AudioSource>().clip = GameControll.instance.soundControll.baseMusic;
+            if (PlayerPrefs.GetInt("MusicOff") == 0)
+            {
+                gameObject.GetComponent<AudioSource>().Play();
+            }
+        }
+    }
+
+    public void playMusic()
+    {
+        if (PlayerPrefs.GetInt("MusicOff") == 0)
+        {
+            gameObject.GetComponent<AudioSource>().Play();
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+
+    
+
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.tag == "NPC")
+        {
+            other.transform.parent.GetComponent<NPC>().reachTop();
+        }
+    }
+
+    public void winSecuence()
+    {
+        if (!executeOnce)
+        {
+            executeOnce = true;
+            AudioSource.PlayClipAtPoint(winSound, transform.position, 1f);
+            StartCoroutine(winSecuenceCorutine(0));
+        }
+    }
+    private IEnumerator winSecuenceCorutine(int spawnCounter)
+    {
+        yield return new WaitForSeconds(0.75f);
+        if (spawnCounter < winSpawnPoints.Length)
+        {
+            gameObject.GetComponent<AudioSource>().Stop();
+            AudioSource.PlayClipAtPoint(winFireworkSound, winSpawnPoints[spawnCounter].position, 1f);
+            Instantiate(winFireWorkPrefab, winSpawnPoints[spawnCounter].position, Quaternion.identity);
+            StartCoroutine(winSecuenceCorutine(spawnCounter + 1));
+        }
+    }
+
+    public void looseSecuence()
+    {
+        if (!executeOnce)
+        {
+            executeOnce = true;
+            gameObject.GetComponent<AudioSource>().Stop();
+            AudioSource.PlayClipAtPoint(loseSound, transform.position, 1f);
+        }
+    }
+}
