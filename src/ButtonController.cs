@@ -21,7 +21,9 @@ public class ButtonController : MonoBehaviour
     {
         Locked,
         Spin,
-        Video
+        Video,
+        active = Spin,
+        inactive = Locked
     }
 
     /// <summary>

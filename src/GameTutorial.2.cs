@@ -3,17 +3,6 @@ using UnityEngine;
 
 public partial class GameTutorial : MonoBehaviour
 {
-    Hashtable tutorialWoolyDialogESP;
-    Hashtable tutorialWoolyDialogENG;
-    Hashtable tutorialWoolyDialogFR;
-    Hashtable tutorialWoolyDialogDE;
-    Hashtable tutorialWoolyDialogIT;
-    Hashtable tutorialWoolyDialogPR;
-    Hashtable tutorialWoolyDialogZH;
-    Hashtable tutorialWoolyDialogHI;
-    Hashtable tutorialWoolyDialogJAP;
-    Hashtable tutorialWoolyDialogCOR;
-    Hashtable tutorialWoolyDialogRU;
 
     public GameTutorial()
 	{

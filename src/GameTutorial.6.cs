@@ -92,6 +92,10 @@ public partial class GameTutorial : MonoBehaviour
 		dialogText.text = textToShow;
 	}
 	
+	void chooseTigerDirection(string dir){
+		ShowButtonUI.chooseTigerDirection(dialogText, spineTigerDialog, dir);
+	}
+
 	public void hideDialogWindow(){
 		dialogWindow	.gameObject.SetActive(false);
 		dialogOkButton	.gameObject.SetActive(false);

@@ -2,4 +2,27 @@ using UnityEngine;
 
 class Program
 {
+	// The start: registers the scene builders, loads build index 0 (the splash), then runs the frame loop on the
+	// text touch device (standard input) until `quit` or the end of the input.
+	static void Main (string[] args)
+	{
+		RegisterScenes ();
+		EngineHost.LoadScene (0);
+		EngineHost.RunConsole (System.Console.In, System.Console.Out);
+	}
+
+	internal static void RegisterScenes ()
+	{
+		EngineHost.RegisterScene (0, "SplashScreen", BuildSplash);
+		EngineHost.RegisterScene (1, "IntroGame", BuildIntroGame);
+	}
+
+	static void BuildSplash ()
+	{
+		new GameObject ("SplashScreen").AddComponent<SplashScreen> ();
+	}
+
+	static void BuildIntroGame ()
+	{
+	}
 }

@@ -324,6 +324,12 @@ public class ShowButtonUI : MonoBehaviour
     }
 
     public void chooseTigerDirection(string PosRenCol)
+    {
+        chooseTigerDirection(dialogText, spineTigerDialog, PosRenCol);
+    }
+
+    // Turns the tiger and its dialog text toward a corner; GameTutorial's dialog window uses it too.
+    public static void chooseTigerDirection(Text dialogText, SkeletonGraphic spineTigerDialog, string PosRenCol)
     {    
         switch (PosRenCol)
         {

@@ -1,0 +1,44 @@
+// Stand-in for the Facebook SDK (Facebook.Unity, sign-in and requests): plain. Logged out by default (settable);
+// AppRequest records what it was asked to send and answers through the callback: sent when logged in, an error
+// saying it was not sent when logged out.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Facebook.Unity
+{
+    public enum OGActionType { ASKFOR }
+
+    public interface IResult
+    {
+        string Error { get; }
+        bool Cancelled { get; }
+    }
+
+    public class AccessToken
+    {
+        public string UserId { get; set; }
+    }
+
+    public static class FB
+    {
+        public static bool IsLoggedIn { get; set; }
+
+        public static readonly List<(string Message, OGActionType ActionType, string ObjectId, List<string> To, string Data, string Title)>
+            AppRequests = new List<(string, OGActionType, string, List<string>, string, string)>();
+
+        public static void AppRequest(string message, OGActionType actionType, string objectId, IEnumerable<string> to,
+            string data = "", string title = "", Action<IResult> callback = null)
+        {
+            AppRequests.Add((message, actionType, objectId, to == null ? new List<string>() : to.ToList(), data, title));
+            callback?.Invoke(new Result(IsLoggedIn ? null : "Not logged in: the request was not sent."));
+        }
+
+        class Result : IResult
+        {
+            public Result(string error) { Error = error; }
+            public string Error { get; }
+            public bool Cancelled { get { return false; } }
+        }
+    }
+}

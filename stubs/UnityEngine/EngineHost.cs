@@ -1,0 +1,317 @@
+// Stand-in for the Unity player loop (Unity engine): a stand-in-only API that registers the scene builders, loads
+// scenes, runs frames over the simulated time (Awake, OnEnable, Start, Update, coroutines, LateUpdate, end of
+// frame, destruction) and drives the text touch device and text screen (RunConsole). Tests drive the same host.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public static class EngineHost
+    {
+        public class SceneEntry { public int index; public string name; public Action build; }
+
+        static readonly List<SceneEntry> scenes = new List<SceneEntry>();
+        static readonly List<GameObject> objects = new List<GameObject>();
+        static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+        static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
+        static List<Component> built;
+        static SceneEntry pendingScene;
+        static AsyncOperation pendingOperation;
+        static TextWriter screen = Console.Out;
+
+        static EngineHost() { Application.ApplyNetworkSetting(); }
+
+        public static Scene ActiveScene { get; private set; }
+        public static readonly List<Exception> Exceptions = new List<Exception>();
+        public static bool QuitRequested { get; internal set; }
+        // Touch handlers (EasyTouch): called by `tap NAME` with the picked object; Unity's mouse messages otherwise.
+        public static event Action<GameObject> TouchDown, TouchUp;
+        internal static int SceneCount { get { return scenes.Count; } }
+
+        public static void RegisterScene(int index, string name, Action build)
+        {
+            scenes.RemoveAll(s => s.index == index || s.name == name);
+            scenes.Add(new SceneEntry { index = index, name = name, build = build });
+        }
+
+        // Destroys everything and starts the clock again (tests).
+        public static void Reset()
+        {
+            foreach (GameObject go in objects.ToList()) DestroyNow(go);
+            objects.Clear(); behaviours.Clear(); destroyQueue.Clear(); scenes.Clear(); Exceptions.Clear();
+            pendingScene = null; pendingOperation = null; QuitRequested = false; ActiveScene = new Scene();
+            TouchDown = null; TouchUp = null;
+            Time.Reset(); Input.Reset();
+            PlayerPrefs.Reload();
+        }
+
+        internal static SceneEntry SceneByIndex(int index) { return Known(scenes.FirstOrDefault(s => s.index == index), "" + index); }
+        internal static SceneEntry SceneByName(string name) { return Known(scenes.FirstOrDefault(s => s.name == name), name); }
+        static SceneEntry Known(SceneEntry e, string what)
+        {
+            if (e == null) Debug.LogError("Scene '" + what + "' couldn't be loaded because it has not been added to the build settings");
+            return e;
+        }
+
+        internal static void RequestLoad(SceneEntry scene, AsyncOperation op)
+        {
+            if (scene == null) return;
+            pendingScene = scene; pendingOperation = op;
+            if (op != null) op.progress = 0.9f;
+        }
+
+        // Loads a scene now: the objects not kept by DontDestroyOnLoad are destroyed, the builder runs, unset
+        // references get blank placeholders, then Awake and OnEnable run on the new objects.
+        public static void LoadScene(int index) { LoadNow(SceneByIndex(index)); }
+        public static void LoadScene(string name) { LoadNow(SceneByName(name)); }
+
+        static void LoadNow(SceneEntry scene)
+        {
+            foreach (GameObject go in objects.Where(g => !g.destroyed && g.transform.parent == null && !g.keepOnLoad).ToList()) DestroyNow(go);
+            ActiveScene = new Scene { name = scene.name, buildIndex = scene.index };
+            Time.levelLoadTime = Time.time;
+            built = new List<Component>();
+            try { scene.build(); }
+            finally
+            {
+                foreach (Component c in built.ToList()) Placeholders.Fill(c, 0);
+                List<Component> added = built;
+                built = null;
+                foreach (MonoBehaviour b in added.OfType<MonoBehaviour>())
+                    if (!b.destroyed && b.gameObject.activeInHierarchy) AwakeAndEnable(b);
+            }
+            screen.WriteLine("[scene " + scene.index + " " + scene.name + " loaded]");
+        }
+
+        internal static void Register(GameObject go) { objects.Add(go); }
+        internal static IEnumerable<GameObject> LiveObjects() { return objects.Where(g => !g.destroyed).ToList(); }
+
+        internal static void ComponentAdded(Component c)
+        {
+            if (built != null) built.Add(c);
+            if (!(c is MonoBehaviour b)) return;
+            behaviours.Add(b);
+            if (built == null && !Cloner.Cloning && b.gameObject.activeInHierarchy) AwakeAndEnable(b);
+        }
+
+        internal static void AwakeAndEnable(MonoBehaviour b)
+        {
+            if (!b.awoken) { b.awoken = true; b.CallMethod("Awake"); }
+            if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) b.CallMethod("OnEnable");
+        }
+
+        internal static void Activate(GameObject go)
+        {
+            if (built != null || !go.activeInHierarchy) return;
+            foreach (MonoBehaviour b in go.GetComponentsInChildren<MonoBehaviour>(false)) AwakeAndEnable(b);
+        }
+
+        internal static void Deactivate(Behaviour b)
+        {
+            if (!(b is MonoBehaviour mb) || !mb.awoken) return;
+            if (mb.enabled) mb.CallMethod("OnDisable");
+            mb.StopAllCoroutines();
+        }
+        internal static void Enable(Behaviour b)
+        {
+            if (b is MonoBehaviour mb && built == null) AwakeAndEnable(mb);
+        }
+        internal static void Disable(Behaviour b)
+        {
+            if (b is MonoBehaviour mb && mb.awoken) mb.CallMethod("OnDisable");
+        }
+
+        internal static void ParentChanged(GameObject go, bool wasActive)
+        {
+            if (!wasActive && go.activeInHierarchy) Activate(go);
+            else if (wasActive && !go.activeInHierarchy)
+                foreach (MonoBehaviour b in go.GetComponentsInChildren<MonoBehaviour>(true)) Deactivate(b);
+        }
+
+        internal static void ScheduleDestroy(Object obj, float at) { destroyQueue.Add(new KeyValuePair<Object, float>(obj, at)); }
+
+        internal static void DestroyNow(Object obj)
+        {
+            if (ReferenceEquals(obj, null) || obj.destroyed) return;
+            if (obj is GameObject go)
+            {
+                foreach (Transform child in go.transform.children.ToList()) DestroyNow(child.gameObject);
+                bool active = go.activeInHierarchy;
+                foreach (Component c in go.components.ToList()) Retire(c, active);
+                go.transform.SetParentSilently(null);
+                go.OnDestroyedByEngine();
+                objects.Remove(go);
+            }
+            else if (obj is Transform t) DestroyNow(t.gameObject);
+            else if (obj is Component c)
+            {
+                Retire(c, c.gameObject.activeInHierarchy);
+                c.gameObject.components.Remove(c);
+            }
+            else obj.OnDestroyedByEngine();
+        }
+
+        static void Retire(Component c, bool active)
+        {
+            if (c is MonoBehaviour b)
+            {
+                if (b.awoken)
+                {
+                    if (active && b.enabled) b.CallMethod("OnDisable");
+                    b.CallMethod("OnDestroy");
+                }
+                b.StopAllCoroutines();
+                b.CancelInvoke();
+                behaviours.Remove(b);
+            }
+            c.OnDestroyedByEngine();
+        }
+
+        public static void ReportException(Exception e, Object context)
+        {
+            Exceptions.Add(e);
+            Console.Error.WriteLine("Exception in " + (ReferenceEquals(context, null) ? "?" : context.GetType().Name) + ": " + e);
+        }
+
+        static bool Running(MonoBehaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy; }
+
+        // One frame of the player loop.
+        public static void Frame()
+        {
+            List<MonoBehaviour> all = behaviours.ToList();
+            foreach (MonoBehaviour b in all)
+                if (Running(b) && b.awoken && !b.started) { b.started = true; b.CallMethod("Start"); }
+            foreach (MonoBehaviour b in all) if (Running(b) && b.started) b.CallMethod("Update");
+            foreach (MonoBehaviour b in all) if (!b.destroyed && b.gameObject.activeInHierarchy) b.RunInvocations();
+            foreach (MonoBehaviour b in all)
+                if (!b.destroyed && b.gameObject.activeInHierarchy)
+                    foreach (Coroutine c in b.coroutines.ToList()) if (!c.WaitsForEndOfFrame) c.Step();
+            foreach (MonoBehaviour b in all) if (Running(b) && b.started) b.CallMethod("LateUpdate");
+            foreach (MonoBehaviour b in all)
+                if (!b.destroyed && b.gameObject.activeInHierarchy)
+                    foreach (Coroutine c in b.coroutines.ToList()) if (c.WaitsForEndOfFrame) c.Step();
+            foreach (var d in destroyQueue.Where(d => d.Value <= Time.time).ToList()) { destroyQueue.Remove(d); DestroyNow(d.Key); }
+            if (pendingScene != null && (pendingOperation == null || pendingOperation.allowSceneActivation))
+            {
+                SceneEntry scene = pendingScene; AsyncOperation op = pendingOperation;
+                pendingScene = null; pendingOperation = null;
+                LoadNow(scene);
+                if (op != null) { op.progress = 1f; op.isDone = true; }
+            }
+            PlayerPrefs.Flush();
+            Input.EndFrame();
+            Time.Advance();
+        }
+
+        public static void RunFrames(int count) { for (int i = 0; i < count && !QuitRequested; i++) Frame(); }
+        public static void RunSeconds(float seconds) { RunFrames(Mathf.CeilToInt(seconds / Time.Step)); }
+
+        public static void Quit()
+        {
+            foreach (MonoBehaviour b in behaviours.ToList()) if (b.awoken && !b.destroyed) b.CallMethod("OnApplicationQuit");
+            PlayerPrefs.Save();
+            QuitRequested = true;
+        }
+
+        // The text touch device and screen: one command a line until `quit` or the end of the input.
+        public static void RunConsole(TextReader input, TextWriter output)
+        {
+            screen = output;
+            string line;
+            while (!QuitRequested && (line = input.ReadLine()) != null)
+            {
+                string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length == 0) continue;
+                string arg = words.Length > 1 ? words[1].Trim() : "";
+                if (!Command(words[0], arg, output)) output.WriteLine("commands: click NAME, tap NAME, key KEYCODE, wait SECONDS, show, quit");
+            }
+            if (!QuitRequested) Quit();
+        }
+
+        public static bool Command(string verb, string arg, TextWriter output)
+        {
+            switch (verb)
+            {
+                case "quit": Quit(); return true;
+                case "show": Show(output); return true;
+                case "wait":
+                    float seconds;
+                    RunSeconds(float.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds) ? seconds : 1f);
+                    return true;
+                case "key":
+                    KeyCode key;
+                    if (!Enum.TryParse(arg, true, out key)) { output.WriteLine("no key " + arg); return true; }
+                    Input.Press(key);
+                    Frame();
+                    return true;
+                case "click":
+                case "tap":
+                    GameObject target = FindTarget(arg);
+                    if (target == null) { output.WriteLine("no active object " + arg); return true; }
+                    if (verb == "click") Click(target); else Tap(target);
+                    Frame();
+                    return true;
+            }
+            return false;
+        }
+
+        // NAME, a path A/B/C, or NAME#N for the N-th active object of that name.
+        static GameObject FindTarget(string arg)
+        {
+            int n = 0;
+            int hash = arg.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(arg.Substring(hash + 1), out n)) arg = arg.Substring(0, hash);
+            if (arg.Contains("/")) return GameObject.Find(arg);
+            return LiveObjects().Where(g => g.name == arg && g.activeInHierarchy).Skip(n).FirstOrDefault();
+        }
+
+        public static void Click(GameObject target)
+        {
+            var button = target.GetComponent<UI.Button>();
+            if (button != null) { if (button.interactable && button.enabled) button.onClick.Invoke(); return; }
+            var toggle = target.GetComponent<UI.Toggle>();
+            if (toggle != null) { if (toggle.interactable) toggle.isOn = !toggle.isOn; return; }
+            var data = new EventSystems.PointerEventData();
+            bool handled = false;
+            foreach (var h in target.GetComponents<EventSystems.IPointerDownHandler>()) { h.OnPointerDown(data); handled = true; }
+            foreach (var h in target.GetComponents<EventSystems.IPointerUpHandler>()) { h.OnPointerUp(data); handled = true; }
+            if (!handled) MouseMessages(target);
+        }
+
+        public static void Tap(GameObject target)
+        {
+            if (TouchDown == null && TouchUp == null) { MouseMessages(target); return; }
+            TouchDown?.Invoke(target);
+            TouchUp?.Invoke(target);
+        }
+
+        static void MouseMessages(GameObject target)
+        {
+            target.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
+            target.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
+            target.SendMessage("OnMouseUpAsButton", null, SendMessageOptions.DontRequireReceiver);
+        }
+
+        // The text screen: the active scene and its active objects, with their texts.
+        public static void Show(TextWriter output)
+        {
+            output.WriteLine("scene " + ActiveScene.buildIndex + " " + ActiveScene.name + ", time " + Time.time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
+            foreach (GameObject root in LiveObjects().Where(g => g.transform.parent == null && g.activeInHierarchy)) Show(root.transform, 1, output);
+        }
+
+        static void Show(Transform t, int depth, TextWriter output)
+        {
+            string text = string.Join(" ", t.gameObject.components.OfType<IShownText>().Select(s => s.ShownText).Where(s => !string.IsNullOrEmpty(s)).Select(s => "\"" + s.Replace("\n", " ") + "\""));
+            output.WriteLine(new string(' ', depth * 2) + t.name + (text.Length > 0 ? ": " + text : ""));
+            foreach (Transform c in t.children.ToList()) if (c.gameObject.activeSelf) Show(c, depth + 1, output);
+        }
+    }
+
+    // A component whose text the text screen shows (UI Text, TextMesh).
+    public interface IShownText { string ShownText { get; } }
+}
