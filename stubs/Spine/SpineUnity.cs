@@ -26,16 +26,21 @@ namespace Spine.Unity
         public AnimationState AnimationState { get { return state; } }
         public Skeleton skeleton { get { return skel; } }
 
-        // Setting it plays that animation on track 0, not looped.
+        // Setting it plays that animation on track 0, not looped; a copy (Instantiate) starts with it again.
+        string animationName;
         public string AnimationName
         {
             get { return state.Current(0); }
             set
             {
+                if (value == animationName) return;
+                animationName = value;
                 if (string.IsNullOrEmpty(value)) state.ClearTracks();
-                else if (value != state.Current(0)) state.SetAnimation(0, value, false);
+                else state.SetAnimation(0, value, false);
             }
         }
+
+        void Awake() { if (!string.IsNullOrEmpty(animationName)) state.SetAnimation(0, animationName, false); }
 
         void Update() { state.Update(Time.deltaTime); }
     }

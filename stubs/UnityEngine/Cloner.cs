@@ -87,7 +87,7 @@ namespace UnityEngine
         // The stand-in's own components (UI, renderers ...) copy all their fields.
         static IEnumerable<FieldInfo> StubFields(Type type)
         {
-            for (Type t = type; t != null && t.Assembly == typeof(Object).Assembly && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+            for (Type t = type; t != null && t.Assembly == typeof(Object).Assembly && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!f.IsInitOnly) yield return f;
         }

@@ -11,12 +11,10 @@ namespace UnityEngine.UI
 
     public class Selectable : MonoBehaviour
     {
-        Graphic targetGraphicValue;
-
         public bool interactable { get; set; } = true;
         public ColorBlock colors { get; set; } = new ColorBlock { normalColor = Color.white };
         // The target graphic, as the Editor sets it when the control is made: the Image on the same object.
-        public Image image { get { return targetGraphicValue != null ? targetGraphicValue as Image : GetComponent<Image>(); } }
+        public Image image { get { return GetComponent<Image>(); } }
     }
 
     public class Button : Selectable

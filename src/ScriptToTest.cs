@@ -1,0 +1,5 @@
+public enum ScriptToTest
+{
+    NPC,
+    VFX_CONTROLLER
+}

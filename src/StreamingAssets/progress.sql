@@ -1,0 +1,5 @@
+-- The progress database that SqlQuery reads and writes: one table a map (main, special event, special levels).
+-- sqlite3 progress.sqlite < progress.sql
+CREATE TABLE levels (level INTEGER PRIMARY KEY, stars INTEGER NOT NULL DEFAULT 0, end INTEGER NOT NULL DEFAULT 0, estado INTEGER NOT NULL DEFAULT 0, score INTEGER NOT NULL DEFAULT 0);
+CREATE TABLE levelsSE (level INTEGER PRIMARY KEY, stars INTEGER NOT NULL DEFAULT 0, end INTEGER NOT NULL DEFAULT 0, estado INTEGER NOT NULL DEFAULT 0, score INTEGER NOT NULL DEFAULT 0);
+CREATE TABLE levelsDLC (level INTEGER PRIMARY KEY, stars INTEGER NOT NULL DEFAULT 0, end INTEGER NOT NULL DEFAULT 0, estado INTEGER NOT NULL DEFAULT 0, score INTEGER NOT NULL DEFAULT 0);

@@ -1,0 +1,6 @@
+public enum UpAxisType
+{
+    XAXIS,
+    YAXIS,
+    ZAXIS
+}
