@@ -1,6 +1,8 @@
 using System.Collections;
 using UnityEngine;
 
+using Facebook.Unity;
+
 using PlayFab;
 
 /// <summary>
@@ -61,12 +63,13 @@ public class PlayFabLeaderboards : LevelLeaderboards
     }
 
     /// <summary>
-    /// Fetches the board when there is a session and a friends list; without them the list keeps
-    /// only the invite entry
+    /// Fetches the board when there is a Facebook and PlayFab session and a friends list; without
+    /// them the list keeps only the invite entry
     /// </summary>
     void RefreshLeaderboards()
     {
-        if (PlayFabClientAPI.IsClientLoggedIn() && FriendsManager._instance != null)
+        if (FB.IsLoggedIn && PlayFabClientAPI.IsClientLoggedIn()
+            && FriendsManager._instance != null && PlayFabManager._instance != null)
         {
             GetLevelLeaderboards();
         }
