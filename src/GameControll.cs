@@ -18,7 +18,12 @@ using DeltaDNA;
 
 public class GameControll : MonoBehaviour {
     public enum gamplayType {Conquer
-    , Defend, Match};
+    , Defend, Match, Classic, Game, Tower};
+
+    // Other names the code compares typeGameplay with: the conquer (wall, uberdraft) and the normal (defend) modes.
+    public static class GameplayType { public const gamplayType CLASSIC = gamplayType.Classic, WALL = gamplayType.Conquer; }
+    public static class gameType { public const gamplayType uberdraft = gamplayType.Conquer; }
+    public static class TypeGameplay { public const gamplayType NormalV = gamplayType.Defend; }
 
     //singleton for this class
     public static GameControll instance = null;
