@@ -61,7 +61,6 @@ public class NPC : MonoBehaviour
     public bool reachTopFlag;
 
     private Transform[] walkPath;
-    private int walkPathIndex;
     private bool dead;
 
     //seconds between the characters that celebrate one after the other
@@ -166,6 +165,8 @@ public class NPC : MonoBehaviour
             return;
         }
         reachTopFlag = true;
+        //on the crown, off the blocks: the marker at the border of the screen stays off
+        actualBlock = null;
 
         GameControll.instance.winChars++;
         if (GameControll.instance.leftChars > 0)
@@ -231,7 +232,6 @@ public class NPC : MonoBehaviour
     public void newWalkPath(Transform[] path)
     {
         walkPath = path;
-        walkPathIndex = 0;
     }
 
     /// <summary>
@@ -310,10 +310,9 @@ public class NPC : MonoBehaviour
         {
             return;
         }
-        walkPathIndex = pathPosition;
 
         Transform point = walkPath[pathPosition];
-        if (point != actualPosition)
+        if (point != actualPosition && !reachTopFlag)
         {
             Block b = point.GetComponentInParent<Block>();
             if (b != null && b.validPosition())
@@ -327,7 +326,7 @@ public class NPC : MonoBehaviour
         if (pathPosition == walkPath.Length - 1)
         {
             playAnimation("Stand");
-            if (ren >= GameControll.instance.towerControll.getRen() - 1)
+            if (!reachTopFlag && ren >= GameControll.instance.towerControll.getRen() - 1)
             {
                 reachTop();
             }
@@ -355,7 +354,6 @@ public class NPC : MonoBehaviour
         npcModel.position = b.walkPoint.position;
         actualPosition.position = npcModel.position;
         walkPath = null;
-        walkPathIndex = 0;
         playAnimation("Stand");
     }
 

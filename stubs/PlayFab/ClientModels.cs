@@ -51,6 +51,7 @@ namespace PlayFab.ClientModels
 
     public class UserAccountInfo
     {
+        public string PlayFabId;
         public UserFacebookInfo FacebookInfo;
     }
 
@@ -109,5 +110,23 @@ namespace PlayFab.ClientModels
         public string ItemInstanceId;
         public string Annotation;
         public int? RemainingUses;
+    }
+
+    public class GetFriendsListRequest
+    {
+        public bool? IncludeFacebookFriends;
+        public bool? IncludeSteamFriends;
+    }
+
+    public class GetFriendsListResult
+    {
+        public List<FriendInfo> Friends;
+    }
+
+    public class GetUserInventoryRequest { }
+
+    public class GetUserInventoryResult
+    {
+        public List<ItemInstance> Inventory;
     }
 }

@@ -14,6 +14,7 @@ namespace PlayFab
         public static bool LoggedIn;
         public static string PlayFabId = "";
         public static string FacebookFullName;
+        public static string FacebookId;
         public static Dictionary<string, string> DisplayNames = new Dictionary<string, string>();
         public static List<FriendInfo> Friends = new List<FriendInfo>();
         public static List<ItemInstance> Inventory = new List<ItemInstance>();
@@ -63,8 +64,23 @@ namespace PlayFab
             Action<PlayFabError> errorCallback, object customData = null)
         {
             if (!Begin(request, errorCallback)) return;
-            var info = new UserAccountInfo { FacebookInfo = new UserFacebookInfo { FullName = FacebookFullName } };
+            var info = new UserAccountInfo { PlayFabId = request.PlayFabId ?? PlayFabId,
+                FacebookInfo = new UserFacebookInfo { FullName = FacebookFullName, FacebookId = FacebookId } };
             resultCallback?.Invoke(new GetAccountInfoResult { AccountInfo = info });
+        }
+
+        public static void GetFriendsList(GetFriendsListRequest request, Action<GetFriendsListResult> resultCallback,
+            Action<PlayFabError> errorCallback, object customData = null)
+        {
+            if (!Begin(request, errorCallback)) return;
+            resultCallback?.Invoke(new GetFriendsListResult { Friends = Friends.ToList() });
+        }
+
+        public static void GetUserInventory(GetUserInventoryRequest request, Action<GetUserInventoryResult> resultCallback,
+            Action<PlayFabError> errorCallback, object customData = null)
+        {
+            if (!Begin(request, errorCallback)) return;
+            resultCallback?.Invoke(new GetUserInventoryResult { Inventory = Inventory.ToList() });
         }
 
         public static void UpdatePlayerStatistics(UpdatePlayerStatisticsRequest request,

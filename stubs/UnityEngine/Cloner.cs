@@ -121,33 +121,31 @@ namespace UnityEngine
         }
     }
 
-    // Blank placeholders for the serialized references that a scene builder left unset, as a scene file would fill them.
+    // Blank placeholders for the serialized references that a scene builder left unset, as a scene file would fill them:
+    // GameObjects, transforms, the engine's and libraries' components, and assets.
     internal static class Placeholders
     {
-        const int MaxDepth = 2;
-
-        internal static void Fill(Component c, int depth)
+        internal static void Fill(Component c)
         {
             if (c.destroyed || c.GetType().Assembly == typeof(Object).Assembly) return;
             foreach (FieldInfo f in Cloner.SerializedFields(c.GetType()))
             {
                 if (!typeof(Object).IsAssignableFrom(f.FieldType) || (Object)f.GetValue(c) != null) continue;
-                Object blank = Make(f.FieldType, f.Name, c.transform, depth);
+                Object blank = Make(f.FieldType, f.Name, c.transform);
                 if (blank != null) f.SetValue(c, blank);
             }
         }
 
-        static Object Make(Type type, string name, Transform owner, int depth)
+        static Object Make(Type type, string name, Transform owner)
         {
             if (type == typeof(GameObject)) return Child(name, owner, null);
             if (typeof(Component).IsAssignableFrom(type))
             {
-                if (type.IsAbstract || depth >= MaxDepth || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour)) return null;
+                // The game's own scripts are wired by the scene builder: a scene leaves the references that the code
+                // finds at run time unset, and a blank copy of a manager would run its logic.
+                if (type.IsAbstract || type.Assembly != typeof(Object).Assembly || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour)) return null;
                 if (typeof(Transform).IsAssignableFrom(type)) return Child(name, owner, type).transform;
-                GameObject go = Child(name, owner, null);
-                Component added = go.AddComponent(type);
-                Fill(added, depth + 1);
-                return added;
+                return Child(name, owner, null).AddComponent(type);
             }
             if (type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
             var asset = (Object)Activator.CreateInstance(type);

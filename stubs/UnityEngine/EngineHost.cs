@@ -79,7 +79,7 @@ namespace UnityEngine
             try { scene.build(); }
             finally
             {
-                foreach (Component c in built.ToList()) Placeholders.Fill(c, 0);
+                foreach (Component c in built.ToList()) Placeholders.Fill(c);
                 List<Component> added = built;
                 built = null;
                 foreach (MonoBehaviour b in added.OfType<MonoBehaviour>())
