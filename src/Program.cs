@@ -13,16 +13,8 @@ class Program
 
 	internal static void RegisterScenes ()
 	{
-		EngineHost.RegisterScene (0, "SplashScreen", BuildSplash);
-		EngineHost.RegisterScene (1, "IntroGame", BuildIntroGame);
-	}
-
-	static void BuildSplash ()
-	{
-		new GameObject ("SplashScreen").AddComponent<SplashScreen> ();
-	}
-
-	static void BuildIntroGame ()
-	{
+		EngineHost.RegisterScene (0, "SplashScreen", IntroScenes.Splash);
+		EngineHost.RegisterScene (1, "IntroGame", IntroScenes.IntroGame);
+		EngineHost.RegisterScene (2, "LoadingGame", IntroScenes.LoadingGame);
 	}
 }

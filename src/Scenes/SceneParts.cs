@@ -1,0 +1,57 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+// What the scene builders share: GameObjects with the components, names and tags that the code finds, the prefabs
+// that it instantiates, and the GameControll object that every scene holds.
+static class SceneParts {
+
+	static Transform prefabs;
+
+	internal static GameObject Obj (string name, Transform parent = null, string tag = null) {
+		GameObject go = new GameObject (name);
+		if (parent != null) go.transform.SetParent (parent, false);
+		if (tag != null) go.tag = tag;
+		return go;
+	}
+
+	internal static T Add<T> (string name, Transform parent = null, string tag = null) where T : Component {
+		return Obj (name, parent, tag).AddComponent<T> ();
+	}
+
+	internal static Text Label (string name, Transform parent, string text = "") {
+		Text label = Add<Text> (name, parent);
+		label.text = text;
+		return label;
+	}
+
+	internal static Button Button (string name, Transform parent, UnityEngine.Events.UnityAction onClick) {
+		Button button = Add<Button> (name, parent);
+		button.gameObject.AddComponent<Image> ();
+		button.onClick.AddListener (onClick);
+		return button;
+	}
+
+	// A prefab: kept under an inactive root that outlives the scenes, as assets do; Instantiate makes live copies.
+	internal static GameObject Prefab (string name) {
+		if (prefabs == null) {
+			GameObject root = new GameObject ("[Prefabs]");
+			root.SetActive (false);
+			Object.DontDestroyOnLoad (root);
+			prefabs = root.transform;
+		}
+		return Obj (name, prefabs);
+	}
+
+	// The GameControll object of each scene, with its DataBase and music source. The first one stays for the whole
+	// run; the copy in each later scene hands the scene's references to it and destroys itself.
+	internal static GameControll Controller () {
+		GameObject go = Obj ("GameControll");
+		go.AddComponent<DataBase> ();
+		GameControll controller = go.AddComponent<GameControll> ();
+		controller.typeGameplay = GameControll.gamplayType.Defend;
+		controller.musicAudioSource = go.AddComponent<AudioSource> ();
+		controller.AFprefab = Prefab ("AppsFlyerTrackerCallbacks").AddComponent<AppsFlyerTrackerCallbacks> ().transform;
+		controller.ironSourceEventsPrefab = Prefab ("IronSourceEvents").AddComponent<IronSourceEvents> ().transform;
+		return controller;
+	}
+}
