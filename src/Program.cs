@@ -16,5 +16,8 @@ class Program
 		EngineHost.RegisterScene (0, "SplashScreen", IntroScenes.Splash);
 		EngineHost.RegisterScene (1, "IntroGame", IntroScenes.IntroGame);
 		EngineHost.RegisterScene (2, "LoadingGame", IntroScenes.LoadingGame);
+		EngineHost.RegisterScene (3, "Map", MapScenes.Map);
+		EngineHost.RegisterScene (10, "Conquer1", LevelScenes.Level);
+		EngineHost.RegisterScene (11, "ConquerSpecialEvent", LevelScenes.Level);
 	}
 }

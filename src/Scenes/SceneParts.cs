@@ -31,6 +31,11 @@ static class SceneParts {
 		return button;
 	}
 
+	// Sets a private serialized field, as the scene file does.
+	internal static void Set (Component component, string field, object value) {
+		component.GetType ().GetField (field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue (component, value);
+	}
+
 	// A prefab: kept under an inactive root that outlives the scenes, as assets do; Instantiate makes live copies.
 	internal static GameObject Prefab (string name) {
 		if (prefabs == null) {

@@ -29,6 +29,7 @@ namespace UnityEngine
             foreach (var p in source.properties) properties[p.Key] = p.Value;
             shader = source.shader;
             name = source.name + " (Instance)";
+            placeholder = source.placeholder;
         }
 
         public Shader shader { get; set; }

@@ -122,7 +122,7 @@ namespace UnityEngine
     }
 
     // Blank placeholders for the serialized references that a scene builder left unset, as a scene file would fill them:
-    // GameObjects, transforms, the engine's and libraries' components, and assets.
+    // GameObjects, transforms, the engine's and libraries' components, and assets; empty strings, arrays and lists.
     internal static class Placeholders
     {
         internal static void Fill(Component c)
@@ -130,10 +130,23 @@ namespace UnityEngine
             if (c.destroyed || c.GetType().Assembly == typeof(Object).Assembly) return;
             foreach (FieldInfo f in Cloner.SerializedFields(c.GetType()))
             {
-                if (!typeof(Object).IsAssignableFrom(f.FieldType) || (Object)f.GetValue(c) != null) continue;
+                if (f.GetValue(c) == null && Empty(f.FieldType) is object empty) { f.SetValue(c, empty); continue; }
+                // a field hidden from the Inspector holds what the code sets at run time
+                if (!typeof(Object).IsAssignableFrom(f.FieldType) || (Object)f.GetValue(c) != null || f.IsDefined(typeof(HideInInspector))) continue;
                 Object blank = Make(f.FieldType, f.Name, c.transform);
                 if (blank != null) f.SetValue(c, blank);
             }
+        }
+
+        // A serialized string, array or list that the builder left unset is empty, as in a scene; so is a serializable class.
+        static object Empty(Type type)
+        {
+            if (type == typeof(string)) return "";
+            if (type.IsArray && type.GetArrayRank() == 1) return Array.CreateInstance(type.GetElementType(), 0);
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
+            if (type.IsClass && type.IsSerializable && !typeof(Object).IsAssignableFrom(type) && !typeof(Delegate).IsAssignableFrom(type)
+                && !(type.Namespace ?? "").StartsWith("System") && type.GetConstructor(Type.EmptyTypes) != null) return Activator.CreateInstance(type);
+            return null;
         }
 
         static Object Make(Type type, string name, Transform owner)
@@ -150,6 +163,7 @@ namespace UnityEngine
             if (type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
             var asset = (Object)Activator.CreateInstance(type);
             asset.name = name;
+            asset.placeholder = true;
             return asset;
         }
 

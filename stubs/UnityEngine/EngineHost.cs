@@ -31,7 +31,12 @@ namespace UnityEngine
         public static bool QuitRequested { get; internal set; }
         // Touch handlers (EasyTouch): called by `tap NAME` with the picked object; Unity's mouse messages otherwise.
         public static event Action<GameObject> TouchDown, TouchUp;
+        // The object under the text device's pointer while a `tap` lasts (what Physics.Raycast hits).
+        internal static GameObject Pointed { get; private set; }
         internal static int SceneCount { get { return scenes.Count; } }
+
+        // A prefab or other asset that Resources.Load(path) gives, made by the program's start or a scene builder.
+        public static void RegisterResource(string path, Func<Object> make) { Resources.Register(path, make); }
 
         public static void RegisterScene(int index, string name, Action build)
         {
@@ -238,7 +243,7 @@ namespace UnityEngine
             switch (verb)
             {
                 case "quit": Quit(); return true;
-                case "show": Show(output); return true;
+                case "show": Show(output, arg); return true;
                 case "wait":
                     float seconds;
                     RunSeconds(float.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds) ? seconds : 1f);
@@ -260,14 +265,23 @@ namespace UnityEngine
             return false;
         }
 
-        // NAME, a path A/B/C, or NAME#N for the N-th active object of that name.
+        // NAME, a path A/B/C, or NAME#N for the N-th active object of that name, in the text screen's order.
         static GameObject FindTarget(string arg)
         {
             int n = 0;
             int hash = arg.LastIndexOf('#');
             if (hash > 0 && int.TryParse(arg.Substring(hash + 1), out n)) arg = arg.Substring(0, hash);
             if (arg.Contains("/")) return GameObject.Find(arg);
-            return LiveObjects().Where(g => g.name == arg && g.activeInHierarchy).Skip(n).FirstOrDefault();
+            return LiveObjects().Where(g => g.transform.parent == null && g.activeInHierarchy).SelectMany(g => Active(g.transform))
+                .Where(t => t.name == arg).Select(t => t.gameObject).Skip(n).FirstOrDefault();
+        }
+
+        // active objects in the order the text screen shows them
+        static IEnumerable<Transform> Active(Transform t)
+        {
+            yield return t;
+            foreach (Transform c in t.children.ToList())
+                if (c.gameObject.activeSelf) foreach (Transform d in Active(c)) yield return d;
         }
 
         public static void Click(GameObject target)
@@ -283,11 +297,36 @@ namespace UnityEngine
             if (!handled) MouseMessages(target);
         }
 
+        // The finger lands on the object: EasyTouch's touch events, or else Unity's mouse messages; then the event
+        // system's pointer down, up and click, each to the object or the first of its parents that handles it.
         public static void Tap(GameObject target)
         {
-            if (TouchDown == null && TouchUp == null) { MouseMessages(target); return; }
-            TouchDown?.Invoke(target);
-            TouchUp?.Invoke(target);
+            Pointed = target;
+            try
+            {
+                if (TouchDown == null && TouchUp == null) MouseMessages(target);
+                else { TouchDown?.Invoke(target); TouchUp?.Invoke(target); }
+                var data = new EventSystems.PointerEventData();
+                Bubble<EventSystems.IPointerDownHandler>(target, h => h.OnPointerDown(data));
+                Bubble<EventSystems.IPointerUpHandler>(target, h => h.OnPointerUp(data));
+                Bubble<EventSystems.IPointerClickHandler>(target, h => h.OnPointerClick(data));
+            }
+            finally { Pointed = null; }
+        }
+
+        static void Bubble<T>(GameObject target, Action<T> send)
+        {
+            for (Transform t = target.transform; t != null; t = t.parent)
+            {
+                T[] handlers = t.gameObject.GetComponents<T>();
+                if (handlers.Length == 0) continue;
+                foreach (T h in handlers)
+                {
+                    try { send(h); }
+                    catch (Exception e) { ReportException(e, h as Object); }
+                }
+                return;
+            }
         }
 
         static void MouseMessages(GameObject target)
@@ -297,18 +336,52 @@ namespace UnityEngine
             target.SendMessage("OnMouseUpAsButton", null, SendMessageOptions.DontRequireReceiver);
         }
 
-        // The text screen: the active scene and its active objects, with their texts.
-        public static void Show(TextWriter output)
+        // The text screen: the active scene and its active objects with their texts, or one object's subtree. A
+        // childless object with a text is shown in its parent's line; childless objects with no text are left out
+        // unless they can be clicked; repeated identical lines are counted.
+        public static void Show(TextWriter output, string name = "")
         {
             output.WriteLine("scene " + ActiveScene.buildIndex + " " + ActiveScene.name + ", time " + Time.time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
-            foreach (GameObject root in LiveObjects().Where(g => g.transform.parent == null && g.activeInHierarchy)) Show(root.transform, 1, output);
+            IEnumerable<Transform> roots = name.Length > 0
+                ? new[] { FindTarget(name) }.Where(g => g != null).Select(g => g.transform)
+                : LiveObjects().Where(g => g.transform.parent == null && g.activeInHierarchy).Select(g => g.transform);
+            Write(Lines(roots, 1), output);
         }
 
-        static void Show(Transform t, int depth, TextWriter output)
+        static string Texts(Transform t)
         {
-            string text = string.Join(" ", t.gameObject.components.OfType<IShownText>().Select(s => s.ShownText).Where(s => !string.IsNullOrEmpty(s)).Select(s => "\"" + s.Replace("\n", " ") + "\""));
-            output.WriteLine(new string(' ', depth * 2) + t.name + (text.Length > 0 ? ": " + text : ""));
-            foreach (Transform c in t.children.ToList()) if (c.gameObject.activeSelf) Show(c, depth + 1, output);
+            return string.Join(" ", t.gameObject.components.OfType<IShownText>().Select(s => s.ShownText)
+                .Where(s => !string.IsNullOrEmpty(s)).Select(s => "\"" + s.Replace("\n", " ") + "\""));
+        }
+
+        static bool Leaf(Transform t) { return !t.children.Any(c => c.gameObject.activeSelf); }
+
+        static List<string> Lines(IEnumerable<Transform> items, int depth)
+        {
+            var lines = new List<string>();
+            foreach (Transform t in items)
+            {
+                var shown = t.children.Where(c => c.gameObject.activeSelf).ToList();
+                string text = Texts(t);
+                foreach (Transform c in shown.Where(c => Leaf(c) && Texts(c).Length > 0))
+                    text += (text.Length > 0 ? " " : "") + "[" + c.name + ": " + Texts(c) + "]";
+                List<string> below = Lines(shown.Where(c => !(Leaf(c) && Texts(c).Length > 0)), depth + 1);
+                if (text.Length == 0 && below.Count == 0 && depth > 1 && t.GetComponent<UI.Selectable>() == null) continue;
+                lines.Add(new string(' ', depth * 2) + t.name + (text.Length > 0 ? ": " + text : ""));
+                lines.AddRange(below);
+            }
+            return lines;
+        }
+
+        static void Write(List<string> lines, TextWriter output)
+        {
+            for (int i = 0; i < lines.Count; )
+            {
+                int n = 1;
+                while (i + n < lines.Count && lines[i + n] == lines[i]) n++;
+                output.WriteLine(lines[i] + (n > 1 ? "  (x" + n + ")" : ""));
+                i += n;
+            }
         }
     }
 

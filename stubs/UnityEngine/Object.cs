@@ -11,6 +11,7 @@ namespace UnityEngine
         static int nextId;
         readonly int id = ++nextId;
         internal bool destroyed;
+        internal bool placeholder; // a blank that the engine made for an unset reference
         string objectName;
 
         public virtual string name { get { return objectName; } set { objectName = value; } }

@@ -1,5 +1,6 @@
 // Stand-in for Unity's physics (Unity engine): no physics simulation. Colliders hold their flags and give world
-// bounds (a unit box through the transform, real maths); Physics.Raycast never hits; OverlapSphere returns the
+// bounds (a unit box through the transform, real maths); Physics.Raycast hits only the object under the text device's
+// pointer (the object of a `tap`, while the tap lasts) when it has an enabled collider; OverlapSphere returns the
 // enabled colliders on active objects whose bounds reach into the sphere. Rigidbody forces do nothing.
 using System.Collections.Generic;
 
@@ -40,8 +41,16 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity); }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        {
+            hitInfo = new RaycastHit();
+            GameObject pointed = EngineHost.Pointed;
+            Collider c = pointed != null && pointed.activeInHierarchy ? pointed.GetComponent<Collider>() : null;
+            if (c == null || !c.enabled) return false;
+            hitInfo = new RaycastHit { point = pointed.transform.position, transform = pointed.transform };
+            return true;
+        }
 
         public static Collider[] OverlapSphere(Vector3 position, float radius)
         {

@@ -5,8 +5,14 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public class Renderer : Component
+    // The text screen shows the name of a material that the code gave the renderer (a block's colour).
+    public class Renderer : Component, IShownText
     {
+        string IShownText.ShownText
+        {
+            get { return materialValue == null || materialValue.placeholder || materialValue.name.StartsWith("Default-Material") ? null : materialValue.name.Replace(" (Instance)", ""); }
+        }
+
         Material materialValue;
         bool ownMaterial;
 

@@ -36,9 +36,12 @@ namespace UnityEngine
             if (p == this) return;
             Vector3 pos = position; Quaternion rot = rotation; Vector3 scale = lossyScale;
             bool wasActive = gameObject.activeInHierarchy;
-            if (parentValue != null) parentValue.children.Remove(this);
-            parentValue = p;
-            if (p != null) p.children.Add(this);
+            if (p != parentValue)
+            {
+                if (parentValue != null) parentValue.children.Remove(this);
+                parentValue = p;
+                if (p != null) p.children.Add(this);
+            }
             if (worldPositionStays)
             {
                 position = pos; rotation = rot;

@@ -1,0 +1,155 @@
+using Spine.Unity;
+using UnityEngine;
+using UnityEngine.UI;
+
+// The level scenes ("Conquer1" for the main map and the special levels, "ConquerSpecialEvent" for the special event):
+// the camera rig with the HUD, the tower with its pool of blocks and its crown, the sound, effects and tutorial.
+static class LevelScenes {
+
+	static readonly string[] colourNames = { "yellow", "red", "blue", "purple", "green", "orange", "pink" };
+	const int blocksPerColour = 250;
+
+	internal static void Level () {
+		SceneParts.Controller ();
+
+		SoundControl sound = SceneParts.Add<SoundControl> ("SoundControll");
+		sound.coinSounds = Clips (5); sound.starSounds = Clips (3); sound.comboSounds = Clips (5);
+		sound.scaleOnDestroy = Clips (8); sound.selectionAudioScale = Clips (8); sound.prisoners = Clips (8);
+		sound.prisonersIdle = Clips (5); sound.tigerSounds = Clips (15);
+
+		VFXControll vfx = SceneParts.Add<VFXControll> ("VFXControll");
+		vfx.particleOnDestroyBlockByColor = new Transform[colourNames.Length];
+		for (int i = 0; i < colourNames.Length; i++) vfx.particleOnDestroyBlockByColor [i] = SceneParts.Prefab ("BlockParticles " + colourNames [i]).transform;
+
+		SceneParts.Obj ("TutorialControll");
+		GameTutorial tutorial = SceneParts.Add<GameTutorial> ("GameTutorial");
+
+		GameHuds hud = Hud (tutorial);
+		SceneParts.Set (vfx, "hUD", hud.transform);
+
+		CameraControll rig = SceneParts.Add<CameraControll> ("CameraControll");
+		rig.gameHuds = hud;
+		rig.tigerControl = hud.tigerControl;
+		rig.navControll = SceneParts.Add<Navigator> ("Navigator", rig.transform);
+		rig.mainScreenShoot = SceneParts.Add<ScreenShoot> ("ScreenShoot", rig.transform);
+		Camera camera = SceneParts.Add<Camera> ("Main Camera", rig.transform, "MainCamera");
+		camera.transform.localPosition = new Vector3 (0f, 6f, -14f);
+		camera.gameObject.AddComponent<Animator> ();
+		camera.gameObject.AddComponent<ShieldBehaviour> ();
+
+		Tower ();
+	}
+
+	static AudioClip[] Clips (int count) {
+		AudioClip[] clips = new AudioClip[count];
+		for (int i = 0; i < count; i++) clips [i] = new AudioClip ();
+		return clips;
+	}
+
+	static GameHuds Hud (GameTutorial tutorial) {
+		GameHuds hud = SceneParts.Add<GameHuds> ("GameHuds");
+		hud.gameObject.AddComponent<Canvas> ();
+		hud.gameTutorial = tutorial;
+		hud.tigerControl = SceneParts.Add<TigerControl> ("TigerControl", hud.transform);
+		hud.tigerControl.tigerDialog = SceneParts.Add<TigerDialogs> ("TigerDialog", hud.tigerControl.transform);
+		hud.tigerControl.spineTiger = hud.tigerControl.gameObject.AddComponent<SkeletonGraphic> ();
+		hud.tigerHudControl = SceneParts.Add<TigerHudControl> ("TigerHudControl", hud.transform);
+		hud.infinitePowerUps = SceneParts.Add<UnlimitedPowerUpController> ("UnlimitedPowerUps", hud.transform);
+		int presents = System.Enum.GetValues (typeof (GiftsManager.TypeOfPresent)).Length;
+		hud.infinitePowerUps.PowerupArray = new CurveAnimation[presents];
+		for (int i = 0; i < presents; i++) {
+			hud.infinitePowerUps.PowerupArray [i] = SceneParts.Add<UnlimitedPowerUpAnimation> ("UnlimitedPowerUp" + i, hud.infinitePowerUps.transform);
+			hud.infinitePowerUps.PowerupArray [i].gameObject.SetActive (false);
+		}
+		Transform[] frames = new Transform[5];
+		for (int i = 0; i < frames.Length; i++) frames [i] = SceneParts.Obj ("Frame" + i, hud.infinitePowerUps.transform).transform;
+		SceneParts.Set (hud.infinitePowerUps, "frameFXpos", frames);
+		hud.infinitePowerUps.gameObject.SetActive (false);
+		SceneParts.Set (hud, "spriteSwitchStars", EndSprites ("StarsSpriteSwitch", hud.transform));
+		SceneParts.Set (hud, "spriteSwitch", EndSprites ("SpriteSwitch", hud.transform));
+		hud.floatMenu = SceneParts.Add<WindowAnimation> ("FloatMenu", hud.transform);
+		hud.pauseWindow = SceneParts.Add<InGameWindow> ("PauseWindow", hud.transform).transform;
+		hud.moreMovesWindow = SceneParts.Add<InGameWindow> ("MoreMovesWindow", hud.transform).transform;
+		hud.morePUPWindow = SceneParts.Add<InGameWindow> ("MorePowerUpsWindow", hud.transform).transform;
+		hud.mainContionManager = Goals ("Goals", hud.transform).transform;
+		hud.initialContionManager = Goals ("InitialGoals", hud.transform).transform;
+		hud.locks = new Transform[5];
+		hud.freeText = new Text[5];
+		hud.freeTimer = new Text[5];
+		for (int i = 0; i < 5; i++) {
+			hud.locks [i] = SceneParts.Obj ("Lock" + i, hud.transform).transform;
+			hud.freeText [i] = SceneParts.Label ("FreeText" + i, hud.transform);
+			hud.freeTimer [i] = SceneParts.Label ("FreeTimer" + i, hud.transform);
+		}
+		return hud;
+	}
+
+	// the character of the end windows, whose prop shows the condition met
+	static TyEndGameSpriteSwitch EndSprites (string name, Transform parent) {
+		TyEndGameSpriteSwitch sprites = SceneParts.Add<TyEndGameSpriteSwitch> (name, parent);
+		SceneParts.Set (sprites, "skeletonAnimation", sprites.gameObject.AddComponent<SkeletonAnimation> ());
+		SceneParts.Set (sprites, "props", new Sprite[] { new Sprite (), new Sprite (), new Sprite (), new Sprite (), new Sprite () });
+		return sprites;
+	}
+
+	// a goals panel: four Hints, as DataBase.mapWinConditions fills them; each starts with an id and an amount of its
+	// own, as in the scene, so that it stays active until the level's goals are mapped onto it
+	internal static HintsManager Goals (string name, Transform parent) {
+		HintsManager goals = SceneParts.Add<HintsManager> (name, parent);
+		goals.m_hintsArray = new Hint[4];
+		for (int i = 0; i < goals.m_hintsArray.Length; i++) {
+			Hint hint = SceneParts.Add<Hint> ("Goal" + i, goals.transform);
+			hint.m_icon = hint.gameObject.AddComponent<Image> ();
+			hint.gameObject.AddComponent<PrivoDor.TokyoDTween> ();
+			hint.m_id = 8 + i;
+			hint.m_amount = 1;
+			goals.m_hintsArray [i] = hint;
+		}
+		return goals;
+	}
+
+	static void Tower () {
+		TowerControll tower = SceneParts.Add<TowerControll> ("TowerControll");
+		tower.materials = new Material[colourNames.Length];
+		tower.emptyBlocks = new Transform[colourNames.Length];
+		for (int i = 0; i < colourNames.Length; i++) {
+			tower.materials [i] = new Material { name = colourNames [i] };
+			tower.emptyBlocks [i] = SceneParts.Prefab ("EmptyBlock " + colourNames [i]).transform;
+		}
+
+		Transform crown = SceneParts.Add<CrownControll> ("Crown").transform;
+		crown.GetComponent<CrownControll> ().winBox = SceneParts.Add<AudioSource> ("WinBox", crown).gameObject.AddComponent<WinBox> ().transform;
+		tower.crownInstance = crown;
+		tower.comboLabel = SceneParts.Add<VanishingLabel> ("ComboLabel");
+
+		tower.blockPowerUps = new Transform[4];
+		for (int i = 0; i < 4; i++) {
+			blockPowerUp powerUp = SceneParts.Prefab ("PowerUp" + i).AddComponent<blockPowerUp> ();
+			powerUp.powerUpType = i;
+			tower.blockPowerUps [i] = powerUp.transform;
+		}
+
+		NPC npc = SceneParts.Prefab ("Voodie").AddComponent<NPC> ();
+		npc.npcModel = SceneParts.Obj ("Model", npc.transform).transform;
+		npc.npcModel.gameObject.AddComponent<SWS.splineMove> ();
+		tower.NpcCharsPrefabs = new Transform[] { npc.transform };
+
+		Transform decal = SceneParts.Prefab ("Decal").AddComponent<MeshRenderer> ().transform;
+
+		// the pool: blocks of every colour, which the tower takes for its cells
+		for (int c = 0; c < colourNames.Length; c++) {
+			for (int n = 0; n < blocksPerColour; n++) {
+				Block block = SceneParts.Add<Block> ("Block " + colourNames [c], tower.transform, "Block");
+				block.color = c;
+				block.blockMesh = SceneParts.Obj ("Mesh", block.transform).transform;
+				block.blockMesh.gameObject.AddComponent<MeshRenderer> ().sharedMaterial = tower.materials [c];
+				block.decalPrefabOptions = new Transform[] { decal };
+				block.comboDecals = new Transform[5];
+				for (int d = 0; d < block.comboDecals.Length; d++) {
+					block.comboDecals [d] = SceneParts.Obj ("ComboDecal" + d, block.transform).transform;
+					block.comboDecals [d].gameObject.SetActive (false);
+				}
+			}
+		}
+	}
+}
