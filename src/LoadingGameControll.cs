@@ -35,7 +35,6 @@ public class LoadingGameControll : MonoBehaviour
 
     // Use this for initialization
     void Start()
-{Debug.Log("DBG start " + imageA.name + " " + GetInstanceID() + " t=" + Time.time);}
     {
         if (GameControll.instance.specialEvent){
             maxLevel = SqlQuery.getMaxLevelSE() + 1;
@@ -209,7 +208,6 @@ public class LoadingGameControll : MonoBehaviour
 
         if (this.a != null)
         {
-Debug.Log("DBG run " + imageA.name + " " + GetInstanceID()+ " t=" + Time.time);
             imageA.GetComponent<Image>().sprite = this.a;
             tutorial = true;
         }

@@ -17,6 +17,9 @@ class Program
 		EngineHost.RegisterScene (1, "IntroGame", IntroScenes.IntroGame);
 		EngineHost.RegisterScene (2, "LoadingGame", IntroScenes.LoadingGame);
 		EngineHost.RegisterScene (3, "Map", MapScenes.Map);
+		EngineHost.RegisterScene (4, "MapSpecialEvent", MapScenes.MapSpecialEvent);
+		EngineHost.RegisterScene (5, "Map_SpecialLevels", MapScenes.MapSpecialLevels);
+		EngineHost.RegisterScene (6, "s", MapScenes.EggScene);
 		EngineHost.RegisterScene (10, "Conquer1", LevelScenes.Level);
 		EngineHost.RegisterScene (11, "ConquerSpecialEvent", LevelScenes.Level);
 	}

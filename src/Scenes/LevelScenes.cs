@@ -12,7 +12,7 @@ static class LevelScenes {
 	internal static void Level () {
 		SceneParts.Controller ();
 
-		SoundControl sound = SceneParts.Add<SoundControl> ("SoundControll");
+		SoundControl sound = SceneParts.Add<AudioSource> ("SoundControll").gameObject.AddComponent<SoundControl> ();
 		sound.coinSounds = Clips (5); sound.starSounds = Clips (3); sound.comboSounds = Clips (5);
 		sound.scaleOnDestroy = Clips (8); sound.selectionAudioScale = Clips (8); sound.prisoners = Clips (8);
 		sound.prisonersIdle = Clips (5); sound.tigerSounds = Clips (15);
@@ -51,23 +51,31 @@ static class LevelScenes {
 		hud.gameObject.AddComponent<Canvas> ();
 		hud.gameTutorial = tutorial;
 		hud.tigerControl = SceneParts.Add<TigerControl> ("TigerControl", hud.transform);
-		hud.tigerControl.tigerDialog = SceneParts.Add<TigerDialogs> ("TigerDialog", hud.tigerControl.transform);
+		hud.tigerControl.tigerDialog = SceneParts.Add<Image> ("TigerDialog", hud.tigerControl.transform).gameObject.AddComponent<TigerDialogs> ();
+		hud.tigerControl.tigerDialog.dialogs = new Sprite[14];
+		for (int i = 0; i < hud.tigerControl.tigerDialog.dialogs.Length; i++) hud.tigerControl.tigerDialog.dialogs [i] = new Sprite ();
+		hud.starFX = Pickup<PickupStarAnimation> ("StarFX", hud.transform).transform;
+		hud.starFX.gameObject.SetActive (false);
+		hud.skipButton = SceneParts.Button ("SkipButton", hud.transform, hud.skipEnding).gameObject;
+		hud.skipButton.SetActive (false);
 		hud.tigerControl.spineTiger = hud.tigerControl.gameObject.AddComponent<SkeletonGraphic> ();
 		hud.tigerHudControl = SceneParts.Add<TigerHudControl> ("TigerHudControl", hud.transform);
 		hud.infinitePowerUps = SceneParts.Add<UnlimitedPowerUpController> ("UnlimitedPowerUps", hud.transform);
 		int presents = System.Enum.GetValues (typeof (GiftsManager.TypeOfPresent)).Length;
 		hud.infinitePowerUps.PowerupArray = new CurveAnimation[presents];
 		for (int i = 0; i < presents; i++) {
-			hud.infinitePowerUps.PowerupArray [i] = SceneParts.Add<UnlimitedPowerUpAnimation> ("UnlimitedPowerUp" + i, hud.infinitePowerUps.transform);
+			hud.infinitePowerUps.PowerupArray [i] = Pickup<UnlimitedPowerUpAnimation> ("UnlimitedPowerUp" + i, hud.infinitePowerUps.transform);
 			hud.infinitePowerUps.PowerupArray [i].gameObject.SetActive (false);
 		}
 		Transform[] frames = new Transform[5];
 		for (int i = 0; i < frames.Length; i++) frames [i] = SceneParts.Obj ("Frame" + i, hud.infinitePowerUps.transform).transform;
 		SceneParts.Set (hud.infinitePowerUps, "frameFXpos", frames);
 		hud.infinitePowerUps.gameObject.SetActive (false);
-		SceneParts.Set (hud, "spriteSwitchStars", EndSprites ("StarsSpriteSwitch", hud.transform));
+		// the end window's character sits on a panel of its own, which the star count hides and shows
+		SceneParts.Set (hud, "spriteSwitchStars", EndSprites ("StarsSpriteSwitch", SceneParts.Obj ("EndCharacter", hud.transform).transform));
 		SceneParts.Set (hud, "spriteSwitch", EndSprites ("SpriteSwitch", hud.transform));
 		hud.floatMenu = SceneParts.Add<WindowAnimation> ("FloatMenu", hud.transform);
+		SceneParts.Set (hud.floatMenu, "curve", AnimationCurve.Linear (0, 0, 1, 1));
 		hud.pauseWindow = SceneParts.Add<InGameWindow> ("PauseWindow", hud.transform).transform;
 		hud.moreMovesWindow = SceneParts.Add<InGameWindow> ("MoreMovesWindow", hud.transform).transform;
 		hud.morePUPWindow = SceneParts.Add<InGameWindow> ("MorePowerUpsWindow", hud.transform).transform;
@@ -82,6 +90,13 @@ static class LevelScenes {
 			hud.freeTimer [i] = SceneParts.Label ("FreeTimer" + i, hud.transform);
 		}
 		return hud;
+	}
+
+	// a pickup that flies to the HUD: a UI object with its animator
+	static T Pickup<T> (string name, Transform parent) where T : CurveAnimation {
+		GameObject go = new GameObject (name, typeof (RectTransform), typeof (Animator));
+		go.transform.SetParent (parent, false);
+		return go.AddComponent<T> ();
 	}
 
 	// the character of the end windows, whose prop shows the condition met
@@ -121,6 +136,9 @@ static class LevelScenes {
 		crown.GetComponent<CrownControll> ().winBox = SceneParts.Add<AudioSource> ("WinBox", crown).gameObject.AddComponent<WinBox> ().transform;
 		tower.crownInstance = crown;
 		tower.comboLabel = SceneParts.Add<VanishingLabel> ("ComboLabel");
+		tower.comboLabel.textContainer = SceneParts.Obj ("Container", tower.comboLabel.transform).transform;
+		tower.comboLabel.textLabel = SceneParts.Add<TextMesh> ("Label", tower.comboLabel.textContainer).transform;
+		tower.comboLabel.shadowLabel = SceneParts.Add<TextMesh> ("Shadow", tower.comboLabel.textContainer).transform;
 
 		tower.blockPowerUps = new Transform[4];
 		for (int i = 0; i < 4; i++) {
@@ -141,6 +159,7 @@ static class LevelScenes {
 			for (int n = 0; n < blocksPerColour; n++) {
 				Block block = SceneParts.Add<Block> ("Block " + colourNames [c], tower.transform, "Block");
 				block.color = c;
+				block.gameObject.AddComponent<Collider> ();
 				block.blockMesh = SceneParts.Obj ("Mesh", block.transform).transform;
 				block.blockMesh.gameObject.AddComponent<MeshRenderer> ().sharedMaterial = tower.materials [c];
 				block.decalPrefabOptions = new Transform[] { decal };

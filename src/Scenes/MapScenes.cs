@@ -1,13 +1,16 @@
 using System.Collections.Generic;
 using PrivoDor;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 // The maps: the main map ("Map"), the special event's map ("MapSpecialEvent"), the bonus levels' map
-// ("Map_SpecialLevels") and the easter egg ("s"). A map is a rotating world of 25 level buttons (3D objects with a
-// collider, the level number on a TextMesh and three stars); a tap on the map surface raycasts to the button under the
-// finger and opens the level window (title, goals, boosters, Play), whose Play starts the level through LoadingGame.
+// ("Map_SpecialLevels") and the easter egg ("s"). A map is a scroll view over a rotating world of level buttons (3D
+// objects with a collider, the level number on a TextMesh, three stars); the scroll view's event trigger sends a
+// press and a release to the swipe code, whose release raycasts to the button under the finger and opens the level
+// window (title, goals, boosters, Play). Play starts the level through LoadingGame. On the text device:
+// `tap <button name>` opens a level's window, `click Play` starts it, `click Close` closes it.
 static class MapScenes {
 
 	// The name that the maps' tap handlers look for in a level button's name: the literal that ends in "_Button" in
@@ -27,148 +30,272 @@ static class MapScenes {
 	static bool worldsRegistered;
 
 	internal static void Map () {
-		RegisterWorlds ();
-		SceneParts.Controller ();
-		Camera camera = MainCamera ();
-		Lives ();
-		MapSoundManager sound = Sound ();
-		ExitWindow ();
+		Common common = Parts ();
+		SwipeMap_v4 map = common.surface.AddComponent<SwipeMap_v4> ();
+		Trigger (map.gameObject, map.OneClickDown, map.ClickDown2, map.ClickDown);
+		map.cam = common.camera;
+		map.SoundManager = common.sound;
+		map.scrollVert = common.scroll;
+		map.world = common.world;
+		map.pos1 = common.pos1;
+		map.botones = common.buttons;
+		map.WorldParticules = new List<GameObject> (new GameObject[16]);   // one per playable world, none here
+		map.GiftMarker = GiftBox ("GiftMarker", common.world.transform);
+		map.FirstGiftInMap = GiftBox ("FirstGift", common.world.transform);
+		map.SceenshotButton = LockedButton<ScreenShotButton> ("ScreenshotButton", common.bar);
+		SceneParts.Obj ("eGGameObject", common.world.transform).AddComponent<Collider> ();   // ten taps: the easter egg
 
-		// the map surface: the scroll view whose pointer events the scene sends to the swipe code
-		SwipeMap_v4 map = SceneParts.Add<SwipeMap_v4> ("Map");
-		map.gameObject.AddComponent<ScrollRect> ();
-		map.cam = camera;
-		map.SoundManager = sound.gameObject;
-		map.scrollVert = SceneParts.Add<Scrollbar> ("ScrollVertical", map.transform);
-		map.world = SceneParts.Obj ("World", map.transform);
-		map.pos1 = SceneParts.Obj ("Pos1", map.world.transform);
-		map.botones = LevelButtons (map.world.transform);
-		map.WorldParticules = new List<GameObject> (new GameObject[16]);
-		Surface (map.gameObject, map.OneClickDown, map.ClickDown2, map.ClickDown);
-
-		// the gift boxes on the map and the screenshot button
-		map.GiftMarker = GiftBox ("GiftMarker", map.world.transform);
-		map.FirstGiftInMap = GiftBox ("FirstGift", map.world.transform);
-		map.SceenshotButton = LockedButton<ScreenShotButton> ("ScreenshotButton", null);
-
-		// the marker of the next level, walking along the buttons
-		MoveOnPath portrait = SceneParts.Add<MoveOnPath> ("Portrait", map.world.transform);
-		PathEditor path = map.botones.AddComponent<PathEditor> ();
-		foreach (Transform button in map.botones.transform) path.path_objs.Add (button);
-		portrait.pathToFollow = path;
-		portrait.world = map.world;
+		MoveOnPath portrait = Portrait<MoveOnPath> (common);
+		portrait.pathToFollow = common.path;
+		portrait.world = common.world;
 		portrait.Swiper = map.gameObject;
 		map.portrait = portrait.gameObject;
 
-		// the level window
-		LevelWindow window = LevelWindowOf (null);
+		LevelWindow window = LevelWindowOf (common, true);
 		map.tittleLevelReq = window.title;
-		map.lvlReqWin = window.window.gameObject;
+		map.lvlReqWin = window.root;
 		map.btnLvlReq = window.play.gameObject;
 
-		// the star jar: its window and its button on the map
+		// the star jar: its window (filled as stars are won) and its button on the map
 		WindowAnimation jar = Window ("StarBottleWindow", null, "StarBottle");
 		StarCount stars = jar.gameObject.AddComponent<StarCount> ();
 		stars.pnl_UIStar = Objects ("PanelStar", jar.transform, 7);
 		stars.StarsInside = Objects ("JarStar", jar.transform, 6);
 		stars.sprt_multipleStars = Objects ("PickupStar", jar.transform, 3);
-		stars.jarButtonBeats = SceneParts.Add<ButtonBeats> ("StarJarButton");
+		stars.jarButtonBeats = SceneParts.Add<ButtonBeats> ("StarJarButton", common.bar);
 		portrait.jarWindow = jar;
 
-		// the managers of the map's windows, gifts and map switches
+		// the managers of the map's windows and gifts
 		ManagerWindow_v2 windows = SceneParts.Add<ManagerWindow_v2> ("ManagerWindow");
 		SceneParts.Set (windows, "portrait", portrait.gameObject);
 		SceneParts.Set (windows, "swiper", map.gameObject);
-		GiftsManager gifts = SceneParts.Add<GiftsManager> ("GiftsManager");
-		gifts.wManager = windows;
-		MapGifts mapGifts = SceneParts.Add<MapGifts> ("MapGifts", null, "Get_giftlvl");
-		mapGifts.GiftInMap = map.GiftMarker;
-		mapGifts.FirstGiftInMap = map.FirstGiftInMap;
-		LoadSE maps = SceneParts.Add<LoadSE> ("LoadSE");
-		SceneParts.Set (maps, "TimeCurve", AnimationCurve.Linear (0, 0, 1, 1));
-		map.dlcWindowController = maps;
+		SceneParts.Add<GiftsManager> ("GiftsManager").wManager = windows;
+		MapGifts gifts = SceneParts.Add<MapGifts> ("MapGifts", null, "Get_giftlvl");
+		gifts.GiftInMap = map.GiftMarker;
+		gifts.FirstGiftInMap = map.FirstGiftInMap;
 
-		// the bottom bar's buttons and the tutorials over them
+		// the bottom bar: the other maps, and the tutorials over the bar's buttons
+		map.dlcWindowController = common.maps;
+		SceneParts.Button ("EventButton", common.bar, common.maps.clickSE);
+		SceneParts.Button ("BonusLevelsButton", common.bar, common.maps.MapToDlc);
 		ShowButtonUI ui = SceneParts.Add<ShowButtonUI> ("ShowButtonUI");
 		ui.WindowMan = windows;
 		ui.levelWindowController = portrait;
 		ui.givePowerUpController = window.powerUps;
 		stars.FullFarTutorial = ui;
-
-		LoadTextMap texts = SceneParts.Add<LoadTextMap> ("LoadTextMap");
-		texts.jugar = window.playText;
-		texts.nivel = window.title;
 	}
 
-	// Registers the world parts that SwipeMap_v4 loads by name: World01 .. World42 and WorldEnd.
+	internal static void MapSpecialEvent () {
+		Common common = Parts (5);
+		SwipeMap_v4_SpecialEvent map = common.surface.AddComponent<SwipeMap_v4_SpecialEvent> ();
+		Trigger (map.gameObject, map.OneClickDown, map.ClickDown2, map.ClickDown);
+		map.sRect = common.surface.GetComponent<ScrollRect> ();
+		map.cam = common.camera;
+		map.scrollVert = common.scroll;
+		map.world = common.world;
+		map.pos1 = common.pos1;
+		map.botones = common.buttons;
+		for (int i = 0; i < 5; i++) common.buttons.transform.GetChild (i).GetChild (0).GetComponent<TextMesh> ().text = "" + (i + 1);
+
+		MoveOnPathSE portrait = Portrait<MoveOnPathSE> (common);
+		portrait.pathToFollow = common.path;
+		portrait.world = common.world;
+		portrait.Swiper = map.gameObject;
+		map.portrait = portrait.gameObject;
+
+		// the level window grows its panel in (OnlySelectLevel) over a panel that blocks the map
+		LevelWindow window = LevelWindowOf (common, false);
+		map.tittleLevelReq = window.title;
+		map.lvlReqWin = window.root;
+		map.btnLvlReq = window.play.gameObject;
+		map.panelAll = SceneParts.Obj ("Blocker", common.surface.transform.parent);
+		map.panelAll.SetActive (false);
+		window.close.onClick.AddListener (() => map.panelAll.SetActive (false));
+		SceneParts.Button ("MapButton", common.bar, common.maps.click);
+	}
+
+	internal static void MapSpecialLevels () {
+		Common common = Parts ();
+		SwipeMap_SpecialLeveles map = common.surface.AddComponent<SwipeMap_SpecialLeveles> ();
+		Trigger (map.gameObject, map.OneClickDown, map.ClickDown2, map.ClickDown);
+		map.cam = common.camera;
+		map.SoundManager = common.sound;
+		map.scrollVert = common.scroll;
+		map.world = common.world;
+		map.pos1 = common.pos1;
+		map.botones = common.buttons;
+		map.GiftMarker = GiftBox ("GiftMarker", common.world.transform);
+
+		// the levels' tab, closed, which a level's window closes if it is open
+		OpenTab tab = SceneParts.Add<OpenTab> ("LevelsTab", common.bar);
+		tab.tabMenu = SceneParts.Obj ("TabMenu", tab.transform);
+		tab.hideTab = SceneParts.Obj ("HideTab", tab.transform);
+		tab.showTab = SceneParts.Obj ("ShowTab", tab.transform);
+		tab.showTab.transform.localPosition = Vector3.up;
+		map.closeTab = tab.gameObject;
+
+		MoveOnPathDLC portrait = Portrait<MoveOnPathDLC> (common);
+		portrait.pathToFollow = common.path;
+		portrait.world = common.world;
+		portrait.Swiper = map.gameObject;
+		map.portrait = portrait.gameObject;
+
+		LevelWindow window = LevelWindowOf (common, true);
+		map.tittleLevelReq = window.title;
+		map.lvlReqWin = window.root;
+		map.btnLvlReq = window.play.gameObject;
+
+		MapGifts gifts = SceneParts.Add<MapGifts> ("MapGifts", null, "Get_giftlvl");
+		gifts.GiftInMap = map.GiftMarker;
+		SceneParts.Button ("MapButton", common.bar, common.maps.DlcToMap);
+	}
+
+	// The easter egg: a picture and the way back to the map.
+	internal static void EggScene () {
+		ExitEaster exit = SceneParts.Add<ExitEaster> ("EasterEgg");
+		SceneParts.Button ("Back", exit.transform, exit.exit0);
+	}
+
+	// What the three maps share: the GameControll copy, the camera, the lives, the sounds, the exit dialog, the
+	// scroll view with the world and its level buttons, the switch between maps and the bottom bar.
+	class Common {
+		internal Camera camera;
+		internal GameObject sound, surface, world, pos1, buttons;
+		internal Scrollbar scroll;
+		internal PathEditor path;
+		internal LoadSE maps;
+		internal LoadTextMap texts;
+		internal LifeShowGet lives;
+		internal Transform bar;
+	}
+
+	static Common Parts (int levels = 25) {
+		RegisterWorlds ();
+		SceneParts.Controller ();
+		Common c = new Common ();
+		c.camera = SceneParts.Add<Camera> ("Main Camera", null, "MainCamera");
+		c.camera.gameObject.AddComponent<AudioSource> ();
+		c.texts = SceneParts.Add<LoadTextMap> ("LoadTextMap");
+		c.lives = Lives (c.texts);
+		c.sound = Sound ();
+		ExitWindow (c.texts);
+
+		// the scroll view, with the world it turns and the level buttons on it (under it, so that a tap on a button
+		// reaches the scroll view's trigger)
+		Transform canvas = SceneParts.Obj ("Canvas").transform;
+		c.surface = SceneParts.Obj ("MapView", canvas);
+		c.surface.AddComponent<ScrollRect> ();
+		c.scroll = SceneParts.Add<Scrollbar> ("ScrollVertical", c.surface.transform);
+		c.world = SceneParts.Obj ("World", c.surface.transform);
+		c.pos1 = SceneParts.Obj ("Pos1", c.world.transform);
+		c.buttons = LevelButtons (c.world.transform, levels);
+		c.path = c.buttons.AddComponent<PathEditor> ();   // the marker walks from button to button
+		foreach (Transform button in c.buttons.transform) c.path.path_objs.Add (button);
+
+		c.bar = SceneParts.Obj ("BottomBar", canvas).transform;
+		c.maps = SceneParts.Add<LoadSE> ("LoadSE");
+		SceneParts.Set (c.maps, "TimeCurve", AnimationCurve.Linear (0, 0, 1, 1));
+		return c;
+	}
+
+	// Registers the world parts that the maps load by name: World01 .. World42 and WorldEnd for the main map,
+	// World_DLC_01 .. World_DLC_32 and WorldEnd_DLC for the bonus levels' map.
 	static void RegisterWorlds () {
 		if (worldsRegistered) return;
 		worldsRegistered = true;
-		for (int i = 1; i <= 42; i++) {
-			string path = "World" + i.ToString ("00");
-			EngineHost.RegisterResource (path, () => SceneParts.Prefab (path));
-		}
-		EngineHost.RegisterResource ("WorldEnd", () => SceneParts.Prefab ("WorldEnd"));
+		var paths = new List<string> { "WorldEnd", "WorldEnd_DLC" };
+		for (int i = 1; i <= 42; i++) paths.Add ("World" + i.ToString ("00"));
+		for (int i = 1; i <= 32; i++) paths.Add ("World_DLC_" + i.ToString ("00"));
+		foreach (string path in paths) EngineHost.RegisterResource (path, () => SceneParts.Prefab (path));
 	}
 
-	static Camera MainCamera () {
-		Camera camera = SceneParts.Add<Camera> ("Main Camera", null, "MainCamera");
-		camera.gameObject.AddComponent<AudioSource> ();
-		return camera;
-	}
-
-	// The lives: the director (TakeTime, kept over the scenes) and the HUD it finds by tag.
-	static void Lives () {
+	// The lives: the director (TakeTime, kept over the scenes; a later copy hands it this scene's HUD), the HUD and
+	// the lives window's buttons that it finds by tag; the coins that GameControll finds by tag. The lives window
+	// opens from the HUD, and from Play when no life is left.
+	static LifeShowGet Lives (LoadTextMap texts) {
 		SceneParts.Add<TakeTime> ("LifesDirector", null, "LifesDirector");
 		Transform hud = SceneParts.Obj ("LivesHud").transform;
 		ReadLifes lifes = SceneParts.Add<ReadLifes> ("Lifes", hud, "Lifes");
 		lifes.lifes = SceneParts.Label ("LifesCount", lifes.transform);
 		SceneParts.Label ("TimerText", SceneParts.Obj ("Timer", hud, "Timer").transform);
-		SceneParts.Label ("Coins", hud).gameObject.tag = "CoinsTxt";
+		Text coins = SceneParts.Label ("Coins", hud, "" + PlayerPrefs.GetInt ("coins"));
+		coins.gameObject.tag = "CoinsTxt";
 		FirstTime first = SceneParts.Add<FirstTime> ("FirstTime", hud);
 		first.lifes = lifes.lifes;
+
+		WindowAnimation window = Window ("LifeWindow", null, "LifeWindow");
+		BuyLife buy = window.gameObject.AddComponent<BuyLife> ();
+		LifeShowGet show = window.gameObject.AddComponent<LifeShowGet> ();
+		buy.money = coins;
+		buy.buyBtn = SceneParts.Button ("BuyLives", window.transform, buy.click);
+		buy.buyBtn.gameObject.tag = "rechargebnt";
+		texts.comprarvida = SceneParts.Label ("BuyLivesText", buy.buyBtn.transform);
+		buy.videoBtn = SceneParts.Add<Button> ("WatchVideo", window.transform, "videobtn");
+		texts.videoAdbtn = SceneParts.Label ("WatchVideoText", buy.videoBtn.transform);
+		first.lifesFull = SceneParts.Label ("LifesCount", window.transform);
+		texts.tiempoVida = SceneParts.Label ("NextLifeText", window.transform);
+		show.btnBuyLifes = buy.buyBtn.gameObject;
+		show.btnVideoAd = buy.videoBtn;
+		SceneParts.Button ("Close", window.transform, window.HideWindow);
+		SceneParts.Button ("MoreLives", hud, show.ShowWindow);
+		return show;
 	}
 
 	// The interface sounds: a pool of audio sources.
-	static MapSoundManager Sound () {
+	static GameObject Sound () {
 		GameObject go = SceneParts.Obj ("MapSoundManager");
 		ObjectPooler pool = go.AddComponent<ObjectPooler> ();
 		GameObject source = SceneParts.Prefab ("SFXSource");
 		source.AddComponent<AudioSource> ();
 		SceneParts.Set (pool, "prefab", source);
 		SceneParts.Set (pool, "amount", 4);
-		return go.AddComponent<MapSoundManager> ();
+		go.AddComponent<MapSoundManager> ();
+		return go;
 	}
 
-	// The Android back button's exit dialog, which also lists the open windows.
-	static void ExitWindow () {
-		Window ("ExitWindow", null).gameObject.AddComponent<ExitScript> ();
+	// The Android back button's exit dialog with its texts. ExitScript (which also lists the open windows) watches the
+	// key on the dialog's own object, so the dialog stays active and its panel is scaled to nothing when closed.
+	static void ExitWindow (LoadTextMap texts) {
+		WindowAnimation window = Window ("ExitWindow", null);
+		ExitScript exit = window.gameObject.AddComponent<ExitScript> ();
+		Transform panel = SceneParts.Obj ("Panel", window.transform).transform;
+		panel.localScale = Vector3.zero;
+		SceneParts.Set (window, "animatedSections", new[] { new WindowAnimation.AnimatedSection { section = panel, overrideDelay = -1, overrideDuration = -1 } });
+		SceneParts.Set (window, "deactivateAfterStart", false);
+		SceneParts.Set (window, "stayActive", true);
+		texts.SalirJuego = SceneParts.Label ("ExitText", panel);
+		texts.exitApp = SceneParts.Label ("ExitYesText", SceneParts.Button ("ExitYes", panel, exit.YesExit).transform);
+		texts.ContinuarJugando = SceneParts.Label ("ExitNoText", SceneParts.Button ("ExitNo", panel, exit.NoExit).transform);
 	}
 
-	// The 25 level buttons: each a collider with the level number (child 0) and three stars with their lit part
-	// (child 1).
-	static GameObject LevelButtons (Transform world) {
+	// The level buttons: each a collider with the level number (child 0) and three stars with their lit part (child 1).
+	static GameObject LevelButtons (Transform world, int count) {
 		GameObject holder = SceneParts.Obj ("Buttons", world);
-		for (int i = 0; i < 25; i++) {
+		for (int i = 0; i < count; i++) {
 			GameObject button = SceneParts.Obj (buttonName + (i + 1), holder.transform);
 			button.AddComponent<Collider> ();
 			button.AddComponent<MeshFilter> ();
 			SceneParts.Add<TextMesh> ("Number", button.transform);
 			Transform stars = SceneParts.Obj ("Stars", button.transform).transform;
-			for (int s = 0; s < 3; s++) SceneParts.Obj ("On", SceneParts.Obj ("Star" + (s + 1), stars).transform);
+			for (int s = 0; s < 3; s++) SceneParts.Obj ("Lit", SceneParts.Obj ("Star" + (s + 1), stars).transform);
 		}
 		return holder;
 	}
 
 	// The scroll view's event trigger: a press stores the pointer and ends a drag's lock, a release raycasts from it.
-	static void Surface (GameObject surface, params UnityEngine.Events.UnityAction[] downDownUp) {
+	static void Trigger (GameObject surface, UnityAction press, UnityAction endDrag, UnityAction release) {
 		EventTrigger trigger = surface.AddComponent<EventTrigger> ();
-		for (int i = 0; i < downDownUp.Length; i++) {
-			var entry = new EventTrigger.Entry { eventID = i < downDownUp.Length - 1 ? EventTriggerType.PointerDown : EventTriggerType.PointerUp };
-			UnityEngine.Events.UnityAction call = downDownUp[i];
-			entry.callback.AddListener (data => call ());
-			trigger.triggers.Add (entry);
-		}
+		var down = new EventTrigger.Entry { eventID = EventTriggerType.PointerDown };
+		down.callback.AddListener (data => { press (); endDrag (); });
+		var up = new EventTrigger.Entry { eventID = EventTriggerType.PointerUp };
+		up.callback.AddListener (data => release ());
+		trigger.triggers.Add (down);
+		trigger.triggers.Add (up);
+	}
+
+	// The marker on the next level's button.
+	static T Portrait<T> (Common common) where T : Component {
+		return SceneParts.Add<T> ("Portrait", common.world.transform);
 	}
 
 	static GameObject GiftBox (string name, Transform parent) {
@@ -204,19 +331,21 @@ static class MapScenes {
 		return objects;
 	}
 
-	internal class LevelWindow {
-		internal WindowAnimation window;
-		internal Text title, playText;
+	class LevelWindow {
+		internal GameObject root;
+		internal Text title;
 		internal LoadLevel play;
+		internal Button close;
 		internal PowerUpActivation powerUps;
 	}
 
-	// The level window: the title "Level N" (child 0), the goals (1), the stars earned (2), Play (3) and the boosters
-	// to start with (4).
-	static LevelWindow LevelWindowOf (Transform parent) {
+	// The level window: the title "Level N" (child 0), the goals (1), the stars earned (2), Play (3), the boosters to
+	// start with (4) and Close. The main and bonus maps' window is a WindowAnimation; the special event's grows its
+	// panel in (OnlySelectLevel) and stays active.
+	static LevelWindow LevelWindowOf (Common common, bool animated) {
 		LevelWindow w = new LevelWindow ();
-		w.window = Window ("LevelWindow", parent, "LevelWindow");
-		Transform t = w.window.transform;
+		w.root = animated ? Window ("LevelWindow", null, "LevelWindow").gameObject : SceneParts.Obj ("LevelWindow", null, "LevelWindow");
+		Transform t = w.root.transform;
 		w.title = SceneParts.Label ("Title", t);
 		HintsManager goals = SceneParts.Add<HintsManager> ("Goals", t);
 		goals.m_hintsArray = new Hint[5];
@@ -227,13 +356,24 @@ static class MapScenes {
 		GameObject[] stars = Objects ("Star", SceneParts.Obj ("Stars", t).transform, 3);
 		w.play = SceneParts.Add<LoadLevel> ("Play", t);
 		w.play.txtLvl = w.title;
+		w.play.buttonAddLife = common.lives.gameObject;
 		w.play.gameObject.AddComponent<Image> ();
 		w.play.gameObject.AddComponent<Button> ().onClick.AddListener (w.play.click);
-		w.playText = SceneParts.Label ("PlayText", w.play.transform);
+		Text playText = SceneParts.Label ("PlayText", w.play.transform);
 		w.powerUps = SceneParts.Add<PowerUpActivation> ("Boosters", t);
-		SetConditions conditions = w.window.gameObject.AddComponent<SetConditions> ();
+		SetConditions conditions = w.root.AddComponent<SetConditions> ();
 		SceneParts.Set (conditions, "txtLvl", w.title);
 		SceneParts.Set (conditions, "stars", stars);
+		if (animated) {
+			w.close = SceneParts.Button ("Close", t, w.root.GetComponent<WindowAnimation> ().HideWindow);
+		} else {
+			OnlySelectLevel panel = w.root.AddComponent<OnlySelectLevel> ();
+			panel.windowPanel = w.root;
+			t.localScale = Vector3.zero;   // closed until a level is tapped
+			w.close = SceneParts.Button ("Close", t, panel.closeWindow);
+		}
+		common.texts.jugar = playText;
+		common.texts.nivel = w.title;
 		return w;
 	}
 }

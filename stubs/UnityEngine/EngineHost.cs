@@ -367,7 +367,10 @@ namespace UnityEngine
                     text += (text.Length > 0 ? " " : "") + "[" + c.name + ": " + Texts(c) + "]";
                 List<string> below = Lines(shown.Where(c => !(Leaf(c) && Texts(c).Length > 0)), depth + 1);
                 if (text.Length == 0 && below.Count == 0 && depth > 1 && t.GetComponent<UI.Selectable>() == null) continue;
-                lines.Add(new string(' ', depth * 2) + t.name + (text.Length > 0 ? ": " + text : ""));
+                // a shown object in the world (not on the UI) tells its height
+                bool world = t.GetComponent<Renderer>() != null || shown.Any(c => Leaf(c) && c.GetComponent<Renderer>() != null);
+                string at = text.Length > 0 && world ? " (y " + t.position.y.ToString("0.0", System.Globalization.CultureInfo.InvariantCulture) + ")" : "";
+                lines.Add(new string(' ', depth * 2) + t.name + at + (text.Length > 0 ? ": " + text : ""));
                 lines.AddRange(below);
             }
             return lines;

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+    [System.Serializable]
     public class AnimationCurve
     {
         private readonly List<Keyframe> m_Keys = new List<Keyframe>();

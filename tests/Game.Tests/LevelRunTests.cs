@@ -1,0 +1,64 @@
+using System.Collections;
+using UnityEngine;
+using Xunit;
+
+// The run from the start: a new player goes from the splash through the intro straight into level 1, where taps on
+// the tower clear same-coloured groups and count toward the goals.
+public class LevelRunTests : EngineTest
+{
+	static GameObject FindGroup(TowerControll tower)
+	{
+		GameObject[,] grid = tower.blockGrid;
+		for (int r = 0; r < grid.GetLength(0) - 1; r++)
+			for (int c = 0; c < grid.GetLength(1); c++)
+			{
+				Block a = grid[r, c] == null ? null : grid[r, c].GetComponent<Block>();
+				Block up = grid[r + 1, c] == null ? null : grid[r + 1, c].GetComponent<Block>();
+				if (a != null && up != null && a.color == up.color && !a.staticBlock && !up.staticBlock) return grid[r, c];
+			}
+		return null;
+	}
+
+	[Fact]
+	public void ANewPlayerStartsInLevelOneAndTapsClearGroups()
+	{
+		Program.RegisterScenes();
+		EngineHost.LoadScene(0);
+		EngineHost.RunSeconds(13f);
+
+		Assert.Equal("Conquer1", EngineHost.ActiveScene.name);
+		Assert.Equal(1, GameControll.instance.level);
+		Hashtable goals = GameControll.instance.dataBase.winConditions;
+		int before = (int)goals["color1"] + (int)goals["color2"];
+
+		for (int i = 0; i < 4; i++)
+		{
+			EngineHost.Tap(FindGroup(GameControll.instance.towerControll));
+			EngineHost.RunSeconds(3f);
+		}
+
+		Assert.True((int)goals["color1"] + (int)goals["color2"] < before);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void FinishingTheGoalsWinsLevelOneWithStars()
+	{
+		Program.RegisterScenes();
+		EngineHost.LoadScene(0);
+		EngineHost.RunSeconds(13f);
+
+		for (int i = 0; i < 60 && !GameControll.instance.stop; i++)
+		{
+			GameObject group = FindGroup(GameControll.instance.towerControll);
+			if (group != null) EngineHost.Tap(group);
+			EngineHost.RunSeconds(2f);
+		}
+		EngineHost.RunSeconds(30f);
+
+		Assert.True(GameControll.instance.stop);
+		Assert.Equal(1, SqlQuery.getMaxLevel());
+		Assert.InRange(SqlQuery.getStars(1), 1, 3);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+}
