@@ -30,8 +30,7 @@ static class IntroScenes {
 		LoadingGameControll loading = LoadingScreen (false);
 
 		// the tip shown while the level loads
-		Transform tip = SceneParts.Obj ("Tip", loading.transform).transform;
-		tip.gameObject.AddComponent<Image> ();
+		Transform tip = SceneParts.Add<Image> ("Tip", loading.transform).transform;
 		tip.gameObject.AddComponent<Button> ().onClick.AddListener (loading.runGame);
 		tip.gameObject.AddComponent<AudioSource> ();
 		loading.imageA = tip;

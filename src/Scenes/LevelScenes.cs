@@ -92,6 +92,26 @@ static class LevelScenes {
 		return hud;
 	}
 
+	// a condition piece: its model, a pin a colour, its particles, expel points and timer label
+	static WinCondition Piece (WinCondition.conditionType type) {
+		WinCondition piece = SceneParts.Prefab ("Piece " + type).AddComponent<WinCondition> ();
+		piece.typeCondition = type;
+		piece.model = SceneParts.Add<MeshRenderer> ("Model", piece.transform).transform;
+		piece.pins = Children ("Pin", piece.transform, colourNames.Length + 1);
+		piece.particles = Children ("Particles", piece.transform, 2);
+		piece.expelPoints = Children ("ExpelPoint", piece.transform, 3);
+		piece.cakeOptions = Children ("Cake", piece.transform, colourNames.Length);
+		piece.timerLabel = SceneParts.Add<TextMesh> ("Timer", piece.transform);
+		piece.animationRoot = piece.gameObject.AddComponent<Animator> ();
+		return piece;
+	}
+
+	static Transform[] Children (string name, Transform parent, int count) {
+		Transform[] children = new Transform[count];
+		for (int i = 0; i < count; i++) children [i] = SceneParts.Obj (name + i, parent).transform;
+		return children;
+	}
+
 	// a pickup that flies to the HUD: a UI object with its animator
 	static T Pickup<T> (string name, Transform parent) where T : CurveAnimation {
 		GameObject go = new GameObject (name, typeof (RectTransform), typeof (Animator));
@@ -145,6 +165,15 @@ static class LevelScenes {
 			blockPowerUp powerUp = SceneParts.Prefab ("PowerUp" + i).AddComponent<blockPowerUp> ();
 			powerUp.powerUpType = i;
 			tower.blockPowerUps [i] = powerUp.transform;
+		}
+
+		// the pieces that the template's conditions place on the blocks: each prefab field named after its piece
+		foreach (System.Reflection.FieldInfo field in typeof (TowerControll).GetFields ()) {
+			WinCondition.conditionType type;
+			if (field.FieldType == typeof (Transform) && field.Name.EndsWith ("Prefab")
+				&& System.Enum.TryParse (field.Name.Substring (0, field.Name.Length - "Prefab".Length), out type)) {
+				field.SetValue (tower, Piece (type).transform);
+			}
 		}
 
 		NPC npc = SceneParts.Prefab ("Voodie").AddComponent<NPC> ();

@@ -150,8 +150,10 @@ static class MapScenes {
 		SceneParts.Button ("MapButton", common.bar, common.maps.DlcToMap);
 	}
 
-	// The easter egg: a picture and the way back to the map.
+	// The easter egg: a picture and the way back to the map. The lives director's copy hands the kept director this
+	// scene's (empty) lives HUD, so that its timer does not write to the map's destroyed one.
 	internal static void EggScene () {
+		SceneParts.Add<TakeTime> ("LifesDirector", null, "LifesDirector");
 		ExitEaster exit = SceneParts.Add<ExitEaster> ("EasterEgg");
 		SceneParts.Button ("Back", exit.transform, exit.exit0);
 	}
@@ -210,7 +212,7 @@ static class MapScenes {
 	}
 
 	// The lives: the director (TakeTime, kept over the scenes; a later copy hands it this scene's HUD), the HUD and
-	// the lives window's buttons that it finds by tag; the coins that GameControll finds by tag. The lives window
+	// the lives window's buttons that it finds by tag; the coins (GetCoins), which GameControll finds by tag. The lives window
 	// opens from the HUD, and from Play when no life is left.
 	static LifeShowGet Lives (LoadTextMap texts) {
 		SceneParts.Add<TakeTime> ("LifesDirector", null, "LifesDirector");
@@ -218,8 +220,9 @@ static class MapScenes {
 		ReadLifes lifes = SceneParts.Add<ReadLifes> ("Lifes", hud, "Lifes");
 		lifes.lifes = SceneParts.Label ("LifesCount", lifes.transform);
 		SceneParts.Label ("TimerText", SceneParts.Obj ("Timer", hud, "Timer").transform);
-		Text coins = SceneParts.Label ("Coins", hud, "" + PlayerPrefs.GetInt ("coins"));
+		Text coins = SceneParts.Label ("Coins", hud);
 		coins.gameObject.tag = "CoinsTxt";
+		coins.gameObject.AddComponent<GetCoins> ().coins = coins;
 		FirstTime first = SceneParts.Add<FirstTime> ("FirstTime", hud);
 		first.lifes = lifes.lifes;
 
