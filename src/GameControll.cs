@@ -20,10 +20,10 @@ public class GameControll : MonoBehaviour {
     public enum gamplayType {Conquer
     , Defend, Match, Classic, Game, Tower};
 
-    // Other names the code compares typeGameplay with: the conquer (wall, uberdraft) and the normal (defend) modes.
+    // Other names the code compares typeGameplay with: the conquer mode (wall, uberdraft) and the classic one.
     public static class GameplayType { public const gamplayType CLASSIC = gamplayType.Classic, WALL = gamplayType.Conquer; }
     public static class gameType { public const gamplayType uberdraft = gamplayType.Conquer; }
-    public static class TypeGameplay { public const gamplayType NormalV = gamplayType.Defend; }
+    public static class TypeGameplay { public const gamplayType NormalV = gamplayType.Classic; }
 
     //singleton for this class
     public static GameControll instance = null;

@@ -11,6 +11,7 @@ static class IntroScenes {
 
 	internal static void IntroGame () {
 		SceneParts.Controller ();
+		SceneParts.Add<Reset> ("Reset");
 		SceneParts.Add<VersionDB> ("VersionDB").version = SceneParts.Label ("Version", null, "1.0");
 		SceneParts.Add<IntroLogoAnimation> ("Logo");
 		LoadingGameControll loading = LoadingScreen (true);
@@ -27,6 +28,7 @@ static class IntroScenes {
 
 	internal static void LoadingGame () {
 		SceneParts.Controller ();
+		SceneParts.Add<TakeTime> ("LifesDirector", null, "LifesDirector");
 		LoadingGameControll loading = LoadingScreen (false);
 
 		// the tip shown while the level loads

@@ -11,6 +11,7 @@ static class LevelScenes {
 
 	internal static void Level () {
 		SceneParts.Controller ();
+		SceneParts.Add<TakeTime> ("LifesDirector", null, "LifesDirector");
 
 		SoundControl sound = SceneParts.Add<AudioSource> ("SoundControll").gameObject.AddComponent<SoundControl> ();
 		sound.coinSounds = Clips (5); sound.starSounds = Clips (3); sound.comboSounds = Clips (5);
@@ -77,7 +78,17 @@ static class LevelScenes {
 		hud.floatMenu = SceneParts.Add<WindowAnimation> ("FloatMenu", hud.transform);
 		SceneParts.Set (hud.floatMenu, "curve", AnimationCurve.Linear (0, 0, 1, 1));
 		hud.pauseWindow = SceneParts.Add<InGameWindow> ("PauseWindow", hud.transform).transform;
+		hud.pauseWindow.gameObject.SetActive (false);
+		hud.pauseButton = SceneParts.Button ("PauseButton", hud.transform, hud.onPause);
+		// the pause window is also the end window: continue, home (to the map), repeat
+		hud.unpauseButon = SceneParts.Button ("ContinueButton", hud.pauseWindow, hud.onContinue);
+		hud.exitButon = SceneParts.Button ("HomeButton", hud.pauseWindow, hud.onHome);
+		hud.repeatButon = SceneParts.Button ("RepeatButton", hud.pauseWindow, hud.onRepeat);
+		hud.closeButon = SceneParts.Button ("CloseButton", hud.pauseWindow, hud.onContinue);
 		hud.moreMovesWindow = SceneParts.Add<InGameWindow> ("MoreMovesWindow", hud.transform).transform;
+		hud.moreMovesWindow.gameObject.SetActive (false);
+		hud.addMovesButton = SceneParts.Button ("BuyMovesButton", hud.moreMovesWindow, hud.addExtraMoves).transform;
+		SceneParts.Button ("NoThanksButton", hud.moreMovesWindow, hud.cancelExtraMoves);
 		hud.morePUPWindow = SceneParts.Add<InGameWindow> ("MorePowerUpsWindow", hud.transform).transform;
 		hud.mainContionManager = Goals ("Goals", hud.transform).transform;
 		hud.initialContionManager = Goals ("InitialGoals", hud.transform).transform;

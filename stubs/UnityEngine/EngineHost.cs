@@ -258,22 +258,26 @@ namespace UnityEngine
                 case "tap":
                     GameObject target = FindTarget(arg);
                     if (target == null) { output.WriteLine("no active object " + arg); return true; }
-                    if (verb == "click") Click(target); else Tap(target);
+                    try { if (verb == "click") Click(target); else Tap(target); }
+                    catch (Exception e) { ReportException(e, target); }
                     Frame();
                     return true;
             }
             return false;
         }
 
-        // NAME, a path A/B/C, or NAME#N for the N-th active object of that name, in the text screen's order.
+        // NAME (a * in it stands for any text), a path A/B/C, or NAME#N for the N-th active object of that name, in the
+        // text screen's order.
         static GameObject FindTarget(string arg)
         {
             int n = 0;
             int hash = arg.LastIndexOf('#');
             if (hash > 0 && int.TryParse(arg.Substring(hash + 1), out n)) arg = arg.Substring(0, hash);
             if (arg.Contains("/")) return GameObject.Find(arg);
+            // a * stands for any text
+            var pattern = new System.Text.RegularExpressions.Regex("^" + System.Text.RegularExpressions.Regex.Escape(arg).Replace("\\*", ".*") + "$");
             return LiveObjects().Where(g => g.transform.parent == null && g.activeInHierarchy).SelectMany(g => Active(g.transform))
-                .Where(t => t.name == arg).Select(t => t.gameObject).Skip(n).FirstOrDefault();
+                .Where(t => pattern.IsMatch(t.name)).Select(t => t.gameObject).Skip(n).FirstOrDefault();
         }
 
         // active objects in the order the text screen shows them

@@ -42,7 +42,7 @@ public class LevelRunTests : EngineTest
 	}
 
 	[Fact]
-	public void FinishingTheGoalsWinsLevelOneWithStars()
+	public void WinningLevelOneSavesItsStarsAndTheMapStartsLevelTwo()
 	{
 		Program.RegisterScenes();
 		EngineHost.LoadScene(0);
@@ -59,6 +59,17 @@ public class LevelRunTests : EngineTest
 		Assert.True(GameControll.instance.stop);
 		Assert.Equal(1, SqlQuery.getMaxLevel());
 		Assert.InRange(SqlQuery.getStars(1), 1, 3);
+
+		// the end window's button leads to the map, where level 2 is open and its window's Play starts it
+		EngineHost.Command("click", "ContinueButton", System.IO.TextWriter.Null);
+		EngineHost.RunSeconds(3f);
+		Assert.Equal("Map", EngineHost.ActiveScene.name);
+		EngineHost.Command("tap", "*_Button2", System.IO.TextWriter.Null);
+		EngineHost.RunSeconds(1f);
+		EngineHost.Command("click", "Play", System.IO.TextWriter.Null);
+		EngineHost.RunSeconds(5f);
+		Assert.Equal("Conquer1", EngineHost.ActiveScene.name);
+		Assert.Equal(2, GameControll.instance.level);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 }
