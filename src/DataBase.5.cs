@@ -160,7 +160,7 @@ public partial class DataBase : MonoBehaviour
         string[] levelKeys = new string[] {
             "bubbles", "curtains", "balls", "moles", "clams", "targets", "jellys", "ufos", "honeyCombs", "lightSeries",
             "ices", "jails", "legos", "colorLegos", "ballons", "voodieBallons", "laserManuals", "prisoners", "moneyBoxs", "bbombs",
-            "bchameleons", "randBlocks", "randObjects", "toasters", "voodieJails", "sewingMachines", "sandClocks", "secuencers", "RandomSecuencers", "randomSecuencers",
+            "bchameleons", "randBlocks", "randObjects", "toasters", "voodieJails", "sewingMachines", "sandClocks", "secuencers", "randomSecuencers",
             "magnets", "matchers", "poolColors", "pool8s", "randBObjects", "flyingVoodies", "pup1", "pup2", "pup3", "rewards"
         };
         int mapLevels = 42 * 25;

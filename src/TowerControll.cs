@@ -823,7 +823,7 @@ public partial class TowerControll : MonoBehaviour
             secuencerCounter = (int)GameControll.instance.dataBase.getInitialConditionForLevelDefend("secuencers");
 
             //random secuencers
-            GameControll.instance.dataBase.setFrecuencyCondition("randomSecuencers", (int)GameControll.instance.dataBase.getFrecuencyConditionForLevelDefend("RandomSecuencers"));
+            GameControll.instance.dataBase.setFrecuencyCondition("randomSecuencers", (int)GameControll.instance.dataBase.getFrecuencyConditionForLevelDefend("randomSecuencers"));
             randomSecuencerCounter = (int)GameControll.instance.dataBase.getInitialConditionForLevelDefend("randomSecuencers");
 
             //magnets

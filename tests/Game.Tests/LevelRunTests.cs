@@ -72,4 +72,69 @@ public class LevelRunTests : EngineTest
 		Assert.Equal(2, GameControll.instance.level);
 		Assert.Empty(EngineHost.Exceptions);
 	}
+
+	static void Say(string verb, string arg = "") { EngineHost.Command(verb, arg, System.IO.TextWriter.Null); }
+
+	// A returning player starts on the map (after the intro's Play button).
+	static void StartOnTheMap()
+	{
+		for (int level = 1; level <= 5; level++) SqlQuery.saveLevel(level, 3, 500);
+		Program.RegisterScenes();
+		EngineHost.LoadScene(0);
+		EngineHost.RunSeconds(2f);
+		Say("click", "PlayButton");
+		EngineHost.RunSeconds(3f);
+		Assert.Equal("Map", EngineHost.ActiveScene.name);
+	}
+
+	[Fact]
+	public void TheLevelWindowShowsTheGoalsAndRunningOutOfMovesLoses()
+	{
+		StartOnTheMap();
+		Say("tap", "*_Button6");
+		EngineHost.RunSeconds(1f);
+		// the level window shows the level's goals (SetConditions)
+		var goals = new System.Collections.Generic.List<string>();
+		foreach (Hint hint in GameObject.Find("LevelWindow").GetComponentsInChildren<Hint>()) goals.Add(hint.m_amountText.text);
+		Assert.Equal(new[] { "12", "4" }, goals);
+		Say("click", "Play");
+		EngineHost.RunSeconds(5f);
+		Assert.Equal(6, GameControll.instance.level);
+
+		Hashtable lose = GameControll.instance.dataBase.looseConditions;
+		for (int i = 0; i < 80 && (int)lose["moves"] > 0; i++)
+		{
+			EngineHost.Tap(FindGroup(GameControll.instance.towerControll));
+			EngineHost.RunSeconds(2f);
+		}
+		Assert.Equal(0, (int)lose["moves"]);
+		EngineHost.RunSeconds(3f);
+		Say("click", "NoThanksButton");
+		EngineHost.RunSeconds(5f);
+
+		Assert.Equal(GameControll.instance.dataBase.getInGameText("defeat"), GameControll.instance.cameraControll.gameHuds.titleText.text);
+		Assert.Equal(5, SqlQuery.getMaxLevel());
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void ALevelOfTheSpecialEventGoesBackToItsOwnMap()
+	{
+		StartOnTheMap();
+		Say("click", "EventButton");
+		EngineHost.RunSeconds(3f);
+		Assert.Equal("MapSpecialEvent", EngineHost.ActiveScene.name);
+		Say("tap", "*_Button1");
+		EngineHost.RunSeconds(1f);
+		Say("click", "Play");
+		EngineHost.RunSeconds(5f);
+		Assert.Equal("ConquerSpecialEvent", EngineHost.ActiveScene.name);
+
+		Say("click", "PauseButton");
+		EngineHost.RunSeconds(1f);
+		Say("click", "HomeButton");
+		EngineHost.RunSeconds(3f);
+		Assert.Equal("MapSpecialEvent", EngineHost.ActiveScene.name);
+		Assert.Empty(EngineHost.Exceptions);
+	}
 }
