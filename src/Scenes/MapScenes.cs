@@ -351,7 +351,7 @@ static class MapScenes {
 		Transform t = w.root.transform;
 		w.title = SceneParts.Label ("Title", t);
 		HintsManager goals = SceneParts.Add<HintsManager> ("Goals", t);
-		goals.m_hintsArray = new Hint[5];
+		goals.m_hintsArray = new Hint[4];
 		for (int i = 0; i < goals.m_hintsArray.Length; i++) {
 			goals.m_hintsArray[i] = SceneParts.Add<Hint> ("Goal" + (i + 1), goals.transform);
 			goals.m_hintsArray[i].gameObject.AddComponent<TokyoDTween> ();
