@@ -1,5 +1,5 @@
 -- The legacy main database that SQLiteQueriesClass reads and writes.
--- sqlite3 towertroopers_db.sqlite < towertroopers_db.sql
+-- sqlite3 <the database file that SQLiteQueriesClass names> < legacy.sql
 -- Columns and types follow the class's queries and reader calls (GetString for TEXT, GetInt32 for INTEGER).
 -- No InfoGame row: VersionDB inserts the version on the first start.
 -- Characters and Requeriments start empty: every character that Requeriments lists must be an unlocked
