@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts on a fresh engine with its own data folder.
+// Each test starts on a fresh engine with its own data folder and the same random numbers.
 public abstract class EngineTest : IDisposable
 {
 	protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
@@ -16,6 +16,7 @@ public abstract class EngineTest : IDisposable
 		Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", dataPath);
 		Environment.SetEnvironmentVariable("GAME_TEMPORARY_CACHE_PATH", dataPath);
 		EngineHost.Reset();
+		UnityEngine.Random.InitState(1);
 	}
 
 	public void Dispose()

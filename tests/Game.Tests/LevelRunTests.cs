@@ -2,8 +2,8 @@ using System.Collections;
 using UnityEngine;
 using Xunit;
 
-// The run from the start: a new player goes from the splash through the intro straight into level 1, where taps on
-// the tower clear same-coloured groups and count toward the goals.
+// The runs from the start, through the program's own scene builders: a new player goes from the splash through the
+// intro straight into level 1, where taps clear same-coloured groups; a returning player starts on the map.
 public class LevelRunTests : EngineTest
 {
 	static GameObject FindGroup(TowerControll tower)
@@ -20,33 +20,20 @@ public class LevelRunTests : EngineTest
 	}
 
 	[Fact]
-	public void ANewPlayerStartsInLevelOneAndTapsClearGroups()
-	{
-		Program.RegisterScenes();
-		EngineHost.LoadScene(0);
-		EngineHost.RunSeconds(13f);
-
-		Assert.Equal("Conquer1", EngineHost.ActiveScene.name);
-		Assert.Equal(1, GameControll.instance.level);
-		Hashtable goals = GameControll.instance.dataBase.winConditions;
-		int before = (int)goals["color1"] + (int)goals["color2"];
-
-		for (int i = 0; i < 4; i++)
-		{
-			EngineHost.Tap(FindGroup(GameControll.instance.towerControll));
-			EngineHost.RunSeconds(3f);
-		}
-
-		Assert.True((int)goals["color1"] + (int)goals["color2"] < before);
-		Assert.Empty(EngineHost.Exceptions);
-	}
-
-	[Fact]
 	public void WinningLevelOneSavesItsStarsAndTheMapStartsLevelTwo()
 	{
 		Program.RegisterScenes();
 		EngineHost.LoadScene(0);
 		EngineHost.RunSeconds(13f);
+		Assert.Equal("Conquer1", EngineHost.ActiveScene.name);
+		Assert.Equal(1, GameControll.instance.level);
+
+		// a tap on the two yellow blocks that the tutorial shows clears them, which counts toward the yellow goal
+		Hashtable goals = GameControll.instance.dataBase.winConditions;
+		EngineHost.Tap(GameControll.instance.towerControll.blockGrid[5, 0]);
+		EngineHost.RunSeconds(3f);
+		Assert.Equal(8, (int)goals["color1"]);
+		Assert.Equal(10, (int)goals["color2"]);
 
 		for (int i = 0; i < 60 && !GameControll.instance.stop; i++)
 		{
