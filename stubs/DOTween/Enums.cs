@@ -15,7 +15,7 @@ namespace DG.Tweening
     public enum PathMode { Full3D, TopDown2D }
 
     [Flags]
-    public enum AxisConstraint { None = 0, X = 2, Y = 4 }
+    public enum AxisConstraint { X = 2, Y = 4 }
 
     public delegate void TweenCallback();
 }

@@ -149,8 +149,6 @@ namespace DG.Tweening
             return n;
         }
 
-        internal static IEnumerable<Tween> Live() { return tweens.FindAll(t => t.active); }
-
         void Update()
         {
             foreach (Tween t in tweens.ToArray())

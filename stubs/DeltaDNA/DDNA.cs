@@ -54,8 +54,5 @@ namespace DeltaDNA
         public event Action<string> OnDidReceivePushNotification;
 
         public void RegisterForPushNotifications(bool secondary) { DDNA.Calls.Add("RegisterForPushNotifications " + secondary); }
-
-        // What the device's push service would deliver; for tests.
-        internal void ReceivePushNotification(string notification) { OnDidReceivePushNotification?.Invoke(notification); }
     }
 }

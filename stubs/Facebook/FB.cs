@@ -12,7 +12,6 @@ namespace Facebook.Unity
     public interface IResult
     {
         string Error { get; }
-        bool Cancelled { get; }
     }
 
     public enum HttpMethod { GET }
@@ -55,7 +54,6 @@ namespace Facebook.Unity
         {
             public Result(string error) { Error = error; }
             public string Error { get; }
-            public bool Cancelled { get { return false; } }
             public UnityEngine.Texture2D Texture { get { return null; } }
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's asset types (Unity engine): Sprite, Material, Shader, Mesh, Texture2D, RenderTexture, Font and
+// Stand-in for Unity's asset types (Unity engine): Sprite, Material, Shader, Mesh, Texture2D, RenderTexture and
 // TextAnchor/TextureFormat; blank assets that hold what the code sets on them. Nothing is drawn: a texture's pixels
 // stay black, and EncodeToPNG writes a real (black) PNG of the texture's size.
 using System;
@@ -48,7 +48,6 @@ namespace UnityEngine
 
     public class Shader : Object { }
     public class Mesh : Object { }
-    public class Font : Object { }
     public class RenderTexture : Object { }
 
     public class Texture2D : Object
@@ -68,9 +67,9 @@ namespace UnityEngine
         public byte[] EncodeToPNG() { return Png.Blank(width, height, format != TextureFormat.RGB24); }
     }
 
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { UpperLeft }
 
     // A valid PNG of the given size, all pixels black (and transparent if it has alpha).
     internal static class Png

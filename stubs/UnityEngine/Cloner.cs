@@ -52,7 +52,7 @@ namespace UnityEngine
             var go = new GameObject(source.name, source.transform is RectTransform ? new[] { typeof(RectTransform) } : new Type[0]);
             map[source] = go;
             map[source.transform] = go.transform;
-            go.tag = source.tag; go.layer = source.layer;
+            go.tag = source.tag;
             go.transform.localPosition = source.transform.localPosition;
             go.transform.localRotation = source.transform.localRotation;
             go.transform.localScale = source.transform.localScale;

@@ -33,7 +33,6 @@ namespace UnityEngine
         public static event Action<GameObject> TouchDown, TouchUp;
         // The object under the text device's pointer while a `tap` lasts (what Physics.Raycast hits).
         internal static GameObject Pointed { get; private set; }
-        internal static int SceneCount { get { return scenes.Count; } }
 
         // A prefab or other asset that Resources.Load(path) gives, made by the program's start or a scene builder.
         public static void RegisterResource(string path, Func<Object> make) { Resources.Register(path, make); }
@@ -73,13 +72,11 @@ namespace UnityEngine
         // Loads a scene now: the objects not kept by DontDestroyOnLoad are destroyed, the builder runs, unset
         // references get blank placeholders, then Awake and OnEnable run on the new objects.
         public static void LoadScene(int index) { LoadNow(SceneByIndex(index)); }
-        public static void LoadScene(string name) { LoadNow(SceneByName(name)); }
 
         static void LoadNow(SceneEntry scene)
         {
             foreach (GameObject go in objects.Where(g => !g.destroyed && g.transform.parent == null && !g.keepOnLoad).ToList()) DestroyNow(go);
             ActiveScene = new Scene { name = scene.name, buildIndex = scene.index };
-            Time.levelLoadTime = Time.time;
             built = new List<Component>();
             try { scene.build(); }
             finally

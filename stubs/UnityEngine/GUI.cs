@@ -22,14 +22,13 @@ namespace UnityEngine
         public GUIStyle GetStyle(string styleName)
         {
             GUIStyle s;
-            if (!styles.TryGetValue(styleName, out s)) styles[styleName] = s = new GUIStyle { name = styleName };
+            if (!styles.TryGetValue(styleName, out s)) styles[styleName] = s = new GUIStyle();
             return s;
         }
     }
 
     public class GUIStyle
     {
-        internal string name = "";
         public TextAnchor alignment { get; set; }
         public int fontSize { get; set; }
         public GUIStyleState normal { get; set; } = new GUIStyleState();

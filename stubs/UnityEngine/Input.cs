@@ -26,5 +26,5 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return false; }
     }
 
-    public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, UpArrow = 273, RightArrow = 275, LeftArrow = 276, Menu = 319 }
+    public enum KeyCode { Escape = 27, Space = 32, UpArrow = 273, RightArrow = 275, LeftArrow = 276 }
 }

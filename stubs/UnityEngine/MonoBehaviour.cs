@@ -33,8 +33,6 @@ namespace UnityEngine
             return m;
         }
 
-        internal bool HasMethod(string name) { return FindMethod(GetType(), name) != null; }
-
         // Calls a message method by name; returns whether the behaviour has it.
         internal bool CallMethod(string name, object arg = null)
         {
@@ -85,9 +83,6 @@ namespace UnityEngine
             invocations.Add(new Invocation { method = methodName, at = Time.time + time, repeat = repeatRate });
         }
         public void CancelInvoke() { invocations.Clear(); }
-        public void CancelInvoke(string methodName) { invocations.RemoveAll(i => i.method == methodName); }
-        public bool IsInvoking() { return invocations.Count > 0; }
-        public bool IsInvoking(string methodName) { return invocations.Any(i => i.method == methodName); }
 
         internal void RunInvocations()
         {

@@ -16,8 +16,6 @@ namespace UnityEngine
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
 
-        public int GetInstanceID() { return id; }
-
         public override string ToString() { return IsNull(this) ? "null" : name + " (" + GetType().FullName + ")"; }
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && IsNull(this); }
         public override int GetHashCode() { return id; }
@@ -38,7 +36,6 @@ namespace UnityEngine
             if (IsNull(obj)) return;
             EngineHost.ScheduleDestroy(obj, Time.time + t);
         }
-        public static void DestroyImmediate(Object obj) { EngineHost.DestroyNow(obj); }
 
         // Called by the engine when the object is really destroyed.
         internal virtual void OnDestroyedByEngine() { destroyed = true; }

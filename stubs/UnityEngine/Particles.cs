@@ -20,7 +20,6 @@ namespace UnityEngine
             if (go.GetComponent(typeof(ParticleSystemRenderer)) == null) go.AddComponent(typeof(ParticleSystemRenderer));
         }
 
-        public bool isPlaying { get { return playing; } }
         public void Play() { playing = true; }
         public void Stop() { playing = false; }
         public void Clear() { }
@@ -67,5 +66,5 @@ namespace UnityEngine
 
     public class ParticleSystemRenderer : Renderer { }
 
-    public enum ParticleSystemSimulationSpace { Local = 0, World = 1, Custom = 2 }
+    public enum ParticleSystemSimulationSpace { Local = 0 }
 }

@@ -45,6 +45,5 @@ namespace UnityEngine
         public override bool keepWaiting { get { return !isDone; } }
         public string error { get { return isDone ? errorText : null; } }
         public byte[] bytes { get { return isDone ? data : new byte[0]; } }
-        public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
     }
 }

@@ -26,36 +26,12 @@ namespace UnityEngine
             }
         }
 
-        public int length { get { return m_Keys.Count; } }
-        public Keyframe this[int index] { get { return m_Keys[index]; } }
-
         // Adds a key with smooth tangents; returns its index, or -1 if a key already sits at that time.
         public int AddKey(float time, float value)
         {
             int index = Insert(new Keyframe(time, value), true);
             if (index >= 0) UpdateAutoAround(index);
             return index;
-        }
-
-        public int AddKey(Keyframe key)
-        {
-            int index = Insert(key, false);
-            if (index >= 0) UpdateAutoAround(index);
-            return index;
-        }
-
-        public int MoveKey(int index, Keyframe key)
-        {
-            RemoveKey(index);
-            return AddKey(key);
-        }
-
-        public void RemoveKey(int index)
-        {
-            m_Keys.RemoveAt(index);
-            m_Auto.RemoveAt(index);
-            UpdateAuto(index - 1);
-            UpdateAuto(index);
         }
 
         private int Insert(Keyframe key, bool auto)

@@ -14,12 +14,6 @@ namespace UnityEngine
             s_Rng = new System.Random(seed);
         }
 
-        public static int seed
-        {
-            get { return s_Seed; }
-            set { InitState(value); }
-        }
-
         // Float in [0, 1], both ends inclusive as in Unity.
         public static float value
         {

@@ -6,24 +6,19 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
-        public bool isLoaded { get { return name != null; } }
     }
 
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public static class SceneManager
     {
-        public static int sceneCountInBuildSettings { get { return EngineHost.SceneCount; } }
         public static Scene GetActiveScene() { return EngineHost.ActiveScene; }
 
         public static void LoadScene(int sceneBuildIndex) { EngineHost.RequestLoad(EngineHost.SceneByIndex(sceneBuildIndex), null); }
         public static void LoadScene(string sceneName) { EngineHost.RequestLoad(EngineHost.SceneByName(sceneName), null); }
         public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadScene(sceneName); }
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { LoadScene(sceneBuildIndex); }
 
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadAsync(EngineHost.SceneByIndex(sceneBuildIndex)); }
         public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadAsync(EngineHost.SceneByName(sceneName)); }
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return LoadSceneAsync(sceneName); }
 
         static AsyncOperation LoadAsync(EngineHost.SceneEntry scene)
         {
