@@ -83,6 +83,7 @@ static class MapScenes {
 		ui.levelWindowController = portrait;
 		ui.givePowerUpController = window.powerUps;
 		stars.FullFarTutorial = ui;
+		MapStore.Build (windows, common.lives, common.maps, ui, common.bar);
 	}
 
 	internal static void MapSpecialEvent () {
