@@ -125,8 +125,8 @@ static class LevelScenes {
 
 	// a pickup that flies to the HUD: a UI object with its animator
 	static T Pickup<T> (string name, Transform parent) where T : CurveAnimation {
-		GameObject go = new GameObject (name, typeof (RectTransform), typeof (Animator));
-		go.transform.SetParent (parent, false);
+		GameObject go = SceneParts.Obj (name, parent);
+		go.AddComponent<Animator> ();
 		return go.AddComponent<T> ();
 	}
 

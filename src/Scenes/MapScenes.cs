@@ -84,6 +84,7 @@ static class MapScenes {
 		ui.givePowerUpController = window.powerUps;
 		stars.FullFarTutorial = ui;
 		MapStore.Build (windows, common.lives, common.maps, ui, common.bar);
+		MapRewards.Build (windows, ui, common.bar);
 	}
 
 	internal static void MapSpecialEvent () {

@@ -14,13 +14,8 @@ static class SceneParts {
 		return go;
 	}
 
-	// an object with that component; a UI component's object has a RectTransform from the start
 	internal static T Add<T> (string name, Transform parent = null, string tag = null) where T : Component {
-		if (typeof (T).Namespace != "UnityEngine.UI") return Obj (name, parent, tag).AddComponent<T> ();
-		GameObject go = new GameObject (name, typeof (RectTransform));
-		if (parent != null) go.transform.SetParent (parent, false);
-		if (tag != null) go.tag = tag;
-		return go.AddComponent<T> ();
+		return Obj (name, parent, tag).AddComponent<T> ();
 	}
 
 	internal static Text Label (string name, Transform parent, string text = "") {

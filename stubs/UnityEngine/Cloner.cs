@@ -49,14 +49,14 @@ namespace UnityEngine
 
         static GameObject CloneHierarchy(GameObject source, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(source.name, source.transform is RectTransform ? new[] { typeof(RectTransform) } : new Type[0]);
+            var go = new GameObject(source.name);
             map[source] = go;
             map[source.transform] = go.transform;
             go.tag = source.tag;
             go.transform.localPosition = source.transform.localPosition;
             go.transform.localRotation = source.transform.localRotation;
             go.transform.localScale = source.transform.localScale;
-            if (source.transform is RectTransform sr) ((RectTransform)go.transform).CopyRect(sr);
+            ((RectTransform)go.transform).CopyRect((RectTransform)source.transform);
             foreach (Component c in source.components)
                 if (!(c is Transform) && !c.destroyed)
                 {
@@ -151,14 +151,14 @@ namespace UnityEngine
 
         static Object Make(Type type, string name, Transform owner)
         {
-            if (type == typeof(GameObject)) return Child(name, owner, null);
+            if (type == typeof(GameObject)) return Child(name, owner);
             if (typeof(Component).IsAssignableFrom(type))
             {
                 // The game's own scripts are wired by the scene builder: a scene leaves the references that the code
                 // finds at run time unset, and a blank copy of a manager would run its logic.
                 if (type.IsAbstract || type.Assembly != typeof(Object).Assembly || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour)) return null;
-                if (typeof(Transform).IsAssignableFrom(type)) return Child(name, owner, type).transform;
-                return Child(name, owner, null).AddComponent(type);
+                if (typeof(Transform).IsAssignableFrom(type)) return Child(name, owner).transform;
+                return Child(name, owner).AddComponent(type);
             }
             if (type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
             var asset = (Object)Activator.CreateInstance(type);
@@ -167,10 +167,9 @@ namespace UnityEngine
             return asset;
         }
 
-        static GameObject Child(string name, Transform owner, Type transformType)
+        static GameObject Child(string name, Transform owner)
         {
-            bool rect = transformType == typeof(RectTransform) || owner is RectTransform;
-            var go = rect ? new GameObject(name, typeof(RectTransform)) : new GameObject(name);
+            var go = new GameObject(name);
             go.transform.SetParentSilently(owner);
             return go;
         }

@@ -17,8 +17,9 @@ namespace UnityEngine
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
-            bool rect = components.Any(t => typeof(RectTransform).IsAssignableFrom(t));
-            transformValue = rect ? new RectTransform() : new Transform();
+            // every object's transform is a RectTransform, so that a UI component can come on any object (in Unity
+            // the UI objects have theirs from the start) and no reference to a transform ever goes stale
+            transformValue = new RectTransform();
             transformValue.Attach(this);
             this.components.Add(transformValue);
             EngineHost.Register(this);
@@ -51,25 +52,10 @@ namespace UnityEngine
                 if (c is Behaviour b) yield return b;
         }
 
-        internal void ReplaceTransform(Transform t)
-        {
-            Transform old = transformValue;
-            t.Attach(this);
-            t.CopyFrom(old);
-            components[components.IndexOf(old)] = t;
-            transformValue = t;
-            old.destroyed = true;
-        }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
         {
-            if (typeof(RectTransform).IsAssignableFrom(type))
-            {
-                if (!(transformValue is RectTransform)) ReplaceTransform(new RectTransform());
-                return transformValue;
-            }
-            if (type.Namespace == "UnityEngine.UI" && !(transformValue is RectTransform)) ReplaceTransform(new RectTransform());
+            if (typeof(Transform).IsAssignableFrom(type)) return transformValue;
             var c = (Component)Activator.CreateInstance(type, true);
             c.Attach(this);
             components.Add(c);

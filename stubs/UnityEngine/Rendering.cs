@@ -74,7 +74,6 @@ namespace UnityEngine
         internal override void Attach(GameObject go)
         {
             base.Attach(go);
-            if (!(go.transform is RectTransform)) go.ReplaceTransform(new RectTransform());
             if (!Cloner.Cloning) ((RectTransform)go.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
         }
     }

@@ -15,15 +15,6 @@ namespace UnityEngine
         public Quaternion localRotation { get; set; } = Quaternion.identity;
         public Vector3 localScale { get; set; } = Vector3.one;
 
-        internal void CopyFrom(Transform other)
-        {
-            localPosition = other.localPosition; localRotation = other.localRotation; localScale = other.localScale;
-            parentValue = other.parentValue;
-            if (parentValue != null) parentValue.children[parentValue.children.IndexOf(other)] = this;
-            children.AddRange(other.children);
-            foreach (Transform c in children) c.parentValue = this;
-        }
-
         public Transform parent { get { return parentValue; } set { SetParent(value, true); } }
         public Transform root { get { Transform t = this; while (t.parentValue != null) t = t.parentValue; return t; } }
         public int childCount { get { return children.Count; } }

@@ -1,0 +1,293 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+// The main map's daily rewards: the roulette and the daily (loyalty) reward, with the reward screen that both hand
+// their prizes to (GiftsManager's rewardObject, VFXPickupManager over UnlimitedPowerUpController).
+// - The roulette button (RouletteButtonController, locked below level 9 by ShowButtonUI, RouletteEvents' day timer)
+//   opens the roulette window (tag "Roulette": RouletteController, RuletaPremiumBehavior). A free spin is there when
+//   13 hours have passed since the last one (PlayerPrefs RouletteLastTime; a new player has one): the wheel spins
+//   when the window opens, Stop draws the prize (GiftsManager.RouletteGift) and the wheel eases onto it; then the
+//   prize is given and the reward screen shows it. Otherwise the window says to come back (with the video button
+//   while video turns are left). The stack manager (ManagerWindow_v2, "Roulette") opens the same window.
+// - The daily reward (tag "Daily_reward7": DailyRewardController) makes the day's gifts at Start and puts its window
+//   in the stack; ManagerWindow_v2 shows it ("Daily_reward7") when its queue runs (GameControll.allowStackManager).
+//   Claim gives the day's gift; once the reward screen closes, the queue shows its next window (the roulette).
+// On the text device: `click RouletteButton` opens the roulette, `click Stop` stops it, `click RouletteClose` closes
+// it; `click DailyClaim` claims the day's gift; `click ClaimReward` closes the reward screen.
+static class MapRewards {
+
+	internal static void Build (ManagerWindow_v2 windows, ShowButtonUI ui, Transform bar) {
+		GiftsManager gifts = GameObject.Find ("GiftsManager").GetComponent<GiftsManager> ();
+		WindowAnimation noConnection = GameObject.Find ("NoConnectionWindow").GetComponent<WindowAnimation> ();
+		Text hudCoins = GameObject.FindWithTag ("CoinsTxt").GetComponent<Text> ();
+
+		VFXPickupManager pickup = RewardScreen (gifts, hudCoins);
+		SceneParts.Set (gifts, "noConnectionWin", noConnection);
+
+		// the loyalty medal on the map, which a promotion to the next daily level updates
+		MedalController medal = SceneParts.Add<MedalController> ("LoyaltyMedal", bar);
+		medal.medalImage = medal.gameObject.AddComponent<Image> ();
+		medal.medalsSprites = Sprites (6);
+
+		RouletteButtonController button = RouletteButton (bar);
+		ui.rouletteBC = button;
+		Roulette (windows, button, noConnection);
+		DailyReward (windows, pickup, medal, button);
+	}
+
+	// The reward screen: the gifts around a circle (one pickup per present type, the coins' pickup flies to the HUD's
+	// coins with its followers), the claim button and the video button for better rewards.
+	// The boosters' pickups play their sound at GameControll's SoundControl, which GameControll takes from each scene's
+	// "SoundControll" (as in the levels).
+	static VFXPickupManager RewardScreen (GiftsManager gifts, Text hudCoins) {
+		SoundControl sound = SceneParts.Add<AudioSource> ("SoundControll").gameObject.AddComponent<SoundControl> ();
+		sound.coinSounds = Clips (5); sound.starSounds = Clips (3); sound.comboSounds = Clips (5);
+		sound.scaleOnDestroy = Clips (8); sound.selectionAudioScale = Clips (8); sound.prisoners = Clips (8);
+		sound.prisonersIdle = Clips (5); sound.tigerSounds = Clips (15);
+
+		GameObject screen = SceneParts.Obj ("RewardScreen");
+		VFXPickupManager pickup = screen.AddComponent<VFXPickupManager> ();
+		UnlimitedPowerUpController presents = SceneParts.Add<UnlimitedPowerUpController> ("Presents", screen.transform);
+		presents.zIsForward = true;   // a flat circle on the canvas
+		presents.PowerupArray = new CurveAnimation[(int) GiftsManager.TypeOfPresent.VidasInfinitas + 1];
+		for (int i = 0; i < presents.PowerupArray.Length; i++) {
+			if (i == (int) GiftsManager.TypeOfPresent.Monedas) continue;
+			presents.PowerupArray[i] = Pickup<UnlimitedPowerUpAnimation> ("Present" + i, presents.transform);
+			SceneParts.Set (presents.PowerupArray[i], "typeIndex", i);
+		}
+		PickupCoinAnimation coins = Pickup<PickupCoinAnimation> ("PresentCoins", presents.transform);
+		presents.PowerupArray[(int) GiftsManager.TypeOfPresent.Monedas] = coins;
+		presents.pickupCoin = coins;
+		coins.finalPosGO = hudCoins.gameObject;
+		SceneParts.Set (coins, "sprites", Sprites (6));
+		SceneParts.Set (coins, "powerUpFXGO", AnimatedObject ("CoinsFX", coins.transform));
+		GameObject follower = SceneParts.Prefab ("CoinFollower");
+		follower.AddComponent<Animator> ();
+		PickupCoinAnimation followerCoin = follower.AddComponent<PickupCoinAnimation> ();
+		SceneParts.Set (followerCoin, "isFollower", true);
+		followerCoin.finalPosGO = hudCoins.gameObject;
+		SceneParts.Set (coins, "coinFollower", followerCoin);
+		foreach (CurveAnimation present in presents.PowerupArray) present.gameObject.SetActive (false);
+		Transform[] frames = new Transform[5];
+		for (int i = 0; i < frames.Length; i++) frames[i] = SceneParts.Obj ("Frame" + (i + 1), presents.transform).transform;
+		SceneParts.Set (presents, "frameFXpos", frames);
+
+		SceneParts.Set (pickup, "powerUpController", presents);
+		Button claim = SceneParts.Button ("ClaimReward", screen.transform, gifts.ClaimYourGift);
+		Button better = SceneParts.Button ("BetterReward", screen.transform, gifts.ShowAd);
+		SceneParts.Set (pickup, "buttons", new[] { claim.GetComponent<Image> (), better.GetComponent<Image> () });
+
+		gifts.rewardObject = screen;
+		gifts.rewardPickUp = pickup;
+		gifts.coinsText = hudCoins;
+		screen.SetActive (false);
+		return pickup;
+	}
+
+	// The roulette button of the bottom bar: its icon spins while a spin is waiting, shines and shakes when locked.
+	static RouletteButtonController RouletteButton (Transform bar) {
+		RouletteButtonController button = SceneParts.Add<RouletteButtonController> ("RouletteButton", bar);
+		button.gameObject.AddComponent<Image> ();
+		button.gameObject.AddComponent<Button> ().onClick.AddListener (button.ShowWindow);
+		GameObject lockObject = SceneParts.Obj ("Lock", button.transform);
+		Text lockText = SceneParts.Label ("LockText", lockObject.transform);
+		SceneParts.Set (button, "lockObject", lockObject);
+		SceneParts.Set (button, "buttonText", SceneParts.Label ("RouletteText", button.transform));
+		Image icon = SceneParts.Add<Image> ("Icon", button.transform);
+		Animator iconAnimator = icon.gameObject.AddComponent<Animator> ();
+		UIUVShineController shine = icon.gameObject.AddComponent<UIUVShineController> ();
+		SceneParts.Set (shine, "alphaCurve", AnimationCurve.Linear (0, 0, 1, 1));
+		UIObjectShaker shaker = icon.gameObject.AddComponent<UIObjectShaker> ();
+		SceneParts.Set (shaker, "axisShakeCurve", AnimationCurve.Linear (0, 0, 1, 0));
+		SceneParts.Set (shaker, "duration", 0.5f);
+		SceneParts.Set (shaker, "shakeStrenght", 10f);
+		SceneParts.Set (button, "shineController", shine);
+		SceneParts.Set (button, "shakerController", shaker);
+		SceneParts.Set (button, "rouletteImages", new[] { icon });
+		SceneParts.Set (button, "premiumSprites", Sprites (1));
+		// ShowButtonUI, made before this button, locks it in its Awake (below level 9), which runs before this
+		// button's Awake: the lock label and the icon's animator are the ones its Awake takes.
+		button.lockText = lockText;
+		SceneParts.Set (button, "iconAnimator", iconAnimator);
+		return button;
+	}
+
+	// The roulette window, closed at the start (ManagerWindow_v2 opens it before it looks for its tag): it does not hide
+	// itself at Start, and the wheel with its arrow and lights and the title stay off until the controller's OnEnable
+	// turns them on (and off again in OnDisable).
+	static void Roulette (ManagerWindow_v2 windows, RouletteButtonController button, WindowAnimation noConnection) {
+		RouletteEvents events = button.gameObject.AddComponent<RouletteEvents> ();
+		SceneParts.Set (events, "buttonController", button);
+
+		WindowAnimation window = Window ("RouletteWindow", "Roulette");
+		SceneParts.Set (window, "deactivateAfterStart", false);
+		Transform w = window.transform;
+		GameObject title = SceneParts.Label ("RouletteTitle", w).gameObject;
+		title.SetActive (false);
+
+		// the wheel: eight prizes, the blur over it while it spins (not dimmed), the arrow and the lights around it
+		Transform roulette = SceneParts.Obj ("Roulette", w).transform;
+		WheelController wheel = SceneParts.Add<Image> ("Wheel", roulette).gameObject.AddComponent<WheelController> ();
+		for (int i = 0; i < 8; i++) SceneParts.Add<Image> ("Prize" + (i + 1), wheel.transform);
+		Image blur = SceneParts.Add<Image> ("Blur", roulette, "BlurRoulette");
+		ArrowBehaviour arrow = AnimatedObject ("Arrow", roulette).AddComponent<ArrowBehaviour> ();
+		arrow.gameObject.AddComponent<Image> ();
+		SceneParts.Set (wheel, "arrow", arrow);
+		SceneParts.Set (wheel, "blurForeground", blur);
+		SceneParts.Set (wheel, "accelerationCurve", AnimationCurve.Linear (0, 0, 1, 1));
+		SceneParts.Set (wheel, "decelerationCurve", AnimationCurve.Linear (0, 0, 1, 1));
+		SceneParts.Set (wheel, "startDuration", 1f);
+		SceneParts.Set (wheel, "spinDuration", 0.5f);
+		SceneParts.Set (wheel, "stopDuration", 3f);
+		SceneParts.Set (wheel, "turnsBeforeStop", 3f);
+		SceneParts.Set (wheel, "clockwise", true);
+		LightsController lights = SceneParts.Obj ("Lights", roulette).AddComponent<LightsController> ();
+		lights.colorSprites = Sprites (3);
+		for (int i = 0; i < 8; i++) {
+			LightBehaviour light = SceneParts.Add<Image> ("Light" + (i + 1), lights.transform).gameObject.AddComponent<LightBehaviour> ();
+			SceneParts.Set (light, "lightscontroller", lights);
+		}
+		roulette.gameObject.SetActive (false);
+
+		// come back later: the message and the time left
+		GameObject tryTomorrow = SceneParts.Obj ("TryTomorrow", w);
+		Text message = SceneParts.Label ("Message", tryTomorrow.transform);
+		GameObject timerBar = SceneParts.Obj ("TimerBar", tryTomorrow.transform);
+		Text timerText = SceneParts.Label ("TimeLeft", timerBar.transform);
+
+		WindowAnimation info = Window ("RouletteInfoWindow");
+		SceneParts.Button ("RouletteInfoClose", info.transform, info.HideWindow);
+		WindowAnimation buyPremium = Window ("BuyPremiumWindow");
+
+		RouletteReferenceHolder refs = window.gameObject.AddComponent<RouletteReferenceHolder> ();
+		refs.wheelController = wheel;
+		refs.rouletteObject = roulette;
+		refs.rouletteTitle = title;
+		refs.lightsController = lights;
+		refs.TryTomorrowObject = tryTomorrow;
+		refs.messageText = message;
+		refs.timerBar = timerBar;
+		refs.timerText = timerText;
+		refs.infoPanel = info;
+
+		RouletteController controller = window.gameObject.AddComponent<RouletteController> ();
+		RuletaPremiumBehavior premium = window.gameObject.AddComponent<RuletaPremiumBehavior> ();
+		window.gameObject.AddComponent<AudioSource> ();   // after the controller, whose OnDisable still finds it
+		SceneParts.Set (premium, "buyPremiumWindowAnimations", buyPremium);
+		SceneParts.Set (controller, "buyPremiumPanel", buyPremium);
+		SceneParts.Set (controller, "rouletteEvents", events);
+		SceneParts.Set (controller, "premiumRouletteReferences", refs);
+		SceneParts.Set (controller, "noConnectionWin", noConnection);
+		GameObject buttons = SceneParts.Obj ("Buttons", w);
+		Button stop = SceneParts.Button ("Stop", buttons.transform, controller.StopRoulette);
+		SceneParts.Label ("StopText", stop.transform, "Stop");
+		SceneParts.Set (controller, "m_stopButton", stop);
+		SceneParts.Set (controller, "m_videoButton", SceneParts.Button ("Video", buttons.transform, controller.ShowAd));
+		SceneParts.Set (controller, "buttonLayoutObject", buttons);
+		SceneParts.Button ("RouletteInfo", w, controller.OpenInfoPanel);
+		Button close = SceneParts.Button ("RouletteClose", w, window.HideWindow);
+		SceneParts.Set (controller, "m_closeButton", close);
+		SceneParts.Set (controller, "m_XcloseButton", close.GetComponent<Image> ());
+
+		SceneParts.Set (button, "windowToManage", window);
+		SceneParts.Set (windows, "roulletteWindow", window.gameObject);
+		window.gameObject.SetActive (false);
+	}
+
+	// The daily reward: seven days (the seventh holds three gifts), the day's texts and claimed marks, the loyalty
+	// level's medal and progress, the claim button, the info window and the promotion to the next level.
+	static void DailyReward (ManagerWindow_v2 windows, VFXPickupManager pickup, MedalController medal, RouletteButtonController button) {
+		DailyRewardController daily = SceneParts.Add<DailyRewardController> ("DailyReward", null, "Daily_reward7");
+		WindowAnimation window = Window ("DailyWindow");
+		Transform w = window.transform;
+		daily.DailyWindow = window;
+		daily.LevelTextinWindow = SceneParts.Label ("LoyaltyTitle", w);
+		daily.PlayEveryDay = SceneParts.Label ("PlayEveryDay", w);
+		daily.LevelImage = SceneParts.Add<Image> ("LoyaltyMedal", w);
+		daily.LevelMedals = Sprites (6);
+		daily.LevelProgres = SceneParts.Add<Slider> ("LoyaltyProgress", w);
+		daily.LevelProgressText = SceneParts.Label ("LoyaltyProgressText", w);
+
+		const int days = 7, dailyGifts = 9;
+		daily.DayText = new Text[days];
+		daily.ClaimPanel = new GameObject[days];
+		Transform[] day = new Transform[days];
+		for (int i = 0; i < days; i++) {
+			day[i] = SceneParts.Obj ("Day" + (i + 1), w).transform;
+			daily.DayText[i] = SceneParts.Label ("DayText", day[i]);
+			daily.ClaimPanel[i] = SceneParts.Obj ("Claimed", day[i]);
+		}
+		daily.ImagesComponents = new Image[dailyGifts];
+		daily.QuantityText = new Text[dailyGifts];
+		daily.InfinityImages = new GameObject[dailyGifts];
+		for (int i = 0; i < dailyGifts; i++) {
+			Image gift = SceneParts.Add<Image> ("Gift" + (i + 1), day[Mathf.Min (i, days - 1)]);
+			daily.ImagesComponents[i] = gift;
+			daily.QuantityText[i] = SceneParts.Label ("Quantity", gift.transform);
+			daily.InfinityImages[i] = SceneParts.Obj ("Infinite", gift.transform);
+		}
+		daily.GiftsIcons = Sprites (11);   // the gifts' icons: the present types' prices 0 .. 10
+		Button claim = SceneParts.Button ("DailyClaim", w, daily.Claim);
+		daily.ClaimButton = claim.gameObject;
+		daily.ClaimText = SceneParts.Label ("DailyClaimText", claim.transform);
+		daily.Windowsounds = Clips (2);   // open, claim
+
+		WindowAnimation info = Window ("DailyInfoWindow");
+		InfoDailyText infoTexts = info.gameObject.AddComponent<InfoDailyText> ();
+		infoTexts.LoyalText = SceneParts.Label ("LoyaltyRanking", info.transform);
+		infoTexts.InfoOne = SceneParts.Label ("LoyaltyClaim", info.transform);
+		SceneParts.Button ("DailyInfoClose", info.transform, daily.HideInfoWindow);
+		SceneParts.Button ("DailyInfo", w, daily.ShowInfoWindow);
+		daily.InfoWindow = info;
+
+		// the promotion after the seventh day: the medal flies to the map's medal
+		daily.promotedComponent = SceneParts.Obj ("Promoted");
+		PickupHeartAnimation promoted = Pickup<PickupHeartAnimation> ("PromotedMedal", daily.promotedComponent.transform);
+		promoted.finalPosGO = medal.gameObject;
+		promoted.medalController = medal;
+		promoted.powerUpFXGO = AnimatedObject ("PromotedFX", promoted.transform);
+		SceneParts.Set (promoted, "rouletteButtonController", button);
+		daily.promotedPickUp = promoted;
+		daily.promotedComponent.SetActive (false);
+
+		daily.rewardComponent = pickup.gameObject;
+		daily.rewardPickUp = pickup;
+		daily.WindowMan = windows;
+	}
+
+	// A window that opens section by section and closes as a whole (WindowAnimation): it hides itself at Start.
+	static WindowAnimation Window (string name, string tag = null) {
+		WindowAnimation window = SceneParts.Add<WindowAnimation> (name, null, tag);
+		SceneParts.Set (window, "animatedSections", new[] { new WindowAnimation.AnimatedSection { section = window.transform, overrideDelay = -1, overrideDuration = -1 } });
+		SceneParts.Set (window, "curve", AnimationCurve.Linear (0, 0, 1, 1));
+		SceneParts.Set (window, "fadeInDuration", 0.3f);
+		SceneParts.Set (window, "fadeOutDuration", 0.3f);
+		SceneParts.Set (window, "duration", 0.5f);
+		return window;
+	}
+
+	// a pickup that flies to its place on the interface: a UI object with its animator
+	static T Pickup<T> (string name, Transform parent) where T : CurveAnimation {
+		GameObject go = new GameObject (name, typeof (RectTransform), typeof (Animator));
+		go.transform.SetParent (parent, false);
+		return go.AddComponent<T> ();
+	}
+
+	static GameObject AnimatedObject (string name, Transform parent) {
+		GameObject go = SceneParts.Obj (name, parent);
+		go.AddComponent<Animator> ();
+		return go;
+	}
+
+	static AudioClip[] Clips (int count) {
+		AudioClip[] clips = new AudioClip[count];
+		for (int i = 0; i < count; i++) clips[i] = new AudioClip ();
+		return clips;
+	}
+
+	static Sprite[] Sprites (int count) {
+		Sprite[] sprites = new Sprite[count];
+		for (int i = 0; i < count; i++) sprites[i] = new Sprite ();
+		return sprites;
+	}
+}

@@ -1,0 +1,69 @@
+using UnityEngine;
+using Xunit;
+
+// The main map's daily rewards through the device: the roulette's free spin of the day, and the daily reward's gift.
+public class RewardTests : EngineTest
+{
+	static void Say(string verb, string arg = "") { EngineHost.Command(verb, arg, System.IO.TextWriter.Null); }
+
+	// A returning player with levels 1 .. levels done: the splash, then the intro's Play button to the map.
+	static void StartOnTheMap(int levels, bool popups = false)
+	{
+		for (int level = 1; level <= levels; level++) SqlQuery.saveLevel(level, 3, 500);
+		Program.RegisterScenes();
+		EngineHost.LoadScene(0);
+		EngineHost.RunSeconds(2f);
+		// the map's pop-up queue (ManagerWindow_v2) runs only when GameControll allows it, an Inspector switch
+		GameControll.instance.allowStackManager = popups;
+		Say("click", "PlayButton");
+		EngineHost.RunSeconds(3f);
+		Assert.Equal("Map", EngineHost.ActiveScene.name);
+	}
+
+	[Fact]
+	public void TheRouletteGivesThePrizeItStopsOnAndOneFreeSpinADay()
+	{
+		StartOnTheMap(9);   // the roulette's button opens at level 9
+		int coins = PlayerPrefs.GetInt("coins");
+		Say("click", "RouletteButton");
+		EngineHost.RunSeconds(2f);
+		Say("click", "Stop");
+		EngineHost.RunSeconds(5f);
+
+		// a new player's first spins stop on the coins (GiftsManager.RouletteGift): the reward screen shows the ten
+		// coins, which are in the player's coins
+		Assert.Equal("10", GameObject.Find("PresentCoins").GetComponentInChildren<UnityEngine.UI.Text>().text);
+		Assert.Equal(coins + 10, PlayerPrefs.GetInt("coins"));
+		Assert.Null(GameObject.Find("RouletteWindow"));
+		Say("click", "ClaimReward");
+		EngineHost.RunSeconds(3f);
+
+		// the same day the window says to come back: no Stop button, no spin
+		Say("click", "RouletteButton");
+		EngineHost.RunSeconds(2f);
+		Assert.NotNull(GameObject.Find("TryTomorrow"));
+		Assert.Null(GameObject.Find("Stop"));
+		Say("click", "Stop");
+		EngineHost.RunSeconds(5f);
+		Assert.Equal(coins + 10, PlayerPrefs.GetInt("coins"));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void TheDailyRewardGivesTheDaysGift()
+	{
+		StartOnTheMap(5, popups: true);
+		// the queue opens the daily reward first; the first day of the first loyalty level holds five coins
+		Assert.NotNull(GameObject.Find("DailyWindow"));
+		Assert.Equal("5", GameObject.Find("DailyWindow").transform.Find("Day1/Gift1/Quantity").GetComponent<UnityEngine.UI.Text>().text);
+		int coins = PlayerPrefs.GetInt("coins");
+		Say("click", "DailyClaim");
+		EngineHost.RunSeconds(2f);
+		Assert.Equal(coins + 5, PlayerPrefs.GetInt("coins"));
+		Assert.Equal(1, PlayerPrefs.GetInt("DailyLevelProgress"));
+		Say("click", "ClaimReward");
+		EngineHost.RunSeconds(3f);
+		Assert.Null(GameObject.Find("RewardScreen"));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+}
