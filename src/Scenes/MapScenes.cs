@@ -85,6 +85,8 @@ static class MapScenes {
 		stars.FullFarTutorial = ui;
 		MapStore.Build (windows, common.lives, common.maps, ui, common.bar);
 		MapRewards.Build (windows, ui, common.bar);
+		MapModes.Build (map, ui, common.bar, common.lives, common.sound, common.texts);
+		MapSettings.Build (map, common.bar);
 	}
 
 	internal static void MapSpecialEvent () {

@@ -27,7 +27,8 @@ namespace UnityEngine
         }
 
         public static string persistentDataPath { get { return Setting("GAME_PERSISTENT_DATA_PATH", Local("data")); } }
-        public static string temporaryCachePath { get { return Setting("GAME_TEMPORARY_CACHE_PATH", Local("cache")); } }
+        // as in Unity, the cache folder always exists
+        public static string temporaryCachePath { get { return Directory.CreateDirectory(Setting("GAME_TEMPORARY_CACHE_PATH", Local("cache"))).FullName; } }
         public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 

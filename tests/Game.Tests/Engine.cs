@@ -14,7 +14,7 @@ public abstract class EngineTest : IDisposable
 	{
 		Directory.CreateDirectory(dataPath);
 		Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", dataPath);
-		Environment.SetEnvironmentVariable("GAME_TEMPORARY_CACHE_PATH", dataPath);
+		Environment.SetEnvironmentVariable("GAME_TEMPORARY_CACHE_PATH", Path.Combine(dataPath, "cache"));
 		EngineHost.Reset();
 		UnityEngine.Random.InitState(1);
 	}
