@@ -28,7 +28,7 @@ static class IntroScenes {
 
 	internal static void LoadingGame () {
 		SceneParts.Controller ();
-		SceneParts.Add<TakeTime> ("LifesDirector", null, "LifesDirector");
+		SceneParts.LivesDirector ();
 		LoadingGameControll loading = LoadingScreen (false);
 
 		// the tip shown while the level loads

@@ -11,7 +11,7 @@ static class LevelScenes {
 
 	internal static void Level () {
 		SceneParts.Controller ();
-		SceneParts.Add<TakeTime> ("LifesDirector", null, "LifesDirector");
+		SceneParts.LivesDirector ();
 
 		SoundControl sound = SceneParts.Add<AudioSource> ("SoundControll").gameObject.AddComponent<SoundControl> ();
 		sound.coinSounds = Clips (5); sound.starSounds = Clips (3); sound.comboSounds = Clips (5);

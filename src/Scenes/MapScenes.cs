@@ -157,7 +157,7 @@ static class MapScenes {
 	// The easter egg: a picture and the way back to the map. The lives director's copy hands the kept director this
 	// scene's (empty) lives HUD, so that its timer does not write to the map's destroyed one.
 	internal static void EggScene () {
-		SceneParts.Add<TakeTime> ("LifesDirector", null, "LifesDirector");
+		SceneParts.LivesDirector ();
 		ExitEaster exit = SceneParts.Add<ExitEaster> ("EasterEgg");
 		SceneParts.Button ("Back", exit.transform, exit.exit0);
 	}

@@ -36,6 +36,17 @@ static class SceneParts {
 		component.GetType ().GetField (field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue (component, value);
 	}
 
+	// The lives director of a scene without a lives window. The copy's Start dims or lights the lives buttons it holds
+	// (each button's label is its child 0) before it hands over to the kept director: blank buttons with their labels.
+	internal static TakeTime LivesDirector () {
+		TakeTime director = Add<TakeTime> ("LifesDirector", null, "LifesDirector");
+		director.btnBuyLives = Add<Button> ("btnBuyLives", director.transform);
+		Label ("Text", director.btnBuyLives.transform);
+		director.btnWatchVideo = Add<Button> ("btnWatchVideo", director.transform);
+		Label ("Text", director.btnWatchVideo.transform);
+		return director;
+	}
+
 	// A prefab: kept under an inactive root that outlives the scenes, as assets do; Instantiate makes live copies.
 	internal static GameObject Prefab (string name) {
 		if (prefabs == null) {
