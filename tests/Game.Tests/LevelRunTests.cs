@@ -60,20 +60,6 @@ public class LevelRunTests : EngineTest
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
-	static void Say(string verb, string arg = "") { EngineHost.Command(verb, arg, System.IO.TextWriter.Null); }
-
-	// A returning player starts on the map (after the intro's Play button).
-	static void StartOnTheMap()
-	{
-		for (int level = 1; level <= 5; level++) SqlQuery.saveLevel(level, 3, 500);
-		Program.RegisterScenes();
-		EngineHost.LoadScene(0);
-		EngineHost.RunSeconds(2f);
-		Say("click", "PlayButton");
-		EngineHost.RunSeconds(3f);
-		Assert.Equal("Map", EngineHost.ActiveScene.name);
-	}
-
 	[Fact]
 	public void TheLevelWindowShowsTheGoalsAndRunningOutOfMovesLoses()
 	{

@@ -10,21 +10,6 @@ using Xunit;
 // social services, the lives window dims its send button and the send-lives window lists no friends.
 public class ModeTests : EngineTest
 {
-	static void Say(string verb, string arg = "") { EngineHost.Command(verb, arg, TextWriter.Null); }
-
-	// A returning player, with the levels up to the given one done, starts on the map (after the intro's Play button).
-	static void StartOnTheMap(int done)
-	{
-		for (int level = 1; level <= 5; level++) SqlQuery.saveLevel(level, 3, 500);
-		if (done > 5) SqlQuery.insertLevel(done, 3, 1, 1, 100);   // as the program's own cheat does
-		Program.RegisterScenes();
-		EngineHost.LoadScene(0);
-		EngineHost.RunSeconds(2f);
-		Say("click", "PlayButton");
-		EngineHost.RunSeconds(3f);
-		Assert.Equal("Map", EngineHost.ActiveScene.name);
-	}
-
 	[Fact]
 	public void TheEndlessButtonStartsTheEndlessLevelOnceItsLevelIsDone()
 	{

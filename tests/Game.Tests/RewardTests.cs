@@ -4,22 +4,6 @@ using Xunit;
 // The main map's daily rewards through the device: the roulette's free spin of the day, and the daily reward's gift.
 public class RewardTests : EngineTest
 {
-	static void Say(string verb, string arg = "") { EngineHost.Command(verb, arg, System.IO.TextWriter.Null); }
-
-	// A returning player with levels 1 .. levels done: the splash, then the intro's Play button to the map.
-	static void StartOnTheMap(int levels, bool popups = false)
-	{
-		for (int level = 1; level <= levels; level++) SqlQuery.saveLevel(level, 3, 500);
-		Program.RegisterScenes();
-		EngineHost.LoadScene(0);
-		EngineHost.RunSeconds(2f);
-		// the map's pop-up queue (ManagerWindow_v2) runs only when GameControll allows it, an Inspector switch
-		GameControll.instance.allowStackManager = popups;
-		Say("click", "PlayButton");
-		EngineHost.RunSeconds(3f);
-		Assert.Equal("Map", EngineHost.ActiveScene.name);
-	}
-
 	[Fact]
 	public void TheRouletteGivesThePrizeItStopsOnAndOneFreeSpinADay()
 	{

@@ -7,30 +7,6 @@ using Xunit;
 // postcard (the screenshot button, locked below level 14, and sharing the picture).
 public class SettingsTests : EngineTest
 {
-	static void Say(string verb, string arg = "") { EngineHost.Command(verb, arg, TextWriter.Null); }
-
-	// A returning player starts on the map (after the intro's Play button).
-	static void StartOnTheMap(int levelsDone = 5)
-	{
-		for (int level = 1; level <= levelsDone; level++) SqlQuery.saveLevel(level, 3, 500);
-		Program.RegisterScenes();
-		EngineHost.LoadScene(0);
-		EngineHost.RunSeconds(2f);
-		Say("click", "PlayButton");
-		EngineHost.RunSeconds(3f);
-		Assert.Equal("Map", EngineHost.ActiveScene.name);
-	}
-
-	static string Logged(Action run)
-	{
-		TextWriter console = Console.Out;
-		var log = new StringWriter();
-		Console.SetOut(log);
-		try { run(); }
-		finally { Console.SetOut(console); }
-		return log.ToString();
-	}
-
 	[Fact]
 	public void TheSettingsSwitchTheSoundAndTheMusic()
 	{

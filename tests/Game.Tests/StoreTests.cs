@@ -8,20 +8,6 @@ using Xunit;
 // store's failure path and gives nothing, paid it adds the pack's coins.
 public class StoreTests : EngineTest
 {
-	static void Say(string verb, string arg = "") { EngineHost.Command(verb, arg, TextWriter.Null); }
-
-	// A returning player starts on the map (after the intro's Play button).
-	static void StartOnTheMap()
-	{
-		for (int level = 1; level <= 5; level++) SqlQuery.saveLevel(level, 3, 500);
-		Program.RegisterScenes();
-		EngineHost.LoadScene(0);
-		EngineHost.RunSeconds(2f);
-		Say("click", "PlayButton");
-		EngineHost.RunSeconds(3f);
-		Assert.Equal("Map", EngineHost.ActiveScene.name);
-	}
-
 	[Fact]
 	public void ACoinPackAddsItsCoinsOnlyWhenPaid()
 	{
@@ -31,16 +17,8 @@ public class StoreTests : EngineTest
 		Assert.False(GameObject.Find("StoreWindow").GetComponent<WindowAnimation>().IsClosed);
 
 		int coins = PlayerPrefs.GetInt("coins");
-		TextWriter console = Console.Out;
-		var log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			Say("click", "CoinPack2");
-			EngineHost.RunSeconds(1f);
-		}
-		finally { Console.SetOut(console); }
-		Assert.Contains("OnPurchaseFailed: Product: 'coins_2'", log.ToString());
+		string log = Logged(() => { Say("click", "CoinPack2"); EngineHost.RunSeconds(1f); });
+		Assert.Contains("OnPurchaseFailed: Product: 'coins_2'", log);
 		Assert.Equal(coins, PlayerPrefs.GetInt("coins"));
 
 		UnityPurchasing.PaidForTests = true;
