@@ -13,10 +13,7 @@ static class LevelScenes {
 		SceneParts.Controller ();
 		SceneParts.LivesDirector ();
 
-		SoundControl sound = SceneParts.Add<AudioSource> ("SoundControll").gameObject.AddComponent<SoundControl> ();
-		sound.coinSounds = Clips (5); sound.starSounds = Clips (3); sound.comboSounds = Clips (5);
-		sound.scaleOnDestroy = Clips (8); sound.selectionAudioScale = Clips (8); sound.prisoners = Clips (8);
-		sound.prisonersIdle = Clips (5); sound.tigerSounds = Clips (15);
+		SceneParts.Sound ();
 
 		VFXControll vfx = SceneParts.Add<VFXControll> ("VFXControll");
 		vfx.particleOnDestroyBlockByColor = new Transform[colourNames.Length];
@@ -41,11 +38,6 @@ static class LevelScenes {
 		Tower ();
 	}
 
-	static AudioClip[] Clips (int count) {
-		AudioClip[] clips = new AudioClip[count];
-		for (int i = 0; i < count; i++) clips [i] = new AudioClip ();
-		return clips;
-	}
 
 	static GameHuds Hud (GameTutorial tutorial) {
 		GameHuds hud = SceneParts.Add<GameHuds> ("GameHuds");
@@ -55,7 +47,7 @@ static class LevelScenes {
 		hud.tigerControl.tigerDialog = SceneParts.Add<Image> ("TigerDialog", hud.tigerControl.transform).gameObject.AddComponent<TigerDialogs> ();
 		hud.tigerControl.tigerDialog.dialogs = new Sprite[14];
 		for (int i = 0; i < hud.tigerControl.tigerDialog.dialogs.Length; i++) hud.tigerControl.tigerDialog.dialogs [i] = new Sprite ();
-		hud.starFX = Pickup<PickupStarAnimation> ("StarFX", hud.transform).transform;
+		hud.starFX = SceneParts.Pickup<PickupStarAnimation> ("StarFX", hud.transform).transform;
 		hud.starFX.gameObject.SetActive (false);
 		hud.skipButton = SceneParts.Button ("SkipButton", hud.transform, hud.skipEnding).gameObject;
 		hud.skipButton.SetActive (false);
@@ -65,7 +57,7 @@ static class LevelScenes {
 		int presents = System.Enum.GetValues (typeof (GiftsManager.TypeOfPresent)).Length;
 		hud.infinitePowerUps.PowerupArray = new CurveAnimation[presents];
 		for (int i = 0; i < presents; i++) {
-			hud.infinitePowerUps.PowerupArray [i] = Pickup<UnlimitedPowerUpAnimation> ("UnlimitedPowerUp" + i, hud.infinitePowerUps.transform);
+			hud.infinitePowerUps.PowerupArray [i] = SceneParts.Pickup<UnlimitedPowerUpAnimation> ("UnlimitedPowerUp" + i, hud.infinitePowerUps.transform);
 			hud.infinitePowerUps.PowerupArray [i].gameObject.SetActive (false);
 		}
 		Transform[] frames = new Transform[5];
@@ -123,12 +115,6 @@ static class LevelScenes {
 		return children;
 	}
 
-	// a pickup that flies to the HUD: a UI object with its animator
-	static T Pickup<T> (string name, Transform parent) where T : CurveAnimation {
-		GameObject go = SceneParts.Obj (name, parent);
-		go.AddComponent<Animator> ();
-		return go.AddComponent<T> ();
-	}
 
 	// the character of the end windows, whose prop shows the condition met
 	static TyEndGameSpriteSwitch EndSprites (string name, Transform parent) {

@@ -28,7 +28,7 @@ static class MapModes {
 	}
 
 	static void Endless (SwipeMap_v4 map, ShowButtonUI ui, Transform bar, LifeShowGet lives, GameObject sound) {
-		WindowAnimation window = Window ("EndlessWindow", "Endless");
+		WindowAnimation window = SceneParts.Window ("EndlessWindow", null, "Endless");
 		Transform w = window.transform;
 		LoadEndlessMode mode = window.gameObject.AddComponent<LoadEndlessMode> ();
 		EndlessTranslations translations = window.gameObject.AddComponent<EndlessTranslations> ();
@@ -63,15 +63,7 @@ static class MapModes {
 		SceneParts.Set (button, "lockObject", lockObject);
 		SceneParts.Set (button, "buttonText", label);
 		SceneParts.Set (button, "windowToManage", window);
-		GameObject icon = SceneParts.Add<Image> ("Icon", button.transform).gameObject;
-		UIUVShineController shine = icon.AddComponent<UIUVShineController> ();
-		SceneParts.Set (shine, "alphaCurve", AnimationCurve.Linear (0, 0, 1, 1));
-		UIObjectShaker shaker = icon.AddComponent<UIObjectShaker> ();
-		SceneParts.Set (shaker, "axisShakeCurve", AnimationCurve.Linear (0, 0, 1, 0));
-		SceneParts.Set (shaker, "duration", 0.5f);
-		SceneParts.Set (shaker, "shakeStrenght", 10f);
-		SceneParts.Set (button, "shineController", shine);
-		SceneParts.Set (button, "shakerController", shaker);
+		GameObject icon = SceneParts.ShiningIcon (button);
 		// ShowButtonUI's Awake locks the button before the button's own Awake: the lock label is the one it takes
 		button.lockText = lockText;
 		ui.endless = button;
@@ -84,7 +76,7 @@ static class MapModes {
 
 	// The lives window's send button (its label child 0, its icon child 1) and the send-lives window.
 	static void SendLives (LifeShowGet lives, LoadTextMap texts) {
-		WindowAnimation window = Window ("SendLivesWindow");
+		WindowAnimation window = SceneParts.Window ("SendLivesWindow");
 		Transform w = window.transform;
 		SendLifesManager manager = window.gameObject.AddComponent<SendLifesManager> ();
 		manager.m_parent = SceneParts.Obj ("Friends", w).transform;
@@ -108,7 +100,7 @@ static class MapModes {
 
 	// The inbox: the lives friends have sent, one row a sender.
 	static void Inbox (Transform bar) {
-		WindowAnimation window = Window ("InboxWindow");
+		WindowAnimation window = SceneParts.Window ("InboxWindow");
 		Transform w = window.transform;
 		InboxManager manager = window.gameObject.AddComponent<InboxManager> ();
 		SceneParts.Set (manager, "m_parent", SceneParts.Obj ("Received", w).transform);
@@ -124,7 +116,7 @@ static class MapModes {
 
 	// The social button and the follow window.
 	static void Follow (Transform bar) {
-		WindowAnimation window = Window ("FollowWindow");
+		WindowAnimation window = SceneParts.Window ("FollowWindow");
 		socialbuttonpanel panel = SceneParts.Add<socialbuttonpanel> ("SocialButton", bar);
 		panel.gameObject.AddComponent<Image> ();
 		panel.gameObject.AddComponent<Button> ().onClick.AddListener (panel.openclick);
@@ -133,14 +125,4 @@ static class MapModes {
 		SceneParts.Button ("FollowWindowClose", window.transform, panel.closeclick);
 	}
 
-	// A window that opens section by section and closes as a whole (WindowAnimation): it hides itself at Start.
-	static WindowAnimation Window (string name, string tag = null) {
-		WindowAnimation window = SceneParts.Add<WindowAnimation> (name, null, tag);
-		SceneParts.Set (window, "animatedSections", new[] { new WindowAnimation.AnimatedSection { section = window.transform, overrideDelay = -1, overrideDuration = -1 } });
-		SceneParts.Set (window, "curve", AnimationCurve.Linear (0, 0, 1, 1));
-		SceneParts.Set (window, "fadeInDuration", 0.3f);
-		SceneParts.Set (window, "fadeOutDuration", 0.3f);
-		SceneParts.Set (window, "duration", 0.5f);
-		return window;
-	}
 }

@@ -27,7 +27,7 @@ static class MapRewards {
 		// the loyalty medal on the map, which a promotion to the next daily level updates
 		MedalController medal = SceneParts.Add<MedalController> ("LoyaltyMedal", bar);
 		medal.medalImage = medal.gameObject.AddComponent<Image> ();
-		medal.medalsSprites = Sprites (6);
+		medal.medalsSprites = SceneParts.Sprites (6);
 
 		RouletteButtonController button = RouletteButton (bar);
 		ui.rouletteBC = button;
@@ -40,10 +40,7 @@ static class MapRewards {
 	// The boosters' pickups play their sound at GameControll's SoundControl, which GameControll takes from each scene's
 	// "SoundControll" (as in the levels).
 	static VFXPickupManager RewardScreen (GiftsManager gifts, Text hudCoins) {
-		SoundControl sound = SceneParts.Add<AudioSource> ("SoundControll").gameObject.AddComponent<SoundControl> ();
-		sound.coinSounds = Clips (5); sound.starSounds = Clips (3); sound.comboSounds = Clips (5);
-		sound.scaleOnDestroy = Clips (8); sound.selectionAudioScale = Clips (8); sound.prisoners = Clips (8);
-		sound.prisonersIdle = Clips (5); sound.tigerSounds = Clips (15);
+		SceneParts.Sound ();
 
 		GameObject screen = SceneParts.Obj ("RewardScreen");
 		VFXPickupManager pickup = screen.AddComponent<VFXPickupManager> ();
@@ -52,14 +49,14 @@ static class MapRewards {
 		presents.PowerupArray = new CurveAnimation[(int) GiftsManager.TypeOfPresent.VidasInfinitas + 1];
 		for (int i = 0; i < presents.PowerupArray.Length; i++) {
 			if (i == (int) GiftsManager.TypeOfPresent.Monedas) continue;
-			presents.PowerupArray[i] = Pickup<UnlimitedPowerUpAnimation> ("Present" + i, presents.transform);
+			presents.PowerupArray[i] = SceneParts.Pickup<UnlimitedPowerUpAnimation> ("Present" + i, presents.transform);
 			SceneParts.Set (presents.PowerupArray[i], "typeIndex", i);
 		}
-		PickupCoinAnimation coins = Pickup<PickupCoinAnimation> ("PresentCoins", presents.transform);
+		PickupCoinAnimation coins = SceneParts.Pickup<PickupCoinAnimation> ("PresentCoins", presents.transform);
 		presents.PowerupArray[(int) GiftsManager.TypeOfPresent.Monedas] = coins;
 		presents.pickupCoin = coins;
 		coins.finalPosGO = hudCoins.gameObject;
-		SceneParts.Set (coins, "sprites", Sprites (6));
+		SceneParts.Set (coins, "sprites", SceneParts.Sprites (6));
 		SceneParts.Set (coins, "powerUpFXGO", AnimatedObject ("CoinsFX", coins.transform));
 		GameObject follower = SceneParts.Prefab ("CoinFollower");
 		follower.AddComponent<Animator> ();
@@ -93,18 +90,10 @@ static class MapRewards {
 		Text lockText = SceneParts.Label ("LockText", lockObject.transform);
 		SceneParts.Set (button, "lockObject", lockObject);
 		SceneParts.Set (button, "buttonText", SceneParts.Label ("RouletteText", button.transform));
-		Image icon = SceneParts.Add<Image> ("Icon", button.transform);
+		Image icon = SceneParts.ShiningIcon (button).GetComponent<Image> ();
 		Animator iconAnimator = icon.gameObject.AddComponent<Animator> ();
-		UIUVShineController shine = icon.gameObject.AddComponent<UIUVShineController> ();
-		SceneParts.Set (shine, "alphaCurve", AnimationCurve.Linear (0, 0, 1, 1));
-		UIObjectShaker shaker = icon.gameObject.AddComponent<UIObjectShaker> ();
-		SceneParts.Set (shaker, "axisShakeCurve", AnimationCurve.Linear (0, 0, 1, 0));
-		SceneParts.Set (shaker, "duration", 0.5f);
-		SceneParts.Set (shaker, "shakeStrenght", 10f);
-		SceneParts.Set (button, "shineController", shine);
-		SceneParts.Set (button, "shakerController", shaker);
 		SceneParts.Set (button, "rouletteImages", new[] { icon });
-		SceneParts.Set (button, "premiumSprites", Sprites (1));
+		SceneParts.Set (button, "premiumSprites", SceneParts.Sprites (1));
 		// ShowButtonUI, made before this button, locks it in its Awake (below level 9), which runs before this
 		// button's Awake: the lock label and the icon's animator are the ones its Awake takes.
 		button.lockText = lockText;
@@ -119,7 +108,7 @@ static class MapRewards {
 		RouletteEvents events = button.gameObject.AddComponent<RouletteEvents> ();
 		SceneParts.Set (events, "buttonController", button);
 
-		WindowAnimation window = Window ("RouletteWindow", "Roulette");
+		WindowAnimation window = SceneParts.Window ("RouletteWindow", null, "Roulette");
 		SceneParts.Set (window, "deactivateAfterStart", false);
 		Transform w = window.transform;
 		GameObject title = SceneParts.Label ("RouletteTitle", w).gameObject;
@@ -142,7 +131,7 @@ static class MapRewards {
 		SceneParts.Set (wheel, "turnsBeforeStop", 3f);
 		SceneParts.Set (wheel, "clockwise", true);
 		LightsController lights = SceneParts.Obj ("Lights", roulette).AddComponent<LightsController> ();
-		lights.colorSprites = Sprites (3);
+		lights.colorSprites = SceneParts.Sprites (3);
 		for (int i = 0; i < 8; i++) {
 			LightBehaviour light = SceneParts.Add<Image> ("Light" + (i + 1), lights.transform).gameObject.AddComponent<LightBehaviour> ();
 			SceneParts.Set (light, "lightscontroller", lights);
@@ -155,9 +144,9 @@ static class MapRewards {
 		GameObject timerBar = SceneParts.Obj ("TimerBar", tryTomorrow.transform);
 		Text timerText = SceneParts.Label ("TimeLeft", timerBar.transform);
 
-		WindowAnimation info = Window ("RouletteInfoWindow");
+		WindowAnimation info = SceneParts.Window ("RouletteInfoWindow");
 		SceneParts.Button ("RouletteInfoClose", info.transform, info.HideWindow);
-		WindowAnimation buyPremium = Window ("BuyPremiumWindow");
+		WindowAnimation buyPremium = SceneParts.Window ("BuyPremiumWindow");
 
 		RouletteReferenceHolder refs = window.gameObject.AddComponent<RouletteReferenceHolder> ();
 		refs.wheelController = wheel;
@@ -198,13 +187,13 @@ static class MapRewards {
 	// level's medal and progress, the claim button, the info window and the promotion to the next level.
 	static void DailyReward (ManagerWindow_v2 windows, VFXPickupManager pickup, MedalController medal, RouletteButtonController button) {
 		DailyRewardController daily = SceneParts.Add<DailyRewardController> ("DailyReward", null, "Daily_reward7");
-		WindowAnimation window = Window ("DailyWindow");
+		WindowAnimation window = SceneParts.Window ("DailyWindow");
 		Transform w = window.transform;
 		daily.DailyWindow = window;
 		daily.LevelTextinWindow = SceneParts.Label ("LoyaltyTitle", w);
 		daily.PlayEveryDay = SceneParts.Label ("PlayEveryDay", w);
 		daily.LevelImage = SceneParts.Add<Image> ("LoyaltyMedal", w);
-		daily.LevelMedals = Sprites (6);
+		daily.LevelMedals = SceneParts.Sprites (6);
 		daily.LevelProgres = SceneParts.Add<Slider> ("LoyaltyProgress", w);
 		daily.LevelProgressText = SceneParts.Label ("LoyaltyProgressText", w);
 
@@ -226,13 +215,13 @@ static class MapRewards {
 			daily.QuantityText[i] = SceneParts.Label ("Quantity", gift.transform);
 			daily.InfinityImages[i] = SceneParts.Obj ("Infinite", gift.transform);
 		}
-		daily.GiftsIcons = Sprites (11);   // the gifts' icons: the present types' prices 0 .. 10
+		daily.GiftsIcons = SceneParts.Sprites (11);   // the gifts' icons: the present types' prices 0 .. 10
 		Button claim = SceneParts.Button ("DailyClaim", w, daily.Claim);
 		daily.ClaimButton = claim.gameObject;
 		daily.ClaimText = SceneParts.Label ("DailyClaimText", claim.transform);
-		daily.Windowsounds = Clips (2);   // open, claim
+		daily.Windowsounds = SceneParts.Clips (2);   // open, claim
 
-		WindowAnimation info = Window ("DailyInfoWindow");
+		WindowAnimation info = SceneParts.Window ("DailyInfoWindow");
 		InfoDailyText infoTexts = info.gameObject.AddComponent<InfoDailyText> ();
 		infoTexts.LoyalText = SceneParts.Label ("LoyaltyRanking", info.transform);
 		infoTexts.InfoOne = SceneParts.Label ("LoyaltyClaim", info.transform);
@@ -242,7 +231,7 @@ static class MapRewards {
 
 		// the promotion after the seventh day: the medal flies to the map's medal
 		daily.promotedComponent = SceneParts.Obj ("Promoted");
-		PickupHeartAnimation promoted = Pickup<PickupHeartAnimation> ("PromotedMedal", daily.promotedComponent.transform);
+		PickupHeartAnimation promoted = SceneParts.Pickup<PickupHeartAnimation> ("PromotedMedal", daily.promotedComponent.transform);
 		promoted.finalPosGO = medal.gameObject;
 		promoted.medalController = medal;
 		promoted.powerUpFXGO = AnimatedObject ("PromotedFX", promoted.transform);
@@ -255,23 +244,7 @@ static class MapRewards {
 		daily.WindowMan = windows;
 	}
 
-	// A window that opens section by section and closes as a whole (WindowAnimation): it hides itself at Start.
-	static WindowAnimation Window (string name, string tag = null) {
-		WindowAnimation window = SceneParts.Add<WindowAnimation> (name, null, tag);
-		SceneParts.Set (window, "animatedSections", new[] { new WindowAnimation.AnimatedSection { section = window.transform, overrideDelay = -1, overrideDuration = -1 } });
-		SceneParts.Set (window, "curve", AnimationCurve.Linear (0, 0, 1, 1));
-		SceneParts.Set (window, "fadeInDuration", 0.3f);
-		SceneParts.Set (window, "fadeOutDuration", 0.3f);
-		SceneParts.Set (window, "duration", 0.5f);
-		return window;
-	}
 
-	// a pickup that flies to its place on the interface: a UI object with its animator
-	static T Pickup<T> (string name, Transform parent) where T : CurveAnimation {
-		GameObject go = new GameObject (name, typeof (RectTransform), typeof (Animator));
-		go.transform.SetParent (parent, false);
-		return go.AddComponent<T> ();
-	}
 
 	static GameObject AnimatedObject (string name, Transform parent) {
 		GameObject go = SceneParts.Obj (name, parent);
@@ -279,15 +252,5 @@ static class MapRewards {
 		return go;
 	}
 
-	static AudioClip[] Clips (int count) {
-		AudioClip[] clips = new AudioClip[count];
-		for (int i = 0; i < count; i++) clips[i] = new AudioClip ();
-		return clips;
-	}
 
-	static Sprite[] Sprites (int count) {
-		Sprite[] sprites = new Sprite[count];
-		for (int i = 0; i < count; i++) sprites[i] = new Sprite ();
-		return sprites;
-	}
 }

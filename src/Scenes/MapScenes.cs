@@ -57,7 +57,7 @@ static class MapScenes {
 		map.btnLvlReq = window.play.gameObject;
 
 		// the star jar: its window (filled as stars are won) and its button on the map
-		WindowAnimation jar = Window ("StarBottleWindow", null, "StarBottle");
+		WindowAnimation jar = SceneParts.Window ("StarBottleWindow", null, "StarBottle");
 		StarCount stars = jar.gameObject.AddComponent<StarCount> ();
 		stars.pnl_UIStar = Objects ("PanelStar", jar.transform, 7);
 		stars.StarsInside = Objects ("JarStar", jar.transform, 6);
@@ -230,7 +230,7 @@ static class MapScenes {
 		FirstTime first = SceneParts.Add<FirstTime> ("FirstTime", hud);
 		first.lifes = lifes.lifes;
 
-		WindowAnimation window = Window ("LifeWindow", null, "LifeWindow");
+		WindowAnimation window = SceneParts.Window ("LifeWindow", null, "LifeWindow");
 		BuyLife buy = window.gameObject.AddComponent<BuyLife> ();
 		LifeShowGet show = window.gameObject.AddComponent<LifeShowGet> ();
 		buy.money = coins;
@@ -263,7 +263,7 @@ static class MapScenes {
 	// The Android back button's exit dialog with its texts. ExitScript (which also lists the open windows) watches the
 	// key on the dialog's own object, so the dialog stays active and its panel is scaled to nothing when closed.
 	static void ExitWindow (LoadTextMap texts) {
-		WindowAnimation window = Window ("ExitWindow", null);
+		WindowAnimation window = SceneParts.Window ("ExitWindow", null);
 		ExitScript exit = window.gameObject.AddComponent<ExitScript> ();
 		Transform panel = SceneParts.Obj ("Panel", window.transform).transform;
 		panel.localScale = Vector3.zero;
@@ -321,16 +321,6 @@ static class MapScenes {
 		return button;
 	}
 
-	// A window that opens section by section and closes as a whole (WindowAnimation): it hides itself at Start.
-	static WindowAnimation Window (string name, Transform parent, string tag = null) {
-		WindowAnimation window = SceneParts.Add<WindowAnimation> (name, parent, tag);
-		SceneParts.Set (window, "animatedSections", new[] { new WindowAnimation.AnimatedSection { section = window.transform, overrideDelay = -1, overrideDuration = -1 } });
-		SceneParts.Set (window, "curve", AnimationCurve.Linear (0, 0, 1, 1));
-		SceneParts.Set (window, "fadeInDuration", 0.3f);
-		SceneParts.Set (window, "fadeOutDuration", 0.3f);
-		SceneParts.Set (window, "duration", 0.5f);
-		return window;
-	}
 
 	static GameObject[] Objects (string name, Transform parent, int count) {
 		GameObject[] objects = new GameObject[count];
@@ -351,7 +341,7 @@ static class MapScenes {
 	// panel in (OnlySelectLevel) and stays active.
 	static LevelWindow LevelWindowOf (Common common, bool animated) {
 		LevelWindow w = new LevelWindow ();
-		w.root = animated ? Window ("LevelWindow", null, "LevelWindow").gameObject : SceneParts.Obj ("LevelWindow", null, "LevelWindow");
+		w.root = animated ? SceneParts.Window ("LevelWindow", null, "LevelWindow").gameObject : SceneParts.Obj ("LevelWindow", null, "LevelWindow");
 		Transform t = w.root.transform;
 		w.title = SceneParts.Label ("Title", t);
 		HintsManager goals = SceneParts.Add<HintsManager> ("Goals", t);

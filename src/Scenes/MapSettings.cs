@@ -56,7 +56,7 @@ static class MapSettings {
 	// The achievements window, closed at the start: it does not hide itself at Start, so that its first opening
 	// (which enables it and loads the cards) keeps it open.
 	static WindowAnimation Achievements () {
-		WindowAnimation window = Window ("AchievementsWindow");
+		WindowAnimation window = SceneParts.Window ("AchievementsWindow");
 		SceneParts.Set (window, "deactivateAfterStart", false);
 		AchivementComponent list = window.gameObject.AddComponent<AchivementComponent> ();
 		list.title = SceneParts.Label ("AchievementsTitle", window.transform);
@@ -95,7 +95,7 @@ static class MapSettings {
 		SceneParts.Set (cards, "MapPortrail", map.portrait);
 
 		// the window: the preview in its margin, the texts and the buttons
-		WindowAnimation window = Window ("PostcardWindow");
+		WindowAnimation window = SceneParts.Window ("PostcardWindow");
 		Transform w = window.transform;
 		SceneParts.Set (cards, "PostWindow", window);
 		SceneParts.Set (cards, "TittleText", SceneParts.Label ("PostcardTitle", w));
@@ -139,26 +139,8 @@ static class MapSettings {
 		ScreenShotButton button = map.SceenshotButton;
 		button.gameObject.AddComponent<Image> ();
 		button.gameObject.AddComponent<Button> ().onClick.AddListener (button.ShowWindow);
-		Image icon = SceneParts.Add<Image> ("Icon", button.transform);
-		UIUVShineController shine = icon.gameObject.AddComponent<UIUVShineController> ();
-		SceneParts.Set (shine, "alphaCurve", AnimationCurve.Linear (0, 0, 1, 1));
-		UIObjectShaker shaker = icon.gameObject.AddComponent<UIObjectShaker> ();
-		SceneParts.Set (shaker, "axisShakeCurve", AnimationCurve.Linear (0, 0, 1, 0));
-		SceneParts.Set (shaker, "duration", 0.5f);
-		SceneParts.Set (shaker, "shakeStrenght", 10f);
-		SceneParts.Set (button, "shineController", shine);
-		SceneParts.Set (button, "shakerController", shaker);
+		SceneParts.ShiningIcon (button);
 		SceneParts.Set (button, "postCardController", cards);
 	}
 
-	// A window that opens section by section and closes as a whole (WindowAnimation): it hides itself at Start.
-	static WindowAnimation Window (string name) {
-		WindowAnimation window = SceneParts.Add<WindowAnimation> (name);
-		SceneParts.Set (window, "animatedSections", new[] { new WindowAnimation.AnimatedSection { section = window.transform, overrideDelay = -1, overrideDuration = -1 } });
-		SceneParts.Set (window, "curve", AnimationCurve.Linear (0, 0, 1, 1));
-		SceneParts.Set (window, "fadeInDuration", 0.3f);
-		SceneParts.Set (window, "fadeOutDuration", 0.3f);
-		SceneParts.Set (window, "duration", 0.5f);
-		return window;
-	}
 }

@@ -24,11 +24,11 @@ static class MapStore {
 		ChangeOrder order = bar.gameObject.AddComponent<ChangeOrder> ();
 		order.canvasTab = bar.gameObject.AddComponent<Canvas> ();
 
-		WindowAnimation noConnection = Window ("NoConnectionWindow");
+		WindowAnimation noConnection = SceneParts.Window ("NoConnectionWindow");
 		SceneParts.Button ("NoConnectionClose", noConnection.transform, noConnection.HideWindow);
 
 		// the window: WindowAnimation first, which SellItemIAP_Promo takes at Awake
-		WindowAnimation window = Window ("StoreWindow");
+		WindowAnimation window = SceneParts.Window ("StoreWindow");
 		Transform w = window.transform;
 		SellItemIAP_Promo iap = window.gameObject.AddComponent<SellItemIAP_Promo> ();
 		reloadTimers timers = window.gameObject.AddComponent<reloadTimers> ();
@@ -159,14 +159,4 @@ static class MapStore {
 		return item;
 	}
 
-	// A window that opens section by section and closes as a whole (WindowAnimation): it hides itself at Start.
-	static WindowAnimation Window (string name) {
-		WindowAnimation window = SceneParts.Add<WindowAnimation> (name);
-		SceneParts.Set (window, "animatedSections", new[] { new WindowAnimation.AnimatedSection { section = window.transform, overrideDelay = -1, overrideDuration = -1 } });
-		SceneParts.Set (window, "curve", AnimationCurve.Linear (0, 0, 1, 1));
-		SceneParts.Set (window, "fadeInDuration", 0.3f);
-		SceneParts.Set (window, "fadeOutDuration", 0.3f);
-		SceneParts.Set (window, "duration", 0.5f);
-		return window;
-	}
 }

@@ -70,4 +70,57 @@ static class SceneParts {
 		controller.ironSourceEventsPrefab = Prefab ("IronSourceEvents").AddComponent<IronSourceEvents> ().transform;
 		return controller;
 	}
+
+	// A window that opens section by section and closes as a whole (WindowAnimation): it hides itself at Start.
+	internal static WindowAnimation Window (string name, Transform parent = null, string tag = null) {
+		WindowAnimation window = Add<WindowAnimation> (name, parent, tag);
+		Set (window, "animatedSections", new[] { new WindowAnimation.AnimatedSection { section = window.transform, overrideDelay = -1, overrideDuration = -1 } });
+		Set (window, "curve", AnimationCurve.Linear (0, 0, 1, 1));
+		Set (window, "fadeInDuration", 0.3f);
+		Set (window, "fadeOutDuration", 0.3f);
+		Set (window, "duration", 0.5f);
+		return window;
+	}
+
+	// The icon of a button that shines and shakes when it is clicked while locked (a ButtonController's controllers).
+	internal static GameObject ShiningIcon (Component button) {
+		GameObject icon = Add<Image> ("Icon", button.transform).gameObject;
+		UIUVShineController shine = icon.AddComponent<UIUVShineController> ();
+		Set (shine, "alphaCurve", AnimationCurve.Linear (0, 0, 1, 1));
+		UIObjectShaker shaker = icon.AddComponent<UIObjectShaker> ();
+		Set (shaker, "axisShakeCurve", AnimationCurve.Linear (0, 0, 1, 0));
+		Set (shaker, "duration", 0.5f);
+		Set (shaker, "shakeStrenght", 10f);
+		Set (button, "shineController", shine);
+		Set (button, "shakerController", shaker);
+		return icon;
+	}
+
+	// a pickup that flies to its place on the interface, with its animator
+	internal static T Pickup<T> (string name, Transform parent) where T : CurveAnimation {
+		GameObject go = Obj (name, parent);
+		go.AddComponent<Animator> ();
+		return go.AddComponent<T> ();
+	}
+
+	// "SoundControll", whose clips the game plays (GameControll takes it from each scene)
+	internal static SoundControl Sound () {
+		SoundControl sound = Add<AudioSource> ("SoundControll").gameObject.AddComponent<SoundControl> ();
+		sound.coinSounds = Clips (5); sound.starSounds = Clips (3); sound.comboSounds = Clips (5);
+		sound.scaleOnDestroy = Clips (8); sound.selectionAudioScale = Clips (8); sound.prisoners = Clips (8);
+		sound.prisonersIdle = Clips (5); sound.tigerSounds = Clips (15);
+		return sound;
+	}
+
+	internal static AudioClip[] Clips (int count) {
+		AudioClip[] clips = new AudioClip[count];
+		for (int i = 0; i < count; i++) clips [i] = new AudioClip ();
+		return clips;
+	}
+
+	internal static Sprite[] Sprites (int count) {
+		Sprite[] sprites = new Sprite[count];
+		for (int i = 0; i < count; i++) sprites [i] = new Sprite ();
+		return sprites;
+	}
 }
