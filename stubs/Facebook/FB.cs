@@ -1,8 +1,12 @@
-// Stand-in for the Facebook SDK (Facebook.Unity, sign-in and requests): plain. Logged out by default (settable);
-// AppRequest records what it was asked to send and answers through the callback: sent when logged in, an error
-// saying it was not sent when logged out. API (graph queries) is recorded and answers with no picture.
+// Stand-in for the Facebook SDK (Facebook.Unity, sign-in and requests): plain. Logged out at the start; Init and
+// LogInWithReadPermissions sign in the local player of this data folder: an id made at the first sign-in and a name,
+// kept in Application.persistentDataPath (facebook-player.txt); the setting GAME_PLAYER_NAME (environment) gives the
+// name, by default "Player" and the id's last four digits. LogOut signs out. AppRequest records what it was asked to
+// send and answers through the callback: sent when logged in, an error saying it was not sent when logged out. API
+// (graph queries, the code asks only for pictures) is recorded and answers with a small blank picture when logged in.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 
 namespace Facebook.Unity
@@ -12,6 +16,12 @@ namespace Facebook.Unity
     public interface IResult
     {
         string Error { get; }
+        bool Cancelled { get; }
+    }
+
+    public interface ILoginResult : IResult
+    {
+        AccessToken AccessToken { get; }
     }
 
     public enum HttpMethod { GET }
@@ -21,15 +31,58 @@ namespace Facebook.Unity
         UnityEngine.Texture2D Texture { get; }
     }
 
+    public delegate void InitDelegate();
+
+    public delegate void FacebookDelegate<T>(T result) where T : IResult;
+
     public class AccessToken
     {
-        public static AccessToken CurrentAccessToken { get; set; }
-        public string UserId { get; set; }
+        public static AccessToken CurrentAccessToken { get; private set; }
+        public string UserId { get; private set; }
+        public string TokenString { get; private set; }
+
+        internal static void SignIn(string userId)
+        {
+            CurrentAccessToken = new AccessToken { UserId = userId, TokenString = "token-" + userId };
+        }
+
+        internal static void SignOut() { CurrentAccessToken = null; }
     }
 
     public static class FB
     {
-        public static bool IsLoggedIn { get; set; }
+        public static bool IsInitialized { get; private set; }
+        public static bool IsLoggedIn { get { return AccessToken.CurrentAccessToken != null; } }
+
+        // The signed-in player's name, which the game server's stand-in takes as the account's name.
+        internal static string UserName { get; private set; }
+
+        public static void Init(InitDelegate onInitComplete = null)
+        {
+            IsInitialized = true;
+            onInitComplete?.Invoke();
+        }
+
+        public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
+        {
+            string file = Path.Combine(UnityEngine.Application.persistentDataPath, "facebook-player.txt");
+            string[] kept = File.Exists(file) ? File.ReadAllLines(file) : new string[0];
+            string id = kept.Length > 0 ? kept[0] : "10" + new Random().NextInt64(1000000000000, 9999999999999);
+            string name = Environment.GetEnvironmentVariable("GAME_PLAYER_NAME");
+            if (string.IsNullOrEmpty(name)) name = kept.Length > 1 ? kept[1] : "Player " + id.Substring(id.Length - 4);
+            Directory.CreateDirectory(UnityEngine.Application.persistentDataPath);
+            File.WriteAllLines(file, new[] { id, name });
+            UserName = name;
+            AccessToken.SignIn(id);
+            UnityEngine.Debug.Log("[Facebook] signed in " + name + " (" + id + ")");
+            callback?.Invoke(new Result(null));
+        }
+
+        public static void LogOut()
+        {
+            AccessToken.SignOut();
+            UserName = null;
+        }
 
         public static readonly List<(string Message, OGActionType ActionType, string ObjectId, List<string> To, string Data, string Title)>
             AppRequests = new List<(string, OGActionType, string, List<string>, string, string)>();
@@ -41,7 +94,6 @@ namespace Facebook.Unity
             callback?.Invoke(new Result(IsLoggedIn ? null : "Not logged in: the request was not sent."));
         }
 
-        // A graph query: there is no graph here, so a logged-in query answers with no picture, a logged-out one with an error.
         public static readonly List<string> ApiQueries = new List<string>();
 
         public static void API(string query, HttpMethod method, Action<IGraphResult> callback)
@@ -50,11 +102,16 @@ namespace Facebook.Unity
             callback?.Invoke(new Result(IsLoggedIn ? null : "Not logged in: the query was not sent."));
         }
 
-        class Result : IGraphResult
+        class Result : IGraphResult, ILoginResult
         {
             public Result(string error) { Error = error; }
             public string Error { get; }
-            public UnityEngine.Texture2D Texture { get { return null; } }
+            public bool Cancelled { get { return false; } }
+            public AccessToken AccessToken { get { return AccessToken.CurrentAccessToken; } }
+            public UnityEngine.Texture2D Texture
+            {
+                get { return Error == null ? new UnityEngine.Texture2D(70, 70, UnityEngine.TextureFormat.RGBA32, false) : null; }
+            }
         }
     }
 }

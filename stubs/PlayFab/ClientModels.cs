@@ -4,6 +4,18 @@ using System.Collections.Generic;
 
 namespace PlayFab.ClientModels
 {
+    public class LoginWithFacebookRequest
+    {
+        public string AccessToken;
+        public bool? CreateAccount;
+    }
+
+    public class LoginResult
+    {
+        public string PlayFabId;
+        public bool NewlyCreated;
+    }
+
     public class GetLeaderboardRequest
     {
         public string StatisticName;

@@ -7,6 +7,8 @@ namespace PlayFab
     public enum PlayFabErrorCode
     {
         NotAuthenticated,
+        InvalidFacebookToken,
+        AccountNotFound,
         ItemNotFound,
         NoRemainingUses
     }
