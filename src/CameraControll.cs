@@ -359,7 +359,8 @@ public class CameraControll : MonoBehaviour {
 	}
 
 	//the end of the level, as the end window opens: a win keeps the level's stars and score for the map in play
-	//(best of all plays) and moves the level reached on; a loss saves nothing new
+	//(best of all plays) and moves the level reached on (posted for the friends' leaderboard); a loss saves nothing
+	//new
 	public void saveData(){
 		GameControll game = GameControll.instance;
 		bool win = game.dataBase.winConditionsAchived();
@@ -385,12 +386,17 @@ public class CameraControll : MonoBehaviour {
 			}else{
 				game.totalStars = SqlQuery.getAllStars();
 				game.maxLevel = SqlQuery.getMaxLevel() + 1;
+				PlayFabManager.UpdateLevelReached(game.maxLevel);
 			}
 		}else{
 			game.GA_reportStats("LOSE");
 		}
 
 		game.GA_levelFinished();
+		//the weekly contest's points of this run (the pieces of the week's challenge cleared, and the stars won)
+		if(game.actualRunChallengeCounter > 0){
+			ContestController.UpdateContestScore(game.actualRunChallengeCounter);
+		}
 	}
 
 	//**************************************
