@@ -11,9 +11,9 @@ using UnityEngine.UI;
 //   opens the lives window instead, with its social check, and slides the menu tab.
 // - The lives window's send button (BtnSocialActivation.checkConnection dims its label when PlayFab is logged out)
 //   opens the send-lives window (SendLifesManager: the friends to send a life to, from FriendsManager when logged
-//   in; logged out its list stays empty and the connect prompt says "Connect"). The inbox button opens the inbox
-//   (InboxManager: the lives friends sent, from PlayFabManager when logged in). The social button opens the follow
-//   window (socialbuttonpanel).
+//   in; logged out its list stays empty and its connect button says "Connect", logged in "Log out"). The inbox button
+//   opens the inbox (InboxManager: the lives friends sent, from PlayFabManager when logged in; its own Connect). The
+//   social button opens the follow window (socialbuttonpanel). Signing in and out: PlayFabManager (MapSocial).
 // On the text device: `click EndlessButton` opens the endless window, `click EndlessPlay` plays;
 // `click MoreLives` then `click SendLives` opens the send-lives window, `click InboxButton` the inbox,
 // `click SocialButton` the follow window; `click EndlessClose`, `click SendLivesWindowClose`,
@@ -87,7 +87,7 @@ static class MapModes {
 		manager.m_selectAllToggle = SceneParts.Add<Toggle> ("SelectAll", w);
 		manager.m_lifeFriendsList = new List<LifeFriendItem> ();
 		SceneParts.Button ("SendLivesConfirm", w, manager.SendLifesSelectedFriends);
-		texts.ConnectToFB = SceneParts.Label ("ConnectText", w);
+		texts.ConnectToFB = SceneParts.Label ("ConnectText", SceneParts.Button ("Connect", w, () => PlayFabManager._instance.OnConnectButton ()).transform);
 		SceneParts.Button ("SendLivesWindowClose", w, window.HideWindow);
 
 		BtnSocialActivation social = lives.gameObject.AddComponent<BtnSocialActivation> ();
@@ -110,6 +110,7 @@ static class MapModes {
 		SceneParts.Set (manager, "m_lifeReceivedItem", item.transform);
 		manager.m_selectAllToggle = SceneParts.Add<Toggle> ("SelectAll", w);
 		SceneParts.Button ("InboxAccept", w, manager.AcceptSelectedLifes);
+		SceneParts.Button ("Connect", w, () => PlayFabManager._instance.Login ());
 		SceneParts.Button ("InboxWindowClose", w, window.HideWindow);
 		SceneParts.Button ("InboxButton", bar, window.ShowWindow);
 	}

@@ -87,6 +87,7 @@ static class MapScenes {
 		MapRewards.Build (windows, ui, common.bar);
 		MapModes.Build (map, ui, common.bar, common.lives, common.sound, common.texts);
 		MapSettings.Build (map, common.bar);
+		MapSocial.Build (map, common.bar);
 	}
 
 	internal static void MapSpecialEvent () {

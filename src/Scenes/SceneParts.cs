@@ -73,7 +73,12 @@ static class SceneParts {
 
 	// A window that opens section by section and closes as a whole (WindowAnimation): it hides itself at Start.
 	internal static WindowAnimation Window (string name, Transform parent = null, string tag = null) {
-		WindowAnimation window = Add<WindowAnimation> (name, parent, tag);
+		return Window (Obj (name, parent, tag));
+	}
+
+	// The same on an object that already holds the components whose Start must run before the window hides itself.
+	internal static WindowAnimation Window (GameObject go) {
+		WindowAnimation window = go.AddComponent<WindowAnimation> ();
 		Set (window, "animatedSections", new[] { new WindowAnimation.AnimatedSection { section = window.transform, overrideDelay = -1, overrideDuration = -1 } });
 		Set (window, "curve", AnimationCurve.Linear (0, 0, 1, 1));
 		Set (window, "fadeInDuration", 0.3f);

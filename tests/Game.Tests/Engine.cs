@@ -5,7 +5,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts on a fresh engine with its own data folder and the same random numbers.
+// Each test starts on a fresh engine with its own data folder (and its own game server's folder) and the same random
+// numbers.
 public abstract class EngineTest : IDisposable
 {
 	protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
@@ -15,7 +16,10 @@ public abstract class EngineTest : IDisposable
 		Directory.CreateDirectory(dataPath);
 		Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", dataPath);
 		Environment.SetEnvironmentVariable("GAME_TEMPORARY_CACHE_PATH", Path.Combine(dataPath, "cache"));
+		Environment.SetEnvironmentVariable("GAME_SERVER_PATH", Path.Combine(dataPath, "server"));
 		EngineHost.Reset();
+		Facebook.Unity.FB.LogOut();   // signed out, as a new process starts
+		PlayFab.PlayFabClientAPI.ForgetAllCredentials();
 		UnityEngine.Random.InitState(1);
 	}
 
