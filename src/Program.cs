@@ -2,12 +2,14 @@ using UnityEngine;
 
 class Program
 {
-	// The start: registers the scene builders, loads build index 0 (the splash), then runs the frame loop on the
-	// text touch device (standard input) until `quit` or the end of the input.
+	// The start: registers the scene builders, loads build index 0 (the splash), hands the attribution SDK the link the
+	// program was opened with (its argument, as a phone hands over a link), then runs the frame loop on the text touch
+	// device (standard input) until `quit` or the end of the input.
 	static void Main (string[] args)
 	{
 		RegisterScenes ();
 		EngineHost.LoadScene (0);
+		if (args.Length > 0) AppsFlyer.OpenLink (args [0]);
 		EngineHost.RunConsole (System.Console.In, System.Console.Out);
 	}
 

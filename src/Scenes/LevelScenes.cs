@@ -72,6 +72,9 @@ static class LevelScenes {
 		hud.pauseWindow = SceneParts.Add<InGameWindow> ("PauseWindow", hud.transform).transform;
 		hud.pauseWindow.gameObject.SetActive (false);
 		hud.pauseButton = SceneParts.Button ("PauseButton", hud.transform, hud.onPause);
+		hud.soundButton = SceneParts.Add<Toggle> ("SoundButton", hud.pauseWindow);
+		hud.soundButton.isOn = true;
+		hud.soundButton.onValueChanged.AddListener (on => hud.onSound ());
 		// the pause window is also the end window: continue, home (to the map), repeat
 		hud.unpauseButon = SceneParts.Button ("ContinueButton", hud.pauseWindow, hud.onContinue);
 		hud.exitButon = SceneParts.Button ("HomeButton", hud.pauseWindow, hud.onHome);

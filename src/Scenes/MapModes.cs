@@ -81,10 +81,10 @@ static class MapModes {
 		SendLifesManager manager = window.gameObject.AddComponent<SendLifesManager> ();
 		manager.m_parent = SceneParts.Obj ("Friends", w).transform;
 		GameObject item = SceneParts.Prefab ("LifeFriendItem");
-		item.AddComponent<Toggle> ();
-		item.AddComponent<LifeFriendItem> ();
+		item.AddComponent<Toggle> ().onValueChanged.AddPersistentListener (item.AddComponent<LifeFriendItem> ().OnValueChanged);
 		manager.m_lifeFriendItem = item.transform;
 		manager.m_selectAllToggle = SceneParts.Add<Toggle> ("SelectAll", w);
+		manager.m_selectAllToggle.onValueChanged.AddListener (on => manager.SelectAll ());
 		manager.m_lifeFriendsList = new List<LifeFriendItem> ();
 		SceneParts.Button ("SendLivesConfirm", w, manager.SendLifesSelectedFriends);
 		texts.ConnectToFB = SceneParts.Label ("ConnectText", w);
@@ -105,10 +105,10 @@ static class MapModes {
 		InboxManager manager = window.gameObject.AddComponent<InboxManager> ();
 		SceneParts.Set (manager, "m_parent", SceneParts.Obj ("Received", w).transform);
 		GameObject item = SceneParts.Prefab ("LifeFriendReceivedItem");
-		item.AddComponent<Toggle> ();
-		item.AddComponent<LifeFriendReceivedItem> ();
+		item.AddComponent<Toggle> ().onValueChanged.AddPersistentListener (item.AddComponent<LifeFriendReceivedItem> ().OnValueChanged);
 		SceneParts.Set (manager, "m_lifeReceivedItem", item.transform);
 		manager.m_selectAllToggle = SceneParts.Add<Toggle> ("SelectAll", w);
+		manager.m_selectAllToggle.onValueChanged.AddListener (on => manager.SelectAll ());
 		SceneParts.Button ("InboxAccept", w, manager.AcceptSelectedLifes);
 		SceneParts.Button ("InboxWindowClose", w, window.HideWindow);
 		SceneParts.Button ("InboxButton", bar, window.ShowWindow);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using PrivoDor;
+using Spine.Unity;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -9,8 +10,9 @@ using UnityEngine.UI;
 // ("Map_SpecialLevels") and the easter egg ("s"). A map is a scroll view over a rotating world of level buttons (3D
 // objects with a collider, the level number on a TextMesh, three stars); the scroll view's event trigger sends a
 // press and a release to the swipe code, whose release raycasts to the button under the finger and opens the level
-// window (title, goals, boosters, Play). Play starts the level through LoadingGame. On the text device:
-// `tap <button name>` opens a level's window, `click Play` starts it, `click Close` closes it.
+// window (title, goals, boosters, Play); its scrollbar's value change (a drag) turns the world. Play starts the level
+// through LoadingGame. On the text device: `tap <button name>` opens a level's window, `click Play` starts it,
+// `click Close` closes it, `drag MapView 0 -500` scrolls towards the higher levels.
 static class MapScenes {
 
 	// The name that the maps' tap handlers look for in a level button's name: the literal that ends in "_Button" in
@@ -31,11 +33,13 @@ static class MapScenes {
 
 	internal static void Map () {
 		Common common = Parts ();
+		Content (common, 1050);
 		SwipeMap_v4 map = common.surface.AddComponent<SwipeMap_v4> ();
 		Trigger (map.gameObject, map.OneClickDown, map.ClickDown2, map.ClickDown);
 		map.cam = common.camera;
 		map.SoundManager = common.sound;
 		map.scrollVert = common.scroll;
+		common.scroll.onValueChanged.AddListener (value => map.movingY ());
 		map.world = common.world;
 		map.pos1 = common.pos1;
 		map.botones = common.buttons;
@@ -44,6 +48,12 @@ static class MapScenes {
 		map.FirstGiftInMap = GiftBox ("FirstGift", common.world.transform);
 		map.SceenshotButton = LockedButton<ScreenShotButton> ("ScreenshotButton", common.bar);
 		SceneParts.Obj ("eGGameObject", common.world.transform).AddComponent<Collider> ();   // ten taps: the easter egg
+		// the next world's banner with a bee on each side, which the scroll brings in near a world's end
+		map.WorldBannerSignal = SceneParts.Obj ("WorldBanner", common.world.transform);
+		map.WorldBannerSignal.AddComponent<Animator> ();
+		map.WorldBannerSignal.AddComponent<MapSignController> ();
+		map.bcSingLeft = Bee ("BeeLeft", map.WorldBannerSignal.transform);
+		map.bcSingRigth = Bee ("BeeRight", map.WorldBannerSignal.transform);
 
 		MoveOnPath portrait = Portrait<MoveOnPath> (common);
 		portrait.pathToFollow = common.path;
@@ -79,6 +89,14 @@ static class MapScenes {
 		SceneParts.Button ("EventButton", common.bar, common.maps.clickSE);
 		SceneParts.Button ("BonusLevelsButton", common.bar, common.maps.MapToDlc);
 		ShowButtonUI ui = SceneParts.Add<ShowButtonUI> ("ShowButtonUI");
+		// the map tutorials' dialog over a dark panel, hidden until a tutorial opens it; a click anywhere closes it
+		ui.backPanel = SceneParts.Obj ("TutorialPanel", ui.transform);
+		ui.dialogTutorialMAP = SceneParts.Obj ("TutorialDialog", ui.transform);
+		ui.dialogText = SceneParts.Label ("TutorialText", ui.dialogTutorialMAP.transform);
+		ui.tapContinue = SceneParts.Label ("TapToSkip", ui.dialogTutorialMAP.transform);
+		ui.spineTigerDialog = SceneParts.Add<SkeletonGraphic> ("Tiger", ui.dialogTutorialMAP.transform);
+		ui.backPanel.SetActive (false);
+		ui.dialogTutorialMAP.SetActive (false);
 		ui.WindowMan = windows;
 		ui.levelWindowController = portrait;
 		ui.givePowerUpController = window.powerUps;
@@ -91,11 +109,13 @@ static class MapScenes {
 
 	internal static void MapSpecialEvent () {
 		Common common = Parts (5);
+		Content (common, 5);
 		SwipeMap_v4_SpecialEvent map = common.surface.AddComponent<SwipeMap_v4_SpecialEvent> ();
 		Trigger (map.gameObject, map.OneClickDown, map.ClickDown2, map.ClickDown);
 		map.sRect = common.surface.GetComponent<ScrollRect> ();
 		map.cam = common.camera;
 		map.scrollVert = common.scroll;
+		common.scroll.onValueChanged.AddListener (value => map.movingY ());
 		map.world = common.world;
 		map.pos1 = common.pos1;
 		map.botones = common.buttons;
@@ -120,11 +140,13 @@ static class MapScenes {
 
 	internal static void MapSpecialLevels () {
 		Common common = Parts ();
+		Content (common, 25);
 		SwipeMap_SpecialLeveles map = common.surface.AddComponent<SwipeMap_SpecialLeveles> ();
 		Trigger (map.gameObject, map.OneClickDown, map.ClickDown2, map.ClickDown);
 		map.cam = common.camera;
 		map.SoundManager = common.sound;
 		map.scrollVert = common.scroll;
+		common.scroll.onValueChanged.AddListener (value => map.movingY ());
 		map.world = common.world;
 		map.pos1 = common.pos1;
 		map.botones = common.buttons;
@@ -190,8 +212,8 @@ static class MapScenes {
 		// reaches the scroll view's trigger)
 		Transform canvas = SceneParts.Obj ("Canvas").transform;
 		c.surface = SceneParts.Obj ("MapView", canvas);
-		c.surface.AddComponent<ScrollRect> ();
 		c.scroll = SceneParts.Add<Scrollbar> ("ScrollVertical", c.surface.transform);
+		c.surface.AddComponent<ScrollRect> ().verticalScrollbar = c.scroll;
 		c.world = SceneParts.Obj ("World", c.surface.transform);
 		c.pos1 = SceneParts.Obj ("Pos1", c.world.transform);
 		c.buttons = LevelButtons (c.world.transform, levels);
@@ -202,6 +224,14 @@ static class MapScenes {
 		c.maps = SceneParts.Add<LoadSE> ("LoadSE");
 		SceneParts.Set (c.maps, "TimeCurve", AnimationCurve.Linear (0, 0, 1, 1));
 		return c;
+	}
+
+	// The scroll view's content, 100 pixels a level of the map: a drag over it moves the scrollbar (0 the first level, 1
+	// the last), whose value change turns the world.
+	static void Content (Common common, int levels) {
+		RectTransform content = (RectTransform) SceneParts.Obj ("Content", common.surface.transform).transform;
+		content.sizeDelta = new Vector2 (Screen.width, levels * 100f);
+		common.surface.GetComponent<ScrollRect> ().content = content;
 	}
 
 	// Registers the world parts that the maps load by name: World01 .. World42 and WorldEnd for the main map,
@@ -303,6 +333,17 @@ static class MapScenes {
 	// The marker on the next level's button.
 	static T Portrait<T> (Common common) where T : Component {
 		return SceneParts.Add<T> ("Portrait", common.world.transform);
+	}
+
+	// a bee that wears the skin of a world (one a playable world)
+	static BeeController Bee (string name, Transform parent) {
+		GameObject go = SceneParts.Obj (name, parent);
+		go.AddComponent<SkeletonAnimation> ();
+		BeeController bee = go.AddComponent<BeeController> ();
+		string[] skins = new string[16];
+		for (int i = 0; i < skins.Length; i++) skins[i] = "World" + (i + 1);
+		SceneParts.Set (bee, "skinNames", skins);
+		return bee;
 	}
 
 	static GameObject GiftBox (string name, Transform parent) {

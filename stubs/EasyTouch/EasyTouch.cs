@@ -1,6 +1,7 @@
 // Stand-in for EasyTouch (HedgehogTeam.EasyTouch; the game's files also use EasyTouch and Gesture without that using,
 // so they are global here): the touch events, fed by the text touch device (`tap NAME` through EngineHost's
-// TouchDown/TouchUp), each with a Gesture whose picked object is the tapped GameObject.
+// TouchDown/TouchUp, `drag NAME DX DY` through its Dragged), each with a Gesture whose picked object is the GameObject
+// under the finger and, for a drag, the finger's move since the last frame.
 using System;
 using UnityEngine;
 
@@ -21,19 +22,22 @@ public static class EasyTouch
     {
         EngineHost.TouchDown -= Down;
         EngineHost.TouchUp -= Up;
+        EngineHost.Dragged -= Dragged;
         if (touchDown == null && touchUp == null && drag == null) return;
         EngineHost.TouchDown += Down;
         EngineHost.TouchUp += Up;
+        EngineHost.Dragged += Dragged;
     }
 
     static void Down(GameObject picked) { Raise(touchDown, picked); }
     static void Up(GameObject picked) { Raise(touchUp, picked); }
+    static void Dragged(GameObject picked, Vector2 move) { Raise(drag, picked, move); }
 
     // An exception in a handler is reported, as Unity logs it, and ends this touch's event.
-    static void Raise(Action<Gesture> handlers, GameObject picked)
+    static void Raise(Action<Gesture> handlers, GameObject picked, Vector2 move = default(Vector2))
     {
         if (handlers == null) return;
-        try { handlers(new Gesture { pickedObject = picked }); }
+        try { handlers(new Gesture { pickedObject = picked, deltaPosition = move }); }
         catch (Exception e) { EngineHost.ReportException(e, null); }
     }
 }

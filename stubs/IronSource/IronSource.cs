@@ -1,7 +1,8 @@
-// Stand-in for the ironSource ads SDK (IronSource.Agent, IronSourceConfig and the ad types): plain. No ad is
-// available unless a test says so (RewardedVideoAvailable, InterstitialAvailable). Showing an available rewarded
-// video raises the rewarded event with Placement; showing an interstitial that was loaded while available raises
-// the show-succeeded then the closed event; showing with no ad raises the show-failed event. Calls are recorded.
+// Stand-in for the ironSource ads SDK (IronSource.Agent, IronSourceConfig and the ad types): plain. A rewarded video
+// and an interstitial are always available, unless the setting GAME_ADS is "none" (the no-ad path; tests may also set
+// RewardedVideoAvailable and InterstitialAvailable). Showing an available rewarded video raises the rewarded event with
+// Placement at once; showing an interstitial that was loaded while available raises the show-succeeded then the
+// closed event; showing with no ad raises the show-failed event. Calls are recorded.
 using System.Collections.Generic;
 
 public enum IronSourceAdUnits { REWARDED_VIDEO, INTERSTITIAL }
@@ -10,8 +11,8 @@ public class IronSource
 {
     public static readonly IronSource Agent = new IronSource();
 
-    public static bool RewardedVideoAvailable;
-    public static bool InterstitialAvailable;
+    public static bool RewardedVideoAvailable = System.Environment.GetEnvironmentVariable("GAME_ADS") != "none";
+    public static bool InterstitialAvailable = RewardedVideoAvailable;
     public static string AdvertiserId = "";
     public static IronSourcePlacement Placement = new IronSourcePlacement("DefaultRewardedVideo", "", 0);
     public static readonly List<string> Calls = new List<string>();

@@ -1,6 +1,7 @@
 // Stand-in for Unity's Instantiate (Unity engine): clones a GameObject hierarchy with its components, copying the
 // serialized fields (public or [SerializeField]) and remapping references that point inside the cloned hierarchy to
-// the clones, then runs Awake and OnEnable. Other assets (materials, sprites ...) are copied member by member.
+// the clones (and the wires to their methods), then runs Awake and OnEnable. Other assets (materials, sprites ...) are
+// copied member by member.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -96,6 +97,9 @@ namespace UnityEngine
         {
             if (value == null || depth > 8) return value;
             if (value is Object o) return map.TryGetValue(o, out Object mapped) ? mapped : o;
+            // a wire to a method of a component inside the hierarchy calls the copy's method
+            if (value is Delegate d && d.Target is Object target && map.TryGetValue(target, out Object copyTarget))
+                return d.Method.CreateDelegate(d.GetType(), copyTarget);
             Type type = value.GetType();
             if (value is Array array)
             {

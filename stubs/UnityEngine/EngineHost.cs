@@ -30,7 +30,9 @@ namespace UnityEngine
         public static readonly List<Exception> Exceptions = new List<Exception>();
         public static bool QuitRequested { get; internal set; }
         // Touch handlers (EasyTouch): called by `tap NAME` with the picked object; Unity's mouse messages otherwise.
+        // Dragged: each step of a `drag`, with the object the finger started on and the move in pixels.
         public static event Action<GameObject> TouchDown, TouchUp;
+        public static event Action<GameObject, Vector2> Dragged;
         // The object under the text device's pointer while a `tap` lasts (what Physics.Raycast hits).
         internal static GameObject Pointed { get; private set; }
 
@@ -49,7 +51,7 @@ namespace UnityEngine
             foreach (GameObject go in objects.ToList()) DestroyNow(go);
             objects.Clear(); behaviours.Clear(); destroyQueue.Clear(); scenes.Clear(); Exceptions.Clear();
             pendingScene = null; pendingOperation = null; QuitRequested = false; ActiveScene = new Scene();
-            TouchDown = null; TouchUp = null;
+            TouchDown = null; TouchUp = null; Dragged = null;
             Time.Reset(); Input.Reset();
             PlayerPrefs.Reload();
         }
@@ -230,7 +232,7 @@ namespace UnityEngine
                 string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
                 if (words.Length == 0) continue;
                 string arg = words.Length > 1 ? words[1].Trim() : "";
-                if (!Command(words[0], arg, output)) output.WriteLine("commands: click NAME, tap NAME, key KEYCODE, wait SECONDS, show, quit");
+                if (!Command(words[0], arg, output)) output.WriteLine("commands: click NAME, tap NAME, drag NAME DX DY, key KEYCODE, link URL, wait SECONDS, show, quit");
             }
             if (!QuitRequested) Quit();
         }
@@ -250,6 +252,20 @@ namespace UnityEngine
                     if (!Enum.TryParse(arg, true, out key)) { output.WriteLine("no key " + arg); return true; }
                     Input.Press(key);
                     Frame();
+                    return true;
+                case "link":
+                    AppsFlyer.OpenLink(arg);
+                    Frame();
+                    return true;
+                case "drag":
+                    // NAME DX DY: the name may hold spaces, the move is the last two words
+                    string[] words = arg.Split(' ');
+                    float dx = 0, dy = 0;
+                    GameObject dragged = words.Length < 3 || !float.TryParse(words[words.Length - 2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out dx)
+                        || !float.TryParse(words[words.Length - 1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out dy)
+                        ? null : FindTarget(string.Join(" ", words.Take(words.Length - 2)));
+                    if (dragged == null) { output.WriteLine("drag NAME DX DY: no active object " + arg); return true; }
+                    Drag(dragged, new Vector2(dx, dy));
                     return true;
                 case "click":
                 case "tap":
@@ -285,8 +301,18 @@ namespace UnityEngine
                 if (c.gameObject.activeSelf) foreach (Transform d in Active(c)) yield return d;
         }
 
+        // Where the finger lands on an object: a world object's point on the screen, a UI object's position.
+        static Vector3 ScreenPoint(GameObject target)
+        {
+            Vector3 at = target.transform.position;
+            bool world = target.GetComponent<Collider>() != null || target.GetComponent<Renderer>() != null;
+            if (world && Camera.main != null) at = Camera.main.WorldToScreenPoint(at);
+            return new Vector3(at.x, at.y, 0f);
+        }
+
         public static void Click(GameObject target)
         {
+            Input.PressMouse(ScreenPoint(target), false);
             var button = target.GetComponent<UI.Button>();
             if (button != null) { if (button.interactable && button.enabled) button.onClick.Invoke(); return; }
             var toggle = target.GetComponent<UI.Toggle>();
@@ -303,6 +329,7 @@ namespace UnityEngine
         public static void Tap(GameObject target)
         {
             Pointed = target;
+            Input.PressMouse(ScreenPoint(target), false);
             try
             {
                 if (TouchDown == null && TouchUp == null) MouseMessages(target);
@@ -313,6 +340,35 @@ namespace UnityEngine
                 Bubble<EventSystems.IPointerClickHandler>(target, h => h.OnPointerClick(data));
             }
             finally { Pointed = null; }
+        }
+
+        // The finger lands on the object (pointer down), moves by `by` pixels, at most 50 a frame and over half a
+        // second at least, with the button held (EasyTouch's drag, the scroll view it is on), then lifts (pointer up).
+        public static void Drag(GameObject target, Vector2 by)
+        {
+            int steps = Mathf.Max(10, Mathf.CeilToInt(Mathf.Max(Mathf.Abs(by.x), Mathf.Abs(by.y)) / 50f));
+            var data = new EventSystems.PointerEventData();
+            UI.ScrollRect scroll = target.GetComponentInParent<UI.ScrollRect>();
+            Pointed = target;
+            Input.PressMouse(ScreenPoint(target), true);
+            Bubble<EventSystems.IPointerDownHandler>(target, h => h.OnPointerDown(data));
+            Pointed = null;
+            Frame();
+            Vector2 step = by * (1f / steps);
+            for (int i = 0; i < steps; i++)
+            {
+                Input.MoveMouse(step);
+                try
+                {
+                    Dragged?.Invoke(target, step);
+                    if (scroll != null) scroll.Drag(step);
+                }
+                catch (Exception e) { ReportException(e, target); }
+                Frame();
+            }
+            Input.ReleaseMouse();
+            Bubble<EventSystems.IPointerUpHandler>(target, h => h.OnPointerUp(data));
+            Frame();
         }
 
         static void Bubble<T>(GameObject target, Action<T> send)
@@ -339,7 +395,7 @@ namespace UnityEngine
 
         // The text screen: the active scene and its active objects with their texts, or one object's subtree. A
         // childless object with a text is shown in its parent's line; childless objects with no text are left out
-        // unless they can be clicked; repeated identical lines are counted.
+        // unless they can be clicked or are a camera; repeated identical lines are counted.
         public static void Show(TextWriter output, string name = "")
         {
             output.WriteLine("scene " + ActiveScene.buildIndex + " " + ActiveScene.name + ", time " + Time.time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
@@ -367,10 +423,12 @@ namespace UnityEngine
                 foreach (Transform c in shown.Where(c => Leaf(c) && Texts(c).Length > 0))
                     text += (text.Length > 0 ? " " : "") + "[" + c.name + ": " + Texts(c) + "]";
                 List<string> below = Lines(shown.Where(c => !(Leaf(c) && Texts(c).Length > 0)), depth + 1);
-                if (text.Length == 0 && below.Count == 0 && depth > 1 && t.GetComponent<UI.Selectable>() == null) continue;
-                // a shown object in the world (not on the UI) tells its height
+                bool camera = t.GetComponent<Camera>() != null;
+                if (text.Length == 0 && below.Count == 0 && depth > 1 && t.GetComponent<UI.Selectable>() == null && !camera) continue;
+                // a shown object in the world (not on the UI) tells its height, a camera where it looks to
                 bool world = t.GetComponent<Renderer>() != null || shown.Any(c => Leaf(c) && c.GetComponent<Renderer>() != null);
                 string at = text.Length > 0 && world ? " (y " + t.position.y.ToString("0.0", System.Globalization.CultureInfo.InvariantCulture) + ")" : "";
+                if (camera) at = " (facing " + Mathf.RoundToInt(t.eulerAngles.y) + "°)";
                 lines.Add(new string(' ', depth * 2) + t.name + at + (text.Length > 0 ? ": " + text : ""));
                 lines.AddRange(below);
             }

@@ -2,8 +2,9 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// A coin-gift link: GameControll.onAppOpenAttribution (the attribution SDK's callback) decrypts the payload that the
-// link tool encrypts with Crypto and keeps the gift for the map's DeepLink window while its dates hold.
+// A coin-gift link opened on the device reaches GameControll.onAppOpenAttribution (the attribution SDK's callback),
+// which decrypts the payload that the link tool encrypts with Crypto and keeps the gift for the map's DeepLink window
+// while its dates hold.
 public class DeepLinkTests : EngineTest
 {
 	const string key = "YOUR_ENCRYPTION_KEY";
@@ -20,17 +21,16 @@ public class DeepLinkTests : EngineTest
 	{
 		Program.RegisterScenes();
 		EngineHost.LoadScene(1);
-		GameControll game = GameControll.instance;
 		DateTime today = DateTime.Now;
 
-		game.onAppOpenAttribution(Link("mon7|25|" + Day(today.AddDays(-1)) + "|" + Day(today.AddDays(1)), key));
+		Say("link", Link("mon7|25|" + Day(today.AddDays(-1)) + "|" + Day(today.AddDays(1)), key));
 		Assert.Equal("mon7", PlayerPrefs.GetString("recompensaLink"));
 		Assert.Equal(25, PlayerPrefs.GetInt("recompensaLinkCoins"));
 
-		game.onAppOpenAttribution(Link("mon8|30|" + Day(today.AddDays(-9)) + "|" + Day(today.AddDays(-2)), key));
+		Say("link", Link("mon8|30|" + Day(today.AddDays(-9)) + "|" + Day(today.AddDays(-2)), key));
 		Assert.Equal("expired", PlayerPrefs.GetString("recompensaLink"));
 
-		game.onAppOpenAttribution(Link("mon9|40|" + Day(today) + "|" + Day(today), "another key"));
+		Say("link", Link("mon9|40|" + Day(today) + "|" + Day(today), "another key"));
 		Assert.Equal("none", PlayerPrefs.GetString("recompensaLink"));
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.UI's controls (Unity engine UI): ColorBlock, Selectable, Button (its onClick is what the
-// text device's `click NAME` invokes), Toggle, Slider, Scrollbar and InputField hold their values; nothing is drawn.
+// text device's `click NAME` invokes), Toggle, Slider, Scrollbar and InputField hold their values, and a Toggle or
+// Scrollbar raises its value-changed event when its value changes; nothing is drawn.
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
@@ -25,7 +26,12 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable
     {
-        public bool isOn { get; set; }
+        [System.Serializable] public class ToggleEvent : UnityEvent<bool> { }
+        bool on;
+
+        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
+        // as in Unity, a change made by code raises the event too
+        public bool isOn { get { return on; } set { if (on == value) return; on = value; onValueChanged.Invoke(value); } }
     }
 
     public class Slider : Selectable
@@ -38,9 +44,15 @@ namespace UnityEngine.UI
 
     public class Scrollbar : Selectable
     {
+        [System.Serializable] public class ScrollEvent : UnityEvent<float> { }
         float current;
 
-        public float value { get { return current; } set { current = Mathf.Clamp01(value); } }
+        public ScrollEvent onValueChanged { get; set; } = new ScrollEvent();
+        public float value
+        {
+            get { return current; }
+            set { float v = Mathf.Clamp01(value); if (v == current) return; current = v; onValueChanged.Invoke(v); }
+        }
     }
 
     public class InputField : Selectable, IShownText
