@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.UI's controls (Unity engine UI): ColorBlock, Selectable, Button (its onClick is what the
 // text device's `click NAME` invokes), Toggle, Slider, Scrollbar and InputField hold their values, and a Toggle or
-// Scrollbar raises its value-changed event when its value changes; nothing is drawn.
+// Scrollbar raises its value-changed event when its value changes; the text screen shows a Toggle as on or off;
+// nothing is drawn.
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
@@ -24,7 +25,7 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
     }
 
-    public class Toggle : Selectable
+    public class Toggle : Selectable, IShownText
     {
         [System.Serializable] public class ToggleEvent : UnityEvent<bool> { }
         bool on;
@@ -32,6 +33,7 @@ namespace UnityEngine.UI
         public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
         // as in Unity, a change made by code raises the event too
         public bool isOn { get { return on; } set { if (on == value) return; on = value; onValueChanged.Invoke(value); } }
+        string IShownText.ShownText { get { return on ? "on" : "off"; } }
     }
 
     public class Slider : Selectable
