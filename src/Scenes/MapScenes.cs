@@ -116,6 +116,7 @@ static class MapScenes {
 		map.panelAll.SetActive (false);
 		window.close.onClick.AddListener (() => map.panelAll.SetActive (false));
 		SceneParts.Button ("MapButton", common.bar, common.maps.click);
+		MapEvent.Build (common.bar.parent);
 	}
 
 	internal static void MapSpecialLevels () {
@@ -154,11 +155,16 @@ static class MapScenes {
 		SceneParts.Button ("MapButton", common.bar, common.maps.DlcToMap);
 	}
 
-	// The easter egg: a picture and the way back to the map. The lives director's copy hands the kept director this
-	// scene's (empty) lives HUD, so that its timer does not write to the map's destroyed one.
+	// The easter egg: a picture, whose tenth tap writes its text (egs), and the way back to the map. The lives
+	// director's copy hands the kept director this scene's (empty) lives HUD, so that its timer does not write to the
+	// map's destroyed one.
 	internal static void EggScene () {
 		SceneParts.LivesDirector ();
 		ExitEaster exit = SceneParts.Add<ExitEaster> ("EasterEgg");
+		egs picture = SceneParts.Add<egs> ("Picture", exit.transform);
+		picture.texto = SceneParts.Label ("PictureText", exit.transform);
+		picture.gameObject.AddComponent<Image> ();
+		picture.gameObject.AddComponent<Button> ().onClick.AddListener (picture.east);
 		SceneParts.Button ("Back", exit.transform, exit.exit0);
 	}
 
