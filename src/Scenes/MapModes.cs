@@ -81,7 +81,9 @@ static class MapModes {
 		SendLifesManager manager = window.gameObject.AddComponent<SendLifesManager> ();
 		manager.m_parent = SceneParts.Obj ("Friends", w).transform;
 		GameObject item = SceneParts.Prefab ("LifeFriendItem");
-		item.AddComponent<Toggle> ().onValueChanged.AddPersistentListener (item.AddComponent<LifeFriendItem> ().OnValueChanged);
+		LifeFriendItem friend = item.AddComponent<LifeFriendItem> ();
+		friend._toggle = item.AddComponent<Toggle> ();   // the row's own toggle, which its Start takes again
+		friend._toggle.onValueChanged.AddPersistentListener (friend.OnValueChanged);
 		manager.m_lifeFriendItem = item.transform;
 		manager.m_selectAllToggle = SceneParts.Add<Toggle> ("SelectAll", w);
 		manager.m_selectAllToggle.onValueChanged.AddListener (on => manager.SelectAll ());
@@ -105,7 +107,9 @@ static class MapModes {
 		InboxManager manager = window.gameObject.AddComponent<InboxManager> ();
 		SceneParts.Set (manager, "m_parent", SceneParts.Obj ("Received", w).transform);
 		GameObject item = SceneParts.Prefab ("LifeFriendReceivedItem");
-		item.AddComponent<Toggle> ().onValueChanged.AddPersistentListener (item.AddComponent<LifeFriendReceivedItem> ().OnValueChanged);
+		LifeFriendReceivedItem received = item.AddComponent<LifeFriendReceivedItem> ();
+		received._toggle = item.AddComponent<Toggle> ();
+		received._toggle.onValueChanged.AddPersistentListener (received.OnValueChanged);
 		SceneParts.Set (manager, "m_lifeReceivedItem", item.transform);
 		manager.m_selectAllToggle = SceneParts.Add<Toggle> ("SelectAll", w);
 		manager.m_selectAllToggle.onValueChanged.AddListener (on => manager.SelectAll ());
