@@ -12,7 +12,8 @@ using UnityEngine.UI;
 // - The lives window's send button (BtnSocialActivation.checkConnection dims its label when PlayFab is logged out)
 //   opens the send-lives window (SendLifesManager: the friends to send a life to, from FriendsManager when logged
 //   in; logged out its list stays empty and its connect button says "Connect", logged in "Log out"). The inbox button
-//   opens the inbox (InboxManager: the lives friends sent, from PlayFabManager when logged in; its own Connect). The
+//   opens the inbox (InboxManager: the lives friends sent, from PlayFabManager when logged in, a row's Refuse takes one
+//   back; its own Connect). The
 //   social button opens the follow window (socialbuttonpanel). Signing in and out: PlayFabManager (MapSocial).
 // On the text device: `click EndlessButton` opens the endless window, `click EndlessPlay` plays;
 // `click MoreLives` then `click SendLives` opens the send-lives window, `click InboxButton` the inbox,
@@ -110,6 +111,7 @@ static class MapModes {
 		LifeFriendReceivedItem received = item.AddComponent<LifeFriendReceivedItem> ();
 		received._toggle = item.AddComponent<Toggle> ();
 		received._toggle.onValueChanged.AddPersistentListener (received.OnValueChanged);
+		SceneParts.Add<Button> ("Refuse", item.transform).onClick.AddPersistentListener (received.RevokeLive);   // takes the life back
 		SceneParts.Set (manager, "m_lifeReceivedItem", item.transform);
 		manager.m_selectAllToggle = SceneParts.Add<Toggle> ("SelectAll", w);
 		manager.m_selectAllToggle.onValueChanged.AddListener (on => manager.SelectAll ());
