@@ -23,7 +23,7 @@ public class ButtonController : MonoBehaviour
         Spin,
         Video,
         active = Spin,
-        inactive = Locked
+        inactive = Video
     }
 
     /// <summary>
