@@ -37,7 +37,8 @@ static class MapModes {
 		translations.buttonText = SceneParts.Label ("EndlessPlayText", play.transform);
 		Button close = SceneParts.Button ("EndlessClose", w, mode.closeWindow);
 		close.onClick.AddListener (window.HideWindow);
-		PowerUpActivation boosters = SceneParts.Add<PowerUpActivation> ("EndlessBoosters", w);
+		PowerUpActivation boosters = MapBoosters.Boosters ("EndlessBoosters", w, null);
+		MapBoosters.Endless (ui.givePowerUpController, boosters, window);
 
 		// with no life left, Play opens the lives window and slides the menu tab closed
 		mode.addBtn = lives.gameObject;

@@ -378,8 +378,8 @@ static class MapScenes {
 	}
 
 	// The level window: the title "Level N" (child 0), the goals (1), the stars earned (2), Play (3), the boosters to
-	// start with (4) and Close. The main and bonus maps' window is a WindowAnimation; the special event's grows its
-	// panel in (OnlySelectLevel) and stays active.
+	// start with (4) and Close; the map's mini store sells the boosters. The main and bonus maps' window is a
+	// WindowAnimation; the special event's grows its panel in (OnlySelectLevel) and stays active.
 	static LevelWindow LevelWindowOf (Common common, bool animated) {
 		LevelWindow w = new LevelWindow ();
 		w.root = animated ? SceneParts.Window ("LevelWindow", null, "LevelWindow").gameObject : SceneParts.Obj ("LevelWindow", null, "LevelWindow");
@@ -398,7 +398,7 @@ static class MapScenes {
 		w.play.gameObject.AddComponent<Image> ();
 		w.play.gameObject.AddComponent<Button> ().onClick.AddListener (w.play.click);
 		Text playText = SceneParts.Label ("PlayText", w.play.transform);
-		w.powerUps = SceneParts.Add<PowerUpActivation> ("Boosters", t);
+		w.powerUps = MapBoosters.Boosters ("Boosters", t, common.texts);
 		SetConditions conditions = w.root.AddComponent<SetConditions> ();
 		SceneParts.Set (conditions, "txtLvl", w.title);
 		SceneParts.Set (conditions, "stars", stars);
@@ -409,7 +409,9 @@ static class MapScenes {
 			panel.windowPanel = w.root;
 			t.localScale = Vector3.zero;   // closed until a level is tapped
 			w.close = SceneParts.Button ("Close", t, panel.closeWindow);
+			SceneParts.Set (w.root.AddComponent<WindowAnimation> (), "deactivateAfterStart", false);   // never shown: the mini store leaves it open
 		}
+		MapBoosters.MiniStore (w.powerUps, w.root.GetComponent<WindowAnimation> (), common.lives.GetComponent<BuyLife> ().money);
 		common.texts.jugar = playText;
 		common.texts.nivel = w.title;
 		return w;

@@ -143,6 +143,11 @@ static class MapStore {
 		buyLife.noConnectionWin = noConnection;
 		maps.ShopWindow = show;
 		maps.shopItems = scrollbar;
+
+		// the mini store of the boosters: with too few coins it opens the store, offline the no-connection window
+		BuyMiniStore miniStore = ui.givePowerUpController.store.GetComponent<BuyMiniStore> ();
+		miniStore.showStore = show.gameObject;
+		miniStore.noConnectionWin = noConnection;
 	}
 
 	// A store item: its buy button hands the product and its coins to the store; the price label is filled from the
