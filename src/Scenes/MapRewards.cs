@@ -51,6 +51,7 @@ static class MapRewards {
 			if (i == (int) GiftsManager.TypeOfPresent.Monedas) continue;
 			presents.PowerupArray[i] = SceneParts.Pickup<UnlimitedPowerUpAnimation> ("Present" + i, presents.transform);
 			SceneParts.Set (presents.PowerupArray[i], "typeIndex", i);
+			SceneParts.Set (presents.PowerupArray[i], "subtitleGO", SceneParts.Label ("Subtitle", presents.PowerupArray[i].transform).gameObject);
 		}
 		PickupCoinAnimation coins = SceneParts.Pickup<PickupCoinAnimation> ("PresentCoins", presents.transform);
 		presents.PowerupArray[(int) GiftsManager.TypeOfPresent.Monedas] = coins;

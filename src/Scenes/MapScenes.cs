@@ -268,6 +268,7 @@ static class MapScenes {
 		buy.buyBtn.gameObject.tag = "rechargebnt";
 		texts.comprarvida = SceneParts.Label ("BuyLivesText", buy.buyBtn.transform);
 		buy.videoBtn = SceneParts.Add<Button> ("WatchVideo", window.transform, "videobtn");
+		buy.videoBtn.onClick.AddListener (buy.videoBtn.gameObject.AddComponent<VideoAd> ().ShowAd);
 		texts.videoAdbtn = SceneParts.Label ("WatchVideoText", buy.videoBtn.transform);
 		first.lifesFull = SceneParts.Label ("LifesCount", window.transform);
 		texts.tiempoVida = SceneParts.Label ("NextLifeText", window.transform);

@@ -6,8 +6,10 @@ using UnityEngine.UI;
 // lives) and the bonus levels' button (no bonus pack yet) open it through the same button. The store window
 // (SellItemIAP_Promo, the Unity IAP listener) holds three sections: the promos (hidden until won, each with its
 // countdown), the packs (boosters and coins, the bonus levels' pack) and the coin packs; each item's buy button
-// (ProductData) hands its product and coins to SellItemIAP_Promo. On the text device: `click StoreButton` opens it,
-// `click CoinPack1` buys the first coin pack, `click StoreClose` closes it.
+// (ProductData) hands its product and coins to SellItemIAP_Promo. The coins section also has a rewarded video for three
+// coins (VideoAd.ShowAdCoins); the lives window's video (VideoAd.ShowAd: a life, then not again for three hours) shares
+// the no-connection window. On the text device: `click StoreButton` opens it, `click CoinPack1` buys the first coin
+// pack, `click FreeCoinsVideo` watches the video, `click StoreClose` closes it.
 static class MapStore {
 
 	// the coins of each product, as the store items hold them (coins_4 and up, bundle_2 and up and promo_2 and up also
@@ -130,12 +132,23 @@ static class MapStore {
 		shopTexts.unlimitedLifesLabel4 = SceneParts.Label ("UnlimitedLives", coins[6].transform);
 		shopTexts.mostBuyPackageLabel = SceneParts.Label ("BestBuy", coins[6].transform);
 
-		// the store button, which everything that opens the store goes through
+		// a video for three coins (VideoAd.ShowAdCoins)
+		shopTexts.lookVideosLabel = SceneParts.Label ("FreeCoinsText", coinSection);
+		VideoAd video = SceneParts.Add<VideoAd> ("FreeCoinsVideo", coinSection);
+		video.gameObject.AddComponent<Image> ();
+		video.gameObject.AddComponent<Button> ().onClick.AddListener (video.ShowAdCoins);
+		video.noConnectionWin = noConnection;
+		shopTexts.lookVideosButton = SceneParts.Label ("FreeCoinsVideoText", video.transform);
+		buyLife.videoBtn.GetComponent<VideoAd> ().noConnectionWin = noConnection;
+
+		// the store button, which everything that opens the store goes through; its click also puts the tabs back
 		ShowNewStore show = SceneParts.Add<ShowNewStore> ("StoreButton", bar, "Store");
 		show.store = window;
 		show.noConnectionWin = noConnection;
 		show.gameObject.AddComponent<Image> ();
-		show.gameObject.AddComponent<Button> ().onClick.AddListener (show.ShowWindow);
+		Button open = show.gameObject.AddComponent<Button> ();
+		open.onClick.AddListener (show.ShowWindow);
+		open.onClick.AddListener (tabs.starBtns);
 		ui.shopButton = show.gameObject;
 		ui.btn_Shop_text = SceneParts.Label ("StoreText", show.transform);
 		SceneParts.Set (windows, "newStore", window.gameObject);
