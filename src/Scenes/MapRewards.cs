@@ -12,9 +12,18 @@ using UnityEngine.UI;
 // - The daily reward (tag "Daily_reward7": DailyRewardController) makes the day's gifts at Start and puts its window
 //   in the stack; ManagerWindow_v2 shows it ("Daily_reward7") when its queue runs (GameControll.allowStackManager).
 //   Claim gives the day's gift; once the reward screen closes, the queue shows its next window (the roulette).
-// On the text device: `click RouletteButton` opens the roulette, `click Stop` stops it, `click RouletteClose` closes
-// it; `click DailyClaim` claims the day's gift; `click ClaimReward` closes the reward screen.
+//   Once the spin of the day is used, the button stays unlocked: the window says when to come back, and while video
+//   turns are left its video button (a rewarded video, RouletteController.ShowAd) gives another spin.
+// - The premium roulette (RuletaPremiumBehavior): bought for coins from the roulette window or the store's roulette pack.
+// - The reward screen's video button (GiftsManager.ShowAd) swaps the gifts for better ones after a rewarded video.
+// On the text device: `click RouletteButton` opens the roulette, `click Stop` stops it, `click Video` watches a video
+// for another spin, `click RoulettePremium` then `click BuyPremium` buys the premium roulette, `click RouletteClose`
+// closes it; `click DailyClaim` claims the day's gift; `click BetterReward` watches a video for better gifts,
+// `click ClaimReward` closes the reward screen.
 static class MapRewards {
+
+	// the premium roulette's price in coins: a scene value (RouletteController.PremiumPrize), the code holds none
+	const int premiumPrice = 150;
 
 	internal static void Build (ManagerWindow_v2 windows, ShowButtonUI ui, Transform bar) {
 		GiftsManager gifts = GameObject.Find ("GiftsManager").GetComponent<GiftsManager> ();
@@ -31,7 +40,7 @@ static class MapRewards {
 
 		RouletteButtonController button = RouletteButton (bar);
 		ui.rouletteBC = button;
-		Roulette (windows, button, noConnection);
+		Premium (Roulette (windows, button, noConnection), button, hudCoins);
 		DailyReward (windows, pickup, medal, button);
 	}
 
@@ -105,7 +114,7 @@ static class MapRewards {
 	// The roulette window, closed at the start (ManagerWindow_v2 opens it before it looks for its tag): it does not hide
 	// itself at Start, and the wheel with its arrow and lights and the title stay off until the controller's OnEnable
 	// turns them on (and off again in OnDisable).
-	static void Roulette (ManagerWindow_v2 windows, RouletteButtonController button, WindowAnimation noConnection) {
+	static RouletteController Roulette (ManagerWindow_v2 windows, RouletteButtonController button, WindowAnimation noConnection) {
 		RouletteEvents events = button.gameObject.AddComponent<RouletteEvents> ();
 		SceneParts.Set (events, "buttonController", button);
 
@@ -182,6 +191,46 @@ static class MapRewards {
 		SceneParts.Set (button, "windowToManage", window);
 		SceneParts.Set (windows, "roulletteWindow", window.gameObject);
 		window.gameObject.SetActive (false);
+		return controller;
+	}
+
+	// The premium roulette, bought for coins: for seven days a spin a day of the premium prizes. The roulette window's
+	// premium button and the store's roulette pack open the buy window (online); its buy button takes the coins, hides
+	// the pack, and the premium wheel flies to the roulette button; with too few coins it opens the store. The window
+	// shows the days and spins left.
+	static void Premium (RouletteController controller, RouletteButtonController button, Text hudCoins) {
+		Transform w = controller.transform;
+		RuletaPremiumBehavior premium = controller.GetComponent<RuletaPremiumBehavior> ();
+		WindowAnimation buy = premium.BuyPremiumWindowAnimations;
+		premium.DaysLeftText = SceneParts.Label ("PremiumDaysLeft", w);
+		premium.SpinsNumberText = SceneParts.Label ("PremiumSpins", w);
+		premium.TrowsLeftText = SceneParts.Label ("PremiumSpinsText", w);
+		SceneParts.Button ("RoulettePremium", w, controller.OpenBuyPremiumPanel);
+
+		Button pay = SceneParts.Button ("BuyPremium", buy.transform, controller.BuyPremiumRoulette);
+		SceneParts.Label ("PremiumPrice", pay.transform, "" + premiumPrice);
+		SceneParts.Button ("BuyPremiumClose", buy.transform, buy.HideWindow);
+		SceneParts.Set (controller, "PremiumPrize", premiumPrice);
+		SceneParts.Set (controller, "roulettePremiumWindow", buy.gameObject);
+		SceneParts.Set (controller, "cointsText", hudCoins);
+
+		// the store, and its roulette pack with its separator in the packs section
+		GameObject store = GameObject.Find ("StoreWindow");
+		Transform packs = store.transform.Find ("Items/PacksSection");
+		Button pack = SceneParts.Button ("RoulettePack", packs, controller.OpenBuyPremiumPanel);
+		GameObject.Find ("LoadTextMap").GetComponent<LoadTextMap> ().storeRouletteText = SceneParts.Label ("RoulettePackText", pack.transform);
+		SceneParts.Set (controller, "storeObject", store);
+		SceneParts.Set (controller, "storeCointsText", store.transform.Find ("StoreCoins").GetComponent<Text> ());
+		SceneParts.Set (controller, "roulettePack", pack.gameObject);
+		SceneParts.Set (controller, "rouletteSeparator", SceneParts.Obj ("RouletteSeparator", packs));
+
+		// the premium wheel that flies to the roulette button once bought
+		PickupHeartAnimation wheel = SceneParts.Pickup<PickupHeartAnimation> ("PremiumWheel", null);
+		wheel.finalPosGO = button.gameObject;
+		wheel.powerUpFXGO = AnimatedObject ("PremiumWheelFX", wheel.transform);
+		SceneParts.Set (wheel, "rouletteButtonController", button);
+		SceneParts.Set (controller, "ruletaPremiumPickUp", wheel);
+		wheel.gameObject.SetActive (false);
 	}
 
 	// The daily reward: seven days (the seventh holds three gifts), the day's texts and claimed marks, the loyalty
