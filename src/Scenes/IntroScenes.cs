@@ -45,6 +45,7 @@ static class IntroScenes {
 		TyIntroAnimationSequence tiger = SceneParts.Add<TyIntroAnimationSequence> ("Tiger", loading.transform);
 		tiger.spineTiger = tiger.gameObject.AddComponent<SkeletonGraphic> ();
 		loading.selectedTiger = tiger.transform;
+		SceneParts.Button ("RateButton", loading.transform, loading.comment);   // rate the game: its store page
 		return loading;
 	}
 }

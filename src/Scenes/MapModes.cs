@@ -115,7 +115,8 @@ static class MapModes {
 		SceneParts.Button ("InboxButton", bar, window.ShowWindow);
 	}
 
-	// The social button and the follow window.
+	// The social button and the follow window: each network's button opens its page, and the first one gives 25 coins
+	// (the gift, hidden once given).
 	static void Follow (Transform bar) {
 		WindowAnimation window = SceneParts.Window ("FollowWindow");
 		socialbuttonpanel panel = SceneParts.Add<socialbuttonpanel> ("SocialButton", bar);
@@ -123,7 +124,25 @@ static class MapModes {
 		panel.gameObject.AddComponent<Button> ().onClick.AddListener (panel.openclick);
 		panel.follow = window;
 		panel.followtxt = SceneParts.Label ("FollowText", window.transform);
+		SocialNetwork pages = window.gameObject.AddComponent<SocialNetwork> ();
+		pages.coins = GameObject.FindWithTag ("CoinsTxt").GetComponent<Text> ();
+		pages.gift = SceneParts.Add<Image> ("FollowGift", window.transform).gameObject;
+		SceneParts.Button ("FollowFacebook", window.transform, pages.Facebook);
+		SceneParts.Button ("FollowTwitter", window.transform, pages.Twitter);
+		SceneParts.Button ("FollowInstagram", window.transform, pages.Instagram);
 		SceneParts.Button ("FollowWindowClose", window.transform, panel.closeclick);
+	}
+
+	// The last world (a prefab that the map loads near its last levels) with the sign at the end, which shows the bonus
+	// levels' sign and the endless one in turn, five seconds each. A tap on it (SwipeMap_v4.ClickDown) opens the endless
+	// window while the bonus levels' sign shows (isDlcActive), the bonus map (or the store) while the endless one does.
+	internal static Object WorldEnd () {
+		GameObject world = SceneParts.Prefab ("WorldEnd");
+		LastWorldSignal sign = SceneParts.Add<LastWorldSignal> ("LastWorldSign", world.transform);
+		sign.gameObject.AddComponent<Collider> ();
+		SceneParts.Set (sign, "EndlessSign", SceneParts.Add<Image> ("EndlessSign", sign.transform).gameObject);
+		SceneParts.Set (sign, "DlcSign", SceneParts.Add<Image> ("BonusLevelsSign", sign.transform).gameObject);
+		return world;
 	}
 
 }

@@ -234,12 +234,13 @@ static class MapScenes {
 		common.surface.GetComponent<ScrollRect> ().content = content;
 	}
 
-	// Registers the world parts that the maps load by name: World01 .. World42 and WorldEnd for the main map,
-	// World_DLC_01 .. World_DLC_32 and WorldEnd_DLC for the bonus levels' map.
+	// Registers the world parts that the maps load by name: World01 .. World42 and WorldEnd (with the sign at the
+	// end, MapModes) for the main map, World_DLC_01 .. World_DLC_32 and WorldEnd_DLC for the bonus levels' map.
 	static void RegisterWorlds () {
 		if (worldsRegistered) return;
 		worldsRegistered = true;
-		var paths = new List<string> { "WorldEnd", "WorldEnd_DLC" };
+		EngineHost.RegisterResource ("WorldEnd", MapModes.WorldEnd);
+		var paths = new List<string> { "WorldEnd_DLC" };
 		for (int i = 1; i <= 42; i++) paths.Add ("World" + i.ToString ("00"));
 		for (int i = 1; i <= 32; i++) paths.Add ("World_DLC_" + i.ToString ("00"));
 		foreach (string path in paths) EngineHost.RegisterResource (path, () => SceneParts.Prefab (path));

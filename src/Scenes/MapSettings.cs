@@ -12,8 +12,11 @@ using UnityEngine.UI;
 //   (PostCardsController: the bar and the marker hidden, the frame with the logo shown, for one frame) and opens the
 //   postcard window (preview, share, edit with two stickers and a text, apply, close). Share writes the picture to
 //   the cache folder and hands it to NativeShare.
+// - The settings' privacy policy button opens the policy's panel; the storage button asks for the storage permission.
+// - The bottom bar's other-game button, shown in Spanish only, opens another game's store page.
 // On the text device: `click SettingsButton` opens the settings, `click SoundButton` / `click MusicButton` switch the
-// sound and the music, `click RateButton` asks for a rating, `click SettingsClose` closes them;
+// sound and the music, `click RateButton` asks for a rating, `click PolicyButton` opens the privacy policy (`click
+// PolicyClose` closes it), `click StorageButton` asks for the storage permission, `click SettingsClose` closes them;
 // `click AchievementsButton` opens the achievements, `click AchievementsClose` closes them; `click ScreenshotButton`
 // takes the postcard, `click PostcardShare` shares it, `click PostcardEdit` / `click PostcardApply` edit it,
 // `click PostcardClose` closes it.
@@ -23,6 +26,7 @@ static class MapSettings {
 		WindowAnimation achievements = Achievements ();
 		Settings (bar, achievements);
 		Postcards (map, bar);
+		OtherGame (bar);
 	}
 
 	// The settings window: its panel is scaled to nothing until the side menu opens it.
@@ -47,10 +51,33 @@ static class MapSettings {
 		ForcerateUs rate = window.AddComponent<ForcerateUs> ();
 		SceneParts.Button ("RateButton", panel.transform, rate.ShowRate);
 		SceneParts.Button ("AchievementsButton", panel.transform, achievements.ShowWindow);
+		Policy (grow, close, panel.transform);
 
 		SlideMenuRight menu = SceneParts.Add<SlideMenuRight> ("SideMenu", bar);
 		menu.menu = window;
 		SceneParts.Button ("SettingsButton", menu.transform, menu.clickShowSettings);
+	}
+
+	// The privacy policy's panel, which the settings' policy button opens (InSelectLevel.activarVentana) and its close
+	// button hides (CloseSettings.clickClosePolicys); and the settings' storage button, which asks for the storage
+	// permission and closes the settings (CloseSettings.clickClosePrivacy).
+	static void Policy (InSelectLevel grow, CloseSettings settings, Transform panel) {
+		LoadTextMap texts = GameObject.Find ("LoadTextMap").GetComponent<LoadTextMap> ();
+		CloseSettings close = SceneParts.Add<CloseSettings> ("PolicyWindow");
+		close.menu = grow.ventana = close.gameObject;
+		texts.policyTittle = SceneParts.Label ("PolicyTitle", close.transform);
+		SceneParts.Button ("PolicyClose", close.transform, close.clickClosePolicys);
+		close.gameObject.SetActive (false);
+		texts.policy = SceneParts.Label ("PolicyText", SceneParts.Button ("PolicyButton", panel, grow.activarVentana).transform);
+		SceneParts.Button ("StorageButton", panel, settings.clickClosePrivacy);
+	}
+
+	// The cross-promotion button of the bottom bar, shown only when the system language is Spanish (OpenStampede): it
+	// opens the other game's store page.
+	static void OtherGame (Transform bar) {
+		OpenStampede other = SceneParts.Add<OpenStampede> ("OtherGameButton", bar);
+		other.gameObject.AddComponent<Image> ();
+		other.gameObject.AddComponent<Button> ().onClick.AddListener (other.ShowGmeInTheStore);
 	}
 
 	// The achievements window, closed at the start: it does not hide itself at Start, so that its first opening
