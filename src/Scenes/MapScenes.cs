@@ -241,12 +241,13 @@ static class MapScenes {
 		common.surface.GetComponent<ScrollRect> ().content = content;
 	}
 
-	// Registers the world parts that the maps load by name: World01 .. World42 and WorldEnd for the main map,
-	// World_DLC_01 .. World_DLC_32 and WorldEnd_DLC for the bonus levels' map.
+	// Registers the world parts that the maps load by name: World01 .. World42 and WorldEnd (with the sign at the
+	// end, MapModes) for the main map, World_DLC_01 .. World_DLC_32 and WorldEnd_DLC for the bonus levels' map.
 	static void RegisterWorlds () {
 		if (worldsRegistered) return;
 		worldsRegistered = true;
-		var paths = new List<string> { "WorldEnd", "WorldEnd_DLC" };
+		EngineHost.RegisterResource ("WorldEnd", MapModes.WorldEnd);
+		var paths = new List<string> { "WorldEnd_DLC" };
 		for (int i = 1; i <= 42; i++) paths.Add ("World" + i.ToString ("00"));
 		for (int i = 1; i <= 32; i++) paths.Add ("World_DLC_" + i.ToString ("00"));
 		foreach (string path in paths) EngineHost.RegisterResource (path, () => SceneParts.Prefab (path));
@@ -275,6 +276,7 @@ static class MapScenes {
 		buy.buyBtn.gameObject.tag = "rechargebnt";
 		texts.comprarvida = SceneParts.Label ("BuyLivesText", buy.buyBtn.transform);
 		buy.videoBtn = SceneParts.Add<Button> ("WatchVideo", window.transform, "videobtn");
+		buy.videoBtn.onClick.AddListener (buy.videoBtn.gameObject.AddComponent<VideoAd> ().ShowAd);
 		texts.videoAdbtn = SceneParts.Label ("WatchVideoText", buy.videoBtn.transform);
 		first.lifesFull = SceneParts.Label ("LifesCount", window.transform);
 		texts.tiempoVida = SceneParts.Label ("NextLifeText", window.transform);
@@ -385,8 +387,8 @@ static class MapScenes {
 	}
 
 	// The level window: the title "Level N" (child 0), the goals (1), the stars earned (2), Play (3), the boosters to
-	// start with (4) and Close. The main and bonus maps' window is a WindowAnimation; the special event's grows its
-	// panel in (OnlySelectLevel) and stays active.
+	// start with (4) and Close; the map's mini store sells the boosters. The main and bonus maps' window is a
+	// WindowAnimation; the special event's grows its panel in (OnlySelectLevel) and stays active.
 	static LevelWindow LevelWindowOf (Common common, bool animated) {
 		LevelWindow w = new LevelWindow ();
 		w.root = animated ? SceneParts.Window ("LevelWindow", null, "LevelWindow").gameObject : SceneParts.Obj ("LevelWindow", null, "LevelWindow");
@@ -405,7 +407,7 @@ static class MapScenes {
 		w.play.gameObject.AddComponent<Image> ();
 		w.play.gameObject.AddComponent<Button> ().onClick.AddListener (w.play.click);
 		Text playText = SceneParts.Label ("PlayText", w.play.transform);
-		w.powerUps = SceneParts.Add<PowerUpActivation> ("Boosters", t);
+		w.powerUps = MapBoosters.Boosters ("Boosters", t, common.texts);
 		SetConditions conditions = w.root.AddComponent<SetConditions> ();
 		SceneParts.Set (conditions, "txtLvl", w.title);
 		SceneParts.Set (conditions, "stars", stars);
@@ -416,7 +418,9 @@ static class MapScenes {
 			panel.windowPanel = w.root;
 			t.localScale = Vector3.zero;   // closed until a level is tapped
 			w.close = SceneParts.Button ("Close", t, panel.closeWindow);
+			SceneParts.Set (w.root.AddComponent<WindowAnimation> (), "deactivateAfterStart", false);   // never shown: the mini store leaves it open
 		}
+		MapBoosters.MiniStore (w.powerUps, w.root.GetComponent<WindowAnimation> (), common.lives.GetComponent<BuyLife> ().money);
 		common.texts.jugar = playText;
 		common.texts.nivel = w.title;
 		return w;
