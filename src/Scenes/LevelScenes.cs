@@ -51,6 +51,9 @@ static class LevelScenes {
 		hud.starFX.gameObject.SetActive (false);
 		hud.skipButton = SceneParts.Button ("SkipButton", hud.transform, hud.skipEnding).gameObject;
 		hud.skipButton.SetActive (false);
+		// the shield booster's sign: off until the booster turns it on
+		hud.shield = SceneParts.Add<Image> ("Shield", hud.transform);
+		hud.shield.gameObject.SetActive (false);
 		hud.tigerControl.spineTiger = hud.tigerControl.gameObject.AddComponent<SkeletonGraphic> ();
 		hud.tigerHudControl = SceneParts.Add<TigerHudControl> ("TigerHudControl", hud.transform);
 		hud.infinitePowerUps = SceneParts.Add<UnlimitedPowerUpController> ("UnlimitedPowerUps", hud.transform);
@@ -157,10 +160,13 @@ static class LevelScenes {
 		tower.comboLabel.textLabel = SceneParts.Add<TextMesh> ("Label", tower.comboLabel.textContainer).transform;
 		tower.comboLabel.shadowLabel = SceneParts.Add<TextMesh> ("Shadow", tower.comboLabel.textContainer).transform;
 
+		// 1 the horizontal arrow, 2 the vertical arrow, 3 the bomb, 4 the fireworks: a model the block shows instead of its own
+		string[] powerUpNames = { "horizontal arrow", "vertical arrow", "bomb", "fireworks" };
 		tower.blockPowerUps = new Transform[4];
 		for (int i = 0; i < 4; i++) {
-			blockPowerUp powerUp = SceneParts.Prefab ("PowerUp" + i).AddComponent<blockPowerUp> ();
-			powerUp.powerUpType = i;
+			blockPowerUp powerUp = SceneParts.Prefab ("PowerUp" + (i + 1)).AddComponent<blockPowerUp> ();
+			powerUp.powerUpType = i + 1;
+			powerUp.gameObject.AddComponent<MeshRenderer> ().sharedMaterial = new Material { name = powerUpNames [i] };
 			tower.blockPowerUps [i] = powerUp.transform;
 		}
 
