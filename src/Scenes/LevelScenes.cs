@@ -70,8 +70,6 @@ static class LevelScenes {
 		// the end window's character sits on a panel of its own, which the star count hides and shows
 		SceneParts.Set (hud, "spriteSwitchStars", EndSprites ("StarsSpriteSwitch", SceneParts.Obj ("EndCharacter", hud.transform).transform));
 		SceneParts.Set (hud, "spriteSwitch", EndSprites ("SpriteSwitch", hud.transform));
-		hud.floatMenu = SceneParts.Add<WindowAnimation> ("FloatMenu", hud.transform);
-		SceneParts.Set (hud.floatMenu, "curve", AnimationCurve.Linear (0, 0, 1, 1));
 		hud.pauseWindow = SceneParts.Add<InGameWindow> ("PauseWindow", hud.transform).transform;
 		hud.pauseWindow.gameObject.SetActive (false);
 		hud.pauseButton = SceneParts.Button ("PauseButton", hud.transform, hud.onPause);
@@ -98,6 +96,7 @@ static class LevelScenes {
 			hud.freeText [i] = SceneParts.Label ("FreeText" + i, hud.transform);
 			hud.freeTimer [i] = SceneParts.Label ("FreeTimer" + i, hud.transform);
 		}
+		LevelWindows.Build (hud, tutorial);
 		return hud;
 	}
 
