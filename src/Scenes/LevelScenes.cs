@@ -8,6 +8,10 @@ static class LevelScenes {
 
 	static readonly string[] colourNames = { "yellow", "red", "blue", "purple", "green", "orange", "pink" };
 	const int blocksPerColour = 250;
+	// a block's face is on the tower's side, one unit out from its axis (a column's width is about a row's height)
+	static readonly Vector3 face = new Vector3 (0f, 0f, -1f);
+	static readonly string[] facePoints = { "walkPoint", "jumpPoint", "climbPointL", "climbPointR", "climbPointC", "jumpPointC", "winPoint" };
+	static readonly Vector3 characterSize = new Vector3 (0.15f, 0.2f, 0.15f);
 
 	internal static void Level () {
 		SceneParts.Controller ();
@@ -18,6 +22,15 @@ static class LevelScenes {
 		VFXControll vfx = SceneParts.Add<VFXControll> ("VFXControll");
 		vfx.particleOnDestroyBlockByColor = new Transform[colourNames.Length];
 		for (int i = 0; i < colourNames.Length; i++) vfx.particleOnDestroyBlockByColor [i] = SceneParts.Prefab ("BlockParticles " + colourNames [i]).transform;
+		// the effects whose parts the tower reaches: the stripes' and crosses' arrows, the plane that faces the tower,
+		// the fireworks' box of rockets (its child 0)
+		vfx.particleArrow = Arrows ("ArrowParticles");
+		vfx.particleOilLamp = Arrows ("OilLampParticles");
+		vfx.particleCross = Arrows ("CrossParticles");
+		vfx.particleBigCross = Arrows ("BigCrossParticles");
+		vfx.plane = SceneParts.Prefab ("Plane").AddComponent<lookAtTower> ().transform;
+		vfx.particleFireWorkStart = SceneParts.Prefab ("FireworksStart").transform;
+		SceneParts.Add<CajaFuegos> ("Rockets", vfx.particleFireWorkStart);
 
 		SceneParts.Obj ("TutorialControll");
 		GameTutorial tutorial = SceneParts.Add<GameTutorial> ("GameTutorial");
@@ -29,6 +42,10 @@ static class LevelScenes {
 		rig.gameHuds = hud;
 		rig.tigerControl = hud.tigerControl;
 		rig.navControll = SceneParts.Add<Navigator> ("Navigator", rig.transform);
+		// the marker at the border of the screen that points at a character out of sight, with its portrait
+		Neddle marker = SceneParts.Prefab ("Neddle").AddComponent<Neddle> ();
+		marker.portrait = SceneParts.Add<MeshRenderer> ("Portrait", marker.transform).transform;
+		rig.navControll.neddlePrefab = marker.transform;
 		rig.mainScreenShoot = SceneParts.Add<ScreenShoot> ("ScreenShoot", rig.transform);
 		Camera camera = SceneParts.Add<Camera> ("Main Camera", rig.transform, "MainCamera");
 		camera.transform.localPosition = new Vector3 (0f, 6f, -14f);
@@ -111,7 +128,18 @@ static class LevelScenes {
 		piece.cakeOptions = Children ("Cake", piece.transform, colourNames.Length);
 		piece.timerLabel = SceneParts.Add<TextMesh> ("Timer", piece.transform);
 		piece.animationRoot = piece.gameObject.AddComponent<Animator> ();
+		// a prisoner jumps out of its piece; ice spreads with a fan's gust
+		if (type == WinCondition.conditionType.prisoner)
+			foreach (Transform pin in piece.pins) pin.gameObject.AddComponent<Animator> ().gameObject.AddComponent<JumpAndPuff> ();
+		if (type == WinCondition.conditionType.ice || type == WinCondition.conditionType.iceGenerator)
+			piece.fan = SceneParts.Add<Fan> ("Fan", piece.transform).transform;
 		return piece;
+	}
+
+	static Transform Arrows (string name) {
+		ArrowParticleOrientation arrows = SceneParts.Prefab (name).AddComponent<ArrowParticleOrientation> ();
+		arrows.arrow = SceneParts.Obj ("Arrow", arrows.transform).transform;
+		return arrows.transform;
 	}
 
 	static Transform[] Children (string name, Transform parent, int count) {
@@ -156,6 +184,10 @@ static class LevelScenes {
 
 		Transform crown = SceneParts.Add<CrownControll> ("Crown").transform;
 		crown.GetComponent<CrownControll> ().winBox = SceneParts.Add<AudioSource> ("WinBox", crown).gameObject.AddComponent<WinBox> ().transform;
+		// the crown's trigger: a ring round the top of the tower, which a character reaches on the top row's stand point
+		BoxCollider top = crown.GetComponent<CrownControll> ().winBox.gameObject.AddComponent<BoxCollider> ();
+		top.isTrigger = true;
+		top.size = new Vector3 (2.5f, 0.42f, 2.5f);
 		tower.crownInstance = crown;
 		tower.comboLabel = SceneParts.Add<VanishingLabel> ("ComboLabel");
 		tower.comboLabel.textContainer = SceneParts.Obj ("Container", tower.comboLabel.transform).transform;
@@ -175,25 +207,56 @@ static class LevelScenes {
 		// the pieces that the template's conditions place on the blocks: each prefab field named after its piece
 		foreach (System.Reflection.FieldInfo field in typeof (TowerControll).GetFields ()) {
 			WinCondition.conditionType type;
-			if (field.FieldType == typeof (Transform) && field.Name.EndsWith ("Prefab")
+			if (field.FieldType == typeof (Transform) && field.Name.EndsWith ("Prefab") && field.Name != "bubblePrefab" && field.Name != "flyingVoodiePrefab"
 				&& System.Enum.TryParse (field.Name.Substring (0, field.Name.Length - "Prefab".Length), out type)) {
 				field.SetValue (tower, Piece (type).transform);
 			}
 		}
 
-		NPC npc = SceneParts.Prefab ("Voodie").AddComponent<NPC> ();
-		npc.npcModel = SceneParts.Obj ("Model", npc.transform).transform;
-		npc.npcModel.gameObject.AddComponent<SWS.splineMove> ();
-		tower.NpcCharsPrefabs = new Transform[] { npc.transform };
+		// the pieces that the tower loads as resources ("Conditions/..."): the bubble, the flying voodie (hit by
+		// falling blocks) and the block eater's head
+		Transform bubble = SceneParts.Prefab ("Bubble").AddComponent<Bubble> ().transform;
+		EngineHost.RegisterResource ("Conditions/Bubble", () => bubble);
+		FliyingNPC flying = SceneParts.Prefab ("FlyingVoodie").AddComponent<FliyingNPC> ();
+		flying.tag = "NPC";
+		flying.gameObject.AddComponent<BoxCollider> ().size = characterSize;
+		EngineHost.RegisterResource ("Conditions/FlyingVoodie", () => flying.transform);
+		Transform eater = SceneParts.Prefab ("BlockEater").AddComponent<BlockEater> ().transform;
+		EngineHost.RegisterResource ("Conditions/BlockEater", () => eater);
+
+		// the walking characters by type: the model carries the collider tagged "NPC" that falling blocks and the
+		// crown's WinBox meet, and walks at the template's npcBaseSpeed (DataBase.getTemplateData)
+		tower.NpcCharsPrefabs = new Transform[2];
+		for (int i = 0; i < tower.NpcCharsPrefabs.Length; i++) {
+			NPC npc = SceneParts.Prefab ("Voodie").AddComponent<NPC> ();
+			npc.typeNpc = (NPC.npcType) i;
+			npc.npcModel = SceneParts.Obj ("Model", npc.transform, "NPC").transform;
+			npc.npcModel.gameObject.AddComponent<BoxCollider> ().size = characterSize;
+			npc.npcModel.gameObject.AddComponent<MeshRenderer> ().sharedMaterial = new Material { name = "voodie" };
+			npc.npcModel.gameObject.AddComponent<SWS.splineMove> ().speed = 0.22f;
+			tower.NpcCharsPrefabs [i] = npc.transform;
+		}
 
 		Transform decal = SceneParts.Prefab ("Decal").AddComponent<MeshRenderer> ().transform;
+		OrnamentSize ornamentSize = SceneParts.Prefab ("Ornament").AddComponent<OrnamentSize> ();
+		ornamentSize.sx = ornamentSize.sy = 1;
+		Transform ornament = ornamentSize.transform;
 
 		// the pool: blocks of every colour, which the tower takes for its cells
 		for (int c = 0; c < colourNames.Length; c++) {
 			for (int n = 0; n < blocksPerColour; n++) {
 				Block block = SceneParts.Add<Block> ("Block " + colourNames [c], tower.transform, "Block");
 				block.color = c;
-				block.gameObject.AddComponent<Collider> ();
+				// the block's face on the tower (the collider and the points the characters walk, climb and jump on)
+				BoxCollider box = block.gameObject.AddComponent<BoxCollider> ();
+				box.center = face;
+				box.size = new Vector3 (0.2f, 0.2f, 0.2f);
+				foreach (string point in facePoints) {
+					Transform at = SceneParts.Obj (point, block.transform).transform;
+					at.localPosition = face;
+					SceneParts.Set (block, point, at);
+				}
+				block.ornaments = new Transform[] { ornament };
 				block.blockMesh = SceneParts.Obj ("Mesh", block.transform).transform;
 				block.blockMesh.gameObject.AddComponent<MeshRenderer> ().sharedMaterial = tower.materials [c];
 				block.decalPrefabOptions = new Transform[] { decal };

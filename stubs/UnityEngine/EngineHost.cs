@@ -190,6 +190,7 @@ namespace UnityEngine
             List<MonoBehaviour> all = behaviours.ToList();
             foreach (MonoBehaviour b in all)
                 if (Running(b) && b.awoken && !b.started) { b.started = true; b.CallMethod("Start"); }
+            Physics.SendTriggers();
             foreach (MonoBehaviour b in all) if (Running(b) && b.started) b.CallMethod("Update");
             foreach (MonoBehaviour b in all) if (!b.destroyed && b.gameObject.activeInHierarchy) b.RunInvocations();
             foreach (MonoBehaviour b in all)
