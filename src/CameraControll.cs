@@ -155,6 +155,9 @@ public class CameraControll : MonoBehaviour {
 			return;
 		}
 		transform.Rotate(new Vector3(0, -gesture.deltaPosition.x * dragSpeed, 0), Space.World);
+		//the tutorial's "turn the tower" steps move on
+		gameHuds.gameTutorial.disableTutorialDragDefend();
+		gameHuds.gameTutorial.tutorialCleanDragTower();
 	}
 
 	public void onZoom(){
