@@ -46,11 +46,12 @@ static class LevelScenes {
 		Neddle marker = SceneParts.Prefab ("Neddle").AddComponent<Neddle> ();
 		marker.portrait = SceneParts.Add<MeshRenderer> ("Portrait", marker.transform).transform;
 		rig.navControll.neddlePrefab = marker.transform;
-		rig.mainScreenShoot = SceneParts.Add<ScreenShoot> ("ScreenShoot", rig.transform);
 		Camera camera = SceneParts.Add<Camera> ("Main Camera", rig.transform, "MainCamera");
 		camera.transform.localPosition = new Vector3 (0f, 6f, -14f);
 		camera.gameObject.AddComponent<Animator> ();
 		camera.gameObject.AddComponent<ShieldBehaviour> ();
+		// the screenshot that the end window shares, grabbed after the camera renders
+		rig.mainScreenShoot = camera.gameObject.AddComponent<ScreenShoot> ();
 
 		Tower ();
 	}
@@ -78,6 +79,8 @@ static class LevelScenes {
 		hud.infinitePowerUps.PowerupArray = new CurveAnimation[presents];
 		for (int i = 0; i < presents; i++) {
 			hud.infinitePowerUps.PowerupArray [i] = SceneParts.Pickup<UnlimitedPowerUpAnimation> ("UnlimitedPowerUp" + i, hud.infinitePowerUps.transform);
+			SceneParts.Set (hud.infinitePowerUps.PowerupArray [i], "typeIndex", i);
+			SceneParts.Set (hud.infinitePowerUps.PowerupArray [i], "subtitleGO", SceneParts.Label ("Subtitle", hud.infinitePowerUps.PowerupArray [i].transform).gameObject);
 			hud.infinitePowerUps.PowerupArray [i].gameObject.SetActive (false);
 		}
 		Transform[] frames = new Transform[5];

@@ -45,8 +45,8 @@ static class LevelWindows {
 		WindowAnimation menu = SceneParts.Window ("FloatMenu", h);
 		hud.floatMenu = menu;
 		SceneParts.Button ("MenuButton", h, hud.onOpenFloatMenu);
-		hud.xSound = SceneParts.Obj ("Off", SceneParts.Button ("FloatSound", menu.transform, hud.onSoundFloatMenu).transform).transform;
-		hud.xMusic = SceneParts.Obj ("Off", SceneParts.Button ("FloatMusic", menu.transform, hud.onMusicFloatMenu).transform).transform;
+		hud.xSound = SceneParts.Obj ("SoundOff", SceneParts.Button ("FloatSound", menu.transform, hud.onSoundFloatMenu).transform).transform;
+		hud.xMusic = SceneParts.Obj ("MusicOff", SceneParts.Button ("FloatMusic", menu.transform, hud.onMusicFloatMenu).transform).transform;
 
 		EndWindow (hud);
 		Replay (hud);

@@ -197,6 +197,8 @@ namespace UnityEngine
                 if (!b.destroyed && b.gameObject.activeInHierarchy)
                     foreach (Coroutine c in b.coroutines.ToList()) if (!c.WaitsForEndOfFrame) c.Step();
             foreach (MonoBehaviour b in all) if (Running(b) && b.started) b.CallMethod("LateUpdate");
+            // a camera's scripts after it renders
+            foreach (MonoBehaviour b in all) if (Running(b) && b.started && b.GetComponent<Camera>() is Camera cam && cam.enabled) b.CallMethod("OnPostRender");
             foreach (MonoBehaviour b in all)
                 if (!b.destroyed && b.gameObject.activeInHierarchy)
                     foreach (Coroutine c in b.coroutines.ToList()) if (c.WaitsForEndOfFrame) c.Step();

@@ -6,7 +6,7 @@ using Xunit;
 // intro straight into level 1, where taps clear same-coloured groups; a returning player starts on the map.
 public class LevelRunTests : EngineTest
 {
-	static GameObject FindGroup(TowerControll tower)
+	internal static GameObject FindGroup(TowerControll tower)
 	{
 		GameObject[,] grid = tower.blockGrid;
 		for (int r = 0; r < grid.GetLength(0) - 1; r++)
