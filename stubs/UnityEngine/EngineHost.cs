@@ -190,12 +190,15 @@ namespace UnityEngine
             List<MonoBehaviour> all = behaviours.ToList();
             foreach (MonoBehaviour b in all)
                 if (Running(b) && b.awoken && !b.started) { b.started = true; b.CallMethod("Start"); }
+            Physics.SendTriggers();
             foreach (MonoBehaviour b in all) if (Running(b) && b.started) b.CallMethod("Update");
             foreach (MonoBehaviour b in all) if (!b.destroyed && b.gameObject.activeInHierarchy) b.RunInvocations();
             foreach (MonoBehaviour b in all)
                 if (!b.destroyed && b.gameObject.activeInHierarchy)
                     foreach (Coroutine c in b.coroutines.ToList()) if (!c.WaitsForEndOfFrame) c.Step();
             foreach (MonoBehaviour b in all) if (Running(b) && b.started) b.CallMethod("LateUpdate");
+            // a camera's scripts after it renders
+            foreach (MonoBehaviour b in all) if (Running(b) && b.started && b.GetComponent<Camera>() is Camera cam && cam.enabled) b.CallMethod("OnPostRender");
             foreach (MonoBehaviour b in all)
                 if (!b.destroyed && b.gameObject.activeInHierarchy)
                     foreach (Coroutine c in b.coroutines.ToList()) if (c.WaitsForEndOfFrame) c.Step();
