@@ -216,16 +216,17 @@ static class LevelScenes {
 			}
 		}
 
-		// the pieces that the tower loads as resources ("Conditions/..."): the bubble, the flying voodie (hit by
-		// falling blocks) and the block eater's head
-		Transform bubble = SceneParts.Prefab ("Bubble").AddComponent<Bubble> ().transform;
-		EngineHost.RegisterResource ("Conditions/Bubble", () => bubble);
+		// the bubble, the flying voodie (hit by falling blocks) and the block eater's head and body pieces
+		tower.bubblePrefab = SceneParts.Prefab ("Bubble").AddComponent<Bubble> ().transform;
 		FliyingNPC flying = SceneParts.Prefab ("FlyingVoodie").AddComponent<FliyingNPC> ();
 		flying.tag = "NPC";
 		flying.gameObject.AddComponent<BoxCollider> ().size = characterSize;
-		EngineHost.RegisterResource ("Conditions/FlyingVoodie", () => flying.transform);
-		Transform eater = SceneParts.Prefab ("BlockEater").AddComponent<BlockEater> ().transform;
-		EngineHost.RegisterResource ("Conditions/BlockEater", () => eater);
+		tower.flyingVoodiePrefab = flying.transform;
+		tower.blockEaterPrefab = SceneParts.Prefab ("BlockEater").AddComponent<BlockEater> ().transform;
+		tower.blockEaterPrefabBodyA = SceneParts.Prefab ("BlockEaterBodyA").AddComponent<BlockEater> ().transform;
+		tower.blockEaterPrefabBodyB = SceneParts.Prefab ("BlockEaterBodyB").AddComponent<BlockEater> ().transform;
+		tower.blockEaterPrefabBodyC = SceneParts.Prefab ("BlockEaterBodyC").AddComponent<BlockEater> ().transform;
+		tower.blockEaterPrefabBodyD = SceneParts.Prefab ("BlockEaterBodyD").AddComponent<BlockEater> ().transform;
 
 		// the walking characters by type: the model carries the collider tagged "NPC" that falling blocks and the
 		// crown's WinBox meet, and walks at the template's npcBaseSpeed (DataBase.getTemplateData)
