@@ -125,7 +125,9 @@ static class LevelScenes {
 		WinCondition piece = SceneParts.Prefab ("Piece " + type).AddComponent<WinCondition> ();
 		piece.typeCondition = type;
 		piece.model = SceneParts.Add<MeshRenderer> ("Model", piece.transform).transform;
+		piece.model.gameObject.AddComponent<Animator> ();   // the automatic laser plays its beam on it
 		piece.pins = Children ("Pin", piece.transform, colourNames.Length + 1);
+		foreach (Transform pin in piece.pins) pin.gameObject.AddComponent<MeshRenderer> ();   // a pincushion's pins take its colours
 		piece.particles = Children ("Particles", piece.transform, 2);
 		piece.expelPoints = Children ("ExpelPoint", piece.transform, 3);
 		piece.cakeOptions = Children ("Cake", piece.transform, colourNames.Length);
@@ -221,6 +223,7 @@ static class LevelScenes {
 		FliyingNPC flying = SceneParts.Prefab ("FlyingVoodie").AddComponent<FliyingNPC> ();
 		flying.tag = "NPC";
 		flying.gameObject.AddComponent<BoxCollider> ().size = characterSize;
+		flying.npcModel = SceneParts.Add<Animator> ("Model", flying.transform).transform;   // it flies from block to block
 		tower.flyingVoodiePrefab = flying.transform;
 		tower.blockEaterPrefab = SceneParts.Prefab ("BlockEater").AddComponent<BlockEater> ().transform;
 		tower.blockEaterPrefabBodyA = SceneParts.Prefab ("BlockEaterBodyA").AddComponent<BlockEater> ().transform;
