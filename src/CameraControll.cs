@@ -243,7 +243,13 @@ public class CameraControll : MonoBehaviour {
 		mapLooseConditions();
 	}
 
+	//back to the level's map; after a win its marker walks on to the next level (MoveOnPath) and its pop-up queue
+	//opens what the level reached brings (ManagerWindow_v2)
 	public void onQuit(){
+		GameControll game = GameControll.instance;
+		if(game.level < 10000 && game.dataBase.winConditionsAchived()){
+			PlayerPrefs.SetInt(game.specialEvent ? "backflvlse" : game.dlcMap ? "backflvlDLC" : "backflvl", 1);
+		}
 		clearPowerUps();
 		GameControll.instance.recoverNotSpendedPowerUps();
 		GameControll.instance.loadMap();

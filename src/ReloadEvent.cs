@@ -10,7 +10,7 @@ public class ReloadEvent : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		//PATH fuera UNITY
-		if(File.Exists(Application.persistentDataPath + "/woolyblast.sqlite") ){
+		if(File.Exists(Application.persistentDataPath + "/" + SqlQuery.dbName) ){
 			if(PlayerPrefs.GetInt("SegundoEvento") == 0){
 				SqlQuery.clearDBSE ();
 				PlayerPrefs.SetInt ("SegundoEvento", 1);

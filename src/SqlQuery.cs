@@ -8,7 +8,7 @@ using UnityEngine;
 // special levels (DLC), each map in its own table of the progress database (StreamingAssets/progress.sql makes it).
 public static class SqlQuery {
 
-	const string dbName = "progress.sqlite";
+	internal const string dbName = "progress.sqlite";
 	const string mainTable = "levels";
 	const string seTable = "levelsSE";
 	const string dlcTable = "levelsDLC";

@@ -66,20 +66,31 @@ static class MapScenes {
 		map.lvlReqWin = window.root;
 		map.btnLvlReq = window.play.gameObject;
 
-		// the star jar: its window (filled as stars are won) and its button on the map
-		WindowAnimation jar = SceneParts.Window ("StarBottleWindow", null, "StarBottle");
-		StarCount stars = jar.gameObject.AddComponent<StarCount> ();
+		// the star jar: its window (filled as stars are won: StarCount counts them at the map's start, before the window
+		// hides itself), with the claim button of a full jar, and its button on the map, which opens it
+		StarCount stars = SceneParts.Obj ("StarBottleWindow", null, "StarBottle").AddComponent<StarCount> ();
+		WindowAnimation jar = SceneParts.Window (stars.gameObject);
 		stars.pnl_UIStar = Objects ("PanelStar", jar.transform, 7);
 		stars.StarsInside = Objects ("JarStar", jar.transform, 6);
 		stars.sprt_multipleStars = Objects ("PickupStar", jar.transform, 3);
-		stars.jarButtonBeats = SceneParts.Add<ButtonBeats> ("StarJarButton", common.bar);
+		stars.btn_REWARD = SceneParts.Button ("JarReward", jar.transform, stars.reward).gameObject;
+		stars.btn_REWARD.SetActive (false);
+		Button jarClose = SceneParts.Button ("JarClose", jar.transform, jar.HideWindow);
+		Button jarButton = SceneParts.Button ("StarJarButton", common.bar, jar.ShowWindow);
+		stars.jarButtonBeats = jarButton.gameObject.AddComponent<ButtonBeats> ();
+		stars.scoreStar2 = SceneParts.Label ("JarStars", jarButton.transform);
 		portrait.jarWindow = jar;
 
 		// the managers of the map's windows and gifts
 		ManagerWindow_v2 windows = SceneParts.Add<ManagerWindow_v2> ("ManagerWindow");
 		SceneParts.Set (windows, "portrait", portrait.gameObject);
 		SceneParts.Set (windows, "swiper", map.gameObject);
-		SceneParts.Add<GiftsManager> ("GiftsManager").wManager = windows;
+		// the close buttons of the windows that the queue shows go on to its next window
+		foreach (Button close in new[] { jarClose, window.close, common.lives.transform.Find ("Close").GetComponent<Button> () }) close.onClick.AddListener (windows.closeStack);
+		DeepLink (windows);
+		SceneParts.Add<ReloadEvent> ("ReloadEvent");   // once per install, the special event's progress is cleared
+		GiftsManager giftsManager = SceneParts.Add<GiftsManager> ("GiftsManager");
+		giftsManager.wManager = windows;
 		MapGifts gifts = SceneParts.Add<MapGifts> ("MapGifts", null, "Get_giftlvl");
 		gifts.GiftInMap = map.GiftMarker;
 		gifts.FirstGiftInMap = map.FirstGiftInMap;
@@ -100,9 +111,14 @@ static class MapScenes {
 		ui.WindowMan = windows;
 		ui.levelWindowController = portrait;
 		ui.givePowerUpController = window.powerUps;
+		ui.starjar = jarButton.gameObject;
+		ui.scoreStar2 = stars.scoreStar2;
+		SceneParts.Button ("TutorialClose", ui.dialogTutorialMAP.transform, ui.closeTutorial);
 		stars.FullFarTutorial = ui;
 		MapStore.Build (windows, common.lives, common.maps, ui, common.bar);
 		MapRewards.Build (windows, ui, common.bar);
+		gifts.PrizeObject = giftsManager.rewardObject;   // a world's gift opens on the reward screen
+		gifts.prizePickUp = giftsManager.rewardPickUp;
 		MapModes.Build (map, ui, common.bar, common.lives, common.sound, common.texts);
 		MapSettings.Build (map, common.bar);
 	}
@@ -305,11 +321,14 @@ static class MapScenes {
 		texts.ContinuarJugando = SceneParts.Label ("ExitNoText", SceneParts.Button ("ExitNo", panel, exit.NoExit).transform);
 	}
 
-	// The level buttons: each a collider with the level number (child 0) and three stars with their lit part (child 1).
+	// The level buttons: each a collider with the level number (child 0) and three stars with their lit part (child 1),
+	// on a ring around the world's axis, 14.4 degrees a level as the scroll turns the world.
 	static GameObject LevelButtons (Transform world, int count) {
 		GameObject holder = SceneParts.Obj ("Buttons", world);
 		for (int i = 0; i < count; i++) {
 			GameObject button = SceneParts.Obj (buttonName + (i + 1), holder.transform);
+			button.transform.localRotation = Quaternion.Euler (-14.4f * i, 0f, 0f);
+			button.transform.localPosition = button.transform.localRotation * new Vector3 (0f, 0f, -5f);
 			button.AddComponent<Collider> ();
 			button.AddComponent<MeshFilter> ();
 			SceneParts.Add<TextMesh> ("Number", button.transform);
@@ -330,9 +349,19 @@ static class MapScenes {
 		trigger.triggers.Add (up);
 	}
 
-	// The marker on the next level's button.
+	// The marker on the next level's button, which walks on to the next one after a won level.
 	static T Portrait<T> (Common common) where T : Component {
-		return SceneParts.Add<T> ("Portrait", common.world.transform);
+		T portrait = SceneParts.Add<T> ("Portrait", common.world.transform);
+		SceneParts.Set (portrait, "speed", 1f);
+		return portrait;
+	}
+
+	// The coin-gift link's window (the queue's "DeepLink", found by its tag): ClaimCoins gives the link's coins as it
+	// opens the window.
+	static void DeepLink (ManagerWindow_v2 windows) {
+		ClaimCoins claim = SceneParts.Add<ClaimCoins> ("DeepLink", null, "DeepLink");
+		WindowAnimation window = SceneParts.Window ("DeepLinkWindow", claim.transform);
+		SceneParts.Button ("DeepLinkClose", window.transform, window.HideWindow).onClick.AddListener (windows.closeStack);
 	}
 
 	// a bee that wears the skin of a world (one a playable world)

@@ -42,6 +42,7 @@ static class MapStore {
 		iap.canvasTab = bar.gameObject;
 		iap.DlcTutorial = ui;
 		iap.close = SceneParts.Button ("StoreClose", w, window.HideWindow).gameObject;
+		iap.close.GetComponent<Button> ().onClick.AddListener (windows.closeStack);   // the queue's next window
 
 		// the sections and their tabs
 		ScrollRect scroll = SceneParts.Add<ScrollRect> ("Items", w);
@@ -143,6 +144,33 @@ static class MapStore {
 		buyLife.noConnectionWin = noConnection;
 		maps.ShopWindow = show;
 		maps.shopItems = scrollbar;
+		buyLife.showOffer = Offer (windows, window, iap, noConnection, hudCoins);
+	}
+
+	// The flash offer: the first promo for a short while, which the queue ("WindowOffer") shows once a day after the
+	// store's promo was won, and the lives window instead of the store when the coins are too few (once a day). The
+	// window (named as ProductData's flash offer) counts down from when it opens and closes at zero; buying or
+	// closing it ends the offer for the day. Another builder reaches it as the lives window's BuyLife.showOffer.
+	// On the text device: `click OfferBuy`, `click OfferClose`.
+	static GameObject Offer (ManagerWindow_v2 windows, WindowAnimation store, SellItemIAP_Promo iap, WindowAnimation noConnection, Text hudCoins) {
+		ShowWinOffer show = SceneParts.Add<ShowWinOffer> ("SpecialOffer");   // before the window: it queues the offer at Start
+		WindowAnimation window = SceneParts.Window (show.gameObject);
+		SceneParts.Set (show, "offerWindowAnimation", window);
+		SceneParts.Set (show, "noConnectionWin", noConnection);
+		ProductData item = show.gameObject.AddComponent<ProductData> ();
+		item.item = "promo_1";
+		item.cant = promos[0];
+		item.store = store.gameObject;
+		item.coins = hudCoins;
+		item.costo = iap.pack1Win = SceneParts.Label ("Price", window.transform);
+		iap.pack1Old = SceneParts.Label ("OldPrice", window.transform);
+		show.gameObject.AddComponent<TimerOffer> ().timer = SceneParts.Label ("TimeLeft", window.transform);
+		SceneParts.Button ("OfferBuy", window.transform, item.sell);
+		Button close = SceneParts.Button ("OfferClose", window.transform, item.onCloseFlashOffer);
+		close.onClick.AddListener (window.HideWindow);
+		close.onClick.AddListener (windows.closeStack);
+		SceneParts.Set (windows, "windowOffer", show.gameObject);
+		return show.gameObject;
 	}
 
 	// A store item: its buy button hands the product and its coins to the store; the price label is filled from the

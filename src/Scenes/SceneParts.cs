@@ -65,6 +65,7 @@ static class SceneParts {
 		go.AddComponent<DataBase> ();
 		GameControll controller = go.AddComponent<GameControll> ();
 		controller.typeGameplay = GameControll.gamplayType.Defend;
+		controller.allowStackManager = true;   // the map's pop-up queue (ManagerWindow_v2) runs
 		controller.musicAudioSource = go.AddComponent<AudioSource> ();
 		controller.AFprefab = Prefab ("AppsFlyerTrackerCallbacks").AddComponent<AppsFlyerTrackerCallbacks> ().transform;
 		controller.ironSourceEventsPrefab = Prefab ("IronSourceEvents").AddComponent<IronSourceEvents> ().transform;
@@ -73,7 +74,12 @@ static class SceneParts {
 
 	// A window that opens section by section and closes as a whole (WindowAnimation): it hides itself at Start.
 	internal static WindowAnimation Window (string name, Transform parent = null, string tag = null) {
-		WindowAnimation window = Add<WindowAnimation> (name, parent, tag);
+		return Window (Obj (name, parent, tag));
+	}
+
+	// ... on an object whose components added before it start before it hides the object
+	internal static WindowAnimation Window (GameObject go) {
+		WindowAnimation window = go.AddComponent<WindowAnimation> ();
 		Set (window, "animatedSections", new[] { new WindowAnimation.AnimatedSection { section = window.transform, overrideDelay = -1, overrideDuration = -1 } });
 		Set (window, "curve", AnimationCurve.Linear (0, 0, 1, 1));
 		Set (window, "fadeInDuration", 0.3f);
@@ -96,11 +102,13 @@ static class SceneParts {
 		return icon;
 	}
 
-	// a pickup that flies to its place on the interface, with its animator
+	// a pickup that flies to its place on the interface, with its animator (an unlimited present with its label)
 	internal static T Pickup<T> (string name, Transform parent) where T : CurveAnimation {
 		GameObject go = Obj (name, parent);
 		go.AddComponent<Animator> ();
-		return go.AddComponent<T> ();
+		T pickup = go.AddComponent<T> ();
+		if (pickup is UnlimitedPowerUpAnimation) Set (pickup, "subtitleGO", Label ("Subtitle", go.transform).gameObject);
+		return pickup;
 	}
 
 	// "SoundControll", whose clips the game plays (GameControll takes it from each scene)

@@ -22,16 +22,14 @@ public abstract class EngineTest : IDisposable
 	protected static void Say(string verb, string arg = "") { EngineHost.Command(verb, arg, TextWriter.Null); }
 
 	// A returning player: levels 1 to 5 done (and the given level, as the program's own unlock cheat inserts it), the
-	// splash, then the intro's Play button leads to the map. popups switches on the map's pop-up queue, an Inspector
-	// setting of GameControll.
-	protected static void StartOnTheMap(int done = 5, bool popups = false)
+	// splash, then the intro's Play button leads to the map.
+	protected static void StartOnTheMap(int done = 5)
 	{
 		for (int level = 1; level <= 5; level++) SqlQuery.saveLevel(level, 3, 500);
 		if (done > 5) SqlQuery.insertLevel(done, 3, 1, 1, 100);
 		Program.RegisterScenes();
 		EngineHost.LoadScene(0);
 		EngineHost.RunSeconds(2f);
-		GameControll.instance.allowStackManager = popups;
 		Say("click", "PlayButton");
 		EngineHost.RunSeconds(3f);
 		Assert.Equal("Map", EngineHost.ActiveScene.name);

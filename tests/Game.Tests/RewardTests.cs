@@ -36,7 +36,7 @@ public class RewardTests : EngineTest
 	[Fact]
 	public void TheDailyRewardGivesTheDaysGift()
 	{
-		StartOnTheMap(5, popups: true);
+		StartOnTheMap();
 		// the queue opens the daily reward first; the first day of the first loyalty level holds five coins
 		Assert.NotNull(GameObject.Find("DailyWindow"));
 		Assert.Equal("5", GameObject.Find("DailyWindow").transform.Find("Day1/Gift1/Quantity").GetComponent<UnityEngine.UI.Text>().text);
