@@ -11,9 +11,10 @@ using UnityEngine.UI;
 //   opens the lives window instead, with its social check, and slides the menu tab.
 // - The lives window's send button (BtnSocialActivation.checkConnection dims its label when PlayFab is logged out)
 //   opens the send-lives window (SendLifesManager: the friends to send a life to, from FriendsManager when logged
-//   in; logged out its list stays empty and the connect prompt says "Connect"). The inbox button opens the inbox
-//   (InboxManager: the lives friends sent, from PlayFabManager when logged in). The social button opens the follow
-//   window (socialbuttonpanel).
+//   in; logged out its list stays empty and its connect button says "Connect", logged in "Log out"). The inbox button
+//   opens the inbox (InboxManager: the lives friends sent, from PlayFabManager when logged in, a row's Refuse takes one
+//   back; its own Connect). The
+//   social button opens the follow window (socialbuttonpanel). Signing in and out: PlayFabManager (MapSocial).
 // On the text device: `click EndlessButton` opens the endless window, `click EndlessPlay` plays;
 // `click MoreLives` then `click SendLives` opens the send-lives window, `click InboxButton` the inbox,
 // `click SocialButton` the follow window; `click EndlessClose`, `click SendLivesWindowClose`,
@@ -37,7 +38,8 @@ static class MapModes {
 		translations.buttonText = SceneParts.Label ("EndlessPlayText", play.transform);
 		Button close = SceneParts.Button ("EndlessClose", w, mode.closeWindow);
 		close.onClick.AddListener (window.HideWindow);
-		PowerUpActivation boosters = SceneParts.Add<PowerUpActivation> ("EndlessBoosters", w);
+		PowerUpActivation boosters = MapBoosters.Boosters ("EndlessBoosters", w, null);
+		MapBoosters.Endless (ui.givePowerUpController, boosters, window);
 
 		// with no life left, Play opens the lives window and slides the menu tab closed
 		mode.addBtn = lives.gameObject;
@@ -81,13 +83,15 @@ static class MapModes {
 		SendLifesManager manager = window.gameObject.AddComponent<SendLifesManager> ();
 		manager.m_parent = SceneParts.Obj ("Friends", w).transform;
 		GameObject item = SceneParts.Prefab ("LifeFriendItem");
-		item.AddComponent<Toggle> ().onValueChanged.AddPersistentListener (item.AddComponent<LifeFriendItem> ().OnValueChanged);
+		LifeFriendItem friend = item.AddComponent<LifeFriendItem> ();
+		friend._toggle = item.AddComponent<Toggle> ();   // the row's own toggle, which its Start takes again
+		friend._toggle.onValueChanged.AddPersistentListener (friend.OnValueChanged);
 		manager.m_lifeFriendItem = item.transform;
 		manager.m_selectAllToggle = SceneParts.Add<Toggle> ("SelectAll", w);
 		manager.m_selectAllToggle.onValueChanged.AddListener (on => manager.SelectAll ());
 		manager.m_lifeFriendsList = new List<LifeFriendItem> ();
 		SceneParts.Button ("SendLivesConfirm", w, manager.SendLifesSelectedFriends);
-		texts.ConnectToFB = SceneParts.Label ("ConnectText", w);
+		texts.ConnectToFB = SceneParts.Label ("ConnectText", SceneParts.Button ("Connect", w, () => PlayFabManager._instance.OnConnectButton ()).transform);
 		SceneParts.Button ("SendLivesWindowClose", w, window.HideWindow);
 
 		BtnSocialActivation social = lives.gameObject.AddComponent<BtnSocialActivation> ();
@@ -105,16 +109,21 @@ static class MapModes {
 		InboxManager manager = window.gameObject.AddComponent<InboxManager> ();
 		SceneParts.Set (manager, "m_parent", SceneParts.Obj ("Received", w).transform);
 		GameObject item = SceneParts.Prefab ("LifeFriendReceivedItem");
-		item.AddComponent<Toggle> ().onValueChanged.AddPersistentListener (item.AddComponent<LifeFriendReceivedItem> ().OnValueChanged);
+		LifeFriendReceivedItem received = item.AddComponent<LifeFriendReceivedItem> ();
+		received._toggle = item.AddComponent<Toggle> ();
+		received._toggle.onValueChanged.AddPersistentListener (received.OnValueChanged);
+		SceneParts.Add<Button> ("Refuse", item.transform).onClick.AddPersistentListener (received.RevokeLive);   // takes the life back
 		SceneParts.Set (manager, "m_lifeReceivedItem", item.transform);
 		manager.m_selectAllToggle = SceneParts.Add<Toggle> ("SelectAll", w);
 		manager.m_selectAllToggle.onValueChanged.AddListener (on => manager.SelectAll ());
 		SceneParts.Button ("InboxAccept", w, manager.AcceptSelectedLifes);
+		SceneParts.Button ("Connect", w, () => PlayFabManager._instance.Login ());
 		SceneParts.Button ("InboxWindowClose", w, window.HideWindow);
 		SceneParts.Button ("InboxButton", bar, window.ShowWindow);
 	}
 
-	// The social button and the follow window.
+	// The social button and the follow window: each network's button opens its page, and the first one gives 25 coins
+	// (the gift, hidden once given).
 	static void Follow (Transform bar) {
 		WindowAnimation window = SceneParts.Window ("FollowWindow");
 		socialbuttonpanel panel = SceneParts.Add<socialbuttonpanel> ("SocialButton", bar);
@@ -122,7 +131,25 @@ static class MapModes {
 		panel.gameObject.AddComponent<Button> ().onClick.AddListener (panel.openclick);
 		panel.follow = window;
 		panel.followtxt = SceneParts.Label ("FollowText", window.transform);
+		SocialNetwork pages = window.gameObject.AddComponent<SocialNetwork> ();
+		pages.coins = GameObject.FindWithTag ("CoinsTxt").GetComponent<Text> ();
+		pages.gift = SceneParts.Add<Image> ("FollowGift", window.transform).gameObject;
+		SceneParts.Button ("FollowFacebook", window.transform, pages.Facebook);
+		SceneParts.Button ("FollowTwitter", window.transform, pages.Twitter);
+		SceneParts.Button ("FollowInstagram", window.transform, pages.Instagram);
 		SceneParts.Button ("FollowWindowClose", window.transform, panel.closeclick);
+	}
+
+	// The last world (a prefab that the map loads near its last levels) with the sign at the end, which shows the bonus
+	// levels' sign and the endless one in turn, five seconds each. A tap on it (SwipeMap_v4.ClickDown) opens the endless
+	// window while the bonus levels' sign shows (isDlcActive), the bonus map (or the store) while the endless one does.
+	internal static Object WorldEnd () {
+		GameObject world = SceneParts.Prefab ("WorldEnd");
+		LastWorldSignal sign = SceneParts.Add<LastWorldSignal> ("LastWorldSign", world.transform);
+		sign.gameObject.AddComponent<Collider> ();
+		SceneParts.Set (sign, "EndlessSign", SceneParts.Add<Image> ("EndlessSign", sign.transform).gameObject);
+		SceneParts.Set (sign, "DlcSign", SceneParts.Add<Image> ("BonusLevelsSign", sign.transform).gameObject);
+		return world;
 	}
 
 }

@@ -77,7 +77,7 @@ static class SceneParts {
 		return Window (Obj (name, parent, tag));
 	}
 
-	// ... on an object whose components added before it start before it hides the object
+	// The same on an object that already holds the components whose Start must run before the window hides itself.
 	internal static WindowAnimation Window (GameObject go) {
 		WindowAnimation window = go.AddComponent<WindowAnimation> ();
 		Set (window, "animatedSections", new[] { new WindowAnimation.AnimatedSection { section = window.transform, overrideDelay = -1, overrideDuration = -1 } });
@@ -102,13 +102,11 @@ static class SceneParts {
 		return icon;
 	}
 
-	// a pickup that flies to its place on the interface, with its animator (an unlimited present with its label)
+	// a pickup that flies to its place on the interface, with its animator
 	internal static T Pickup<T> (string name, Transform parent) where T : CurveAnimation {
 		GameObject go = Obj (name, parent);
 		go.AddComponent<Animator> ();
-		T pickup = go.AddComponent<T> ();
-		if (pickup is UnlimitedPowerUpAnimation) Set (pickup, "subtitleGO", Label ("Subtitle", go.transform).gameObject);
-		return pickup;
+		return go.AddComponent<T> ();
 	}
 
 	// "SoundControll", whose clips the game plays (GameControll takes it from each scene)
