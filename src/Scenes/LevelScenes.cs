@@ -104,7 +104,8 @@ static class LevelScenes {
 		hud.moreMovesWindow = SceneParts.Add<InGameWindow> ("MoreMovesWindow", hud.transform).transform;
 		hud.moreMovesWindow.gameObject.SetActive (false);
 		hud.addMovesButton = SceneParts.Button ("BuyMovesButton", hud.moreMovesWindow, hud.addExtraMoves).transform;
-		SceneParts.Button ("NoThanksButton", hud.moreMovesWindow, hud.cancelExtraMoves);
+		// giving up ends the lost level, which spends a life (Kill: the lives director's kill and timer)
+		SceneParts.Button ("NoThanksButton", hud.moreMovesWindow, hud.cancelExtraMoves).onClick.AddListener (hud.moreMovesWindow.gameObject.AddComponent<Kill> ().startKill);
 		hud.morePUPWindow = SceneParts.Add<InGameWindow> ("MorePowerUpsWindow", hud.transform).transform;
 		hud.mainContionManager = Goals ("Goals", hud.transform).transform;
 		hud.initialContionManager = Goals ("InitialGoals", hud.transform).transform;

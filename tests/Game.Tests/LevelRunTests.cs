@@ -61,7 +61,7 @@ public class LevelRunTests : EngineTest
 	}
 
 	[Fact]
-	public void TheLevelWindowShowsTheGoalsAndRunningOutOfMovesLoses()
+	public void TheLevelWindowShowsTheGoalsAndRunningOutOfMovesLosesALife()
 	{
 		StartOnTheMap();
 		Say("tap", "*_Button6");
@@ -87,6 +87,7 @@ public class LevelRunTests : EngineTest
 
 		Assert.Equal(GameControll.instance.dataBase.getInGameText("defeat"), GameControll.instance.cameraControll.gameHuds.titleText.text);
 		Assert.Equal(5, SqlQuery.getMaxLevel());
+		Assert.Equal(4, PlayerPrefs.GetInt("Lifes"));   // the lost level spent a life
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
