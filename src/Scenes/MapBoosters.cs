@@ -47,7 +47,7 @@ static class MapBoosters {
 		check = SceneParts.Add<Image> (name + "Check", button.transform).gameObject;
 		check.SetActive (false);
 		badge = SceneParts.Button ("Buy" + name, button.transform, buy).gameObject;
-		count = SceneParts.Label (name + "Count", badge.transform);
+		count = SceneParts.Label (name + "Count", badge.transform, "0");   // a number before Start fills it
 		TimerPowerUp countdown = SceneParts.Add<TimerPowerUp> (name + "Timer", button.transform);
 		SceneParts.Label (name + "TimeLeft", countdown.transform);
 		SceneParts.Set (countdown, "BtnBuy", badge);

@@ -361,6 +361,7 @@ static class MapScenes {
 	// The marker on the next level's button, which walks on to the next one after a won level.
 	static T Portrait<T> (Common common) where T : Component {
 		T portrait = SceneParts.Add<T> ("Portrait", common.world.transform);
+		portrait.gameObject.AddComponent<MeshRenderer> ();   // seen on the map: `show Portrait` tells its height
 		SceneParts.Set (portrait, "speed", 1f);
 		return portrait;
 	}

@@ -22,13 +22,14 @@ CREATE TABLE WindowStack (
   REQUISITE INTEGER NOT NULL DEFAULT 1
 );
 
--- 1: back on the map after a level. The portrait walks to the next level (LoadLevel), the world gift at level 12
--- and at the end of each 25-level world (MapGifts), the store promotion levels, the rating request levels
--- (MoveOnPath's defaults), and the endless mode, unlocked after the last playable level.
-INSERT INTO WindowStack VALUES ('LevelWindow', 1, 1, 1, 0, '0', '0', 1);
-INSERT INTO WindowStack VALUES ('Get_giftlvl', 1, 1, 2, 0, '12,25,50,75,100,125,150,175,200,225,250,275,300,325,350,375,400,425,450,475,500,525,550,575,600,625,650,675,700,725,750,775,800,825,850,875,900,925,950,975,1000,1025,1050', '0', 1);
-INSERT INTO WindowStack VALUES ('Store', 1, 1, 3, 0, '7,14,21,48,62,109,160', '0', 1);
-INSERT INTO WindowStack VALUES ('RateUs', 1, 1, 4, 0, '70,160', '0', 1);
+-- 1: back on the map after a won level (PlayerPrefs backflvl 1, which the first of them to use it clears): the world
+-- gift at level 12 and at the end of each 25-level world (MapGifts), the store promotion levels, the rating request
+-- levels (MoveOnPath's defaults), then the next level's window as the portrait walks to it (LoadLevel), and the endless
+-- mode, unlocked after the last playable level.
+INSERT INTO WindowStack VALUES ('Get_giftlvl', 1, 1, 1, 0, '12,25,50,75,100,125,150,175,200,225,250,275,300,325,350,375,400,425,450,475,500,525,550,575,600,625,650,675,700,725,750,775,800,825,850,875,900,925,950,975,1000,1025,1050', '0', 1);
+INSERT INTO WindowStack VALUES ('Store', 1, 1, 2, 0, '7,14,21,48,62,109,160', '0', 1);
+INSERT INTO WindowStack VALUES ('RateUs', 1, 1, 3, 0, '70,160', '0', 1);
+INSERT INTO WindowStack VALUES ('LevelWindow', 1, 1, 4, 0, '0', '0', 1);
 INSERT INTO WindowStack VALUES ('Endless', 1, 1, 5, 0, '1050', '0', 1);
 
 -- 2: the star bottle.
