@@ -66,10 +66,14 @@ static class MapScenes {
 		map.lvlReqWin = window.root;
 		map.btnLvlReq = window.play.gameObject;
 
-		// the star jar: its window (filled as stars are won: StarCount counts them at the map's start, before the window
-		// hides itself), with the claim button of a full jar, and its button on the map, which opens it
+		// the star jar: its window (filled as stars are won: StarCount counts them at the map's start and waits to show
+		// the full jar, so the window stays active, closed by its scale), with the claim button of a full jar, and its
+		// button on the map, which opens it
 		StarCount stars = SceneParts.Obj ("StarBottleWindow", null, "StarBottle").AddComponent<StarCount> ();
 		WindowAnimation jar = SceneParts.Window (stars.gameObject);
+		SceneParts.Set (jar, "deactivateAfterStart", false);
+		SceneParts.Set (jar, "stayActive", true);
+		jar.transform.localScale = Vector3.zero;
 		stars.pnl_UIStar = Objects ("PanelStar", jar.transform, 7);
 		stars.StarsInside = Objects ("JarStar", jar.transform, 6);
 		stars.sprt_multipleStars = Objects ("PickupStar", jar.transform, 3);
@@ -361,7 +365,7 @@ static class MapScenes {
 	// The marker on the next level's button, which walks on to the next one after a won level.
 	static T Portrait<T> (Common common) where T : Component {
 		T portrait = SceneParts.Add<T> ("Portrait", common.world.transform);
-		portrait.gameObject.AddComponent<MeshRenderer> ();   // seen on the map: `show Portrait` tells its height
+		portrait.gameObject.AddComponent<MeshRenderer> ().sharedMaterial = new Material { name = "marker" };   // `show Portrait` tells its height
 		SceneParts.Set (portrait, "speed", 1f);
 		return portrait;
 	}

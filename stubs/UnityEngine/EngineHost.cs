@@ -396,9 +396,9 @@ namespace UnityEngine
             target.SendMessage("OnMouseUpAsButton", null, SendMessageOptions.DontRequireReceiver);
         }
 
-        // The text screen: the active scene and its active objects with their texts, or one object's subtree. A
-        // childless object with a text is shown in its parent's line; childless objects with no text are left out
-        // unless they can be clicked or are a camera; repeated identical lines are counted.
+        // The text screen: the active scene and its active objects with their texts, or one object's subtree; an object
+        // scaled to nothing is not seen. A childless object with a text is shown in its parent's line; childless objects
+        // with no text are left out unless they can be clicked or are a camera; repeated identical lines are counted.
         public static void Show(TextWriter output, string name = "")
         {
             output.WriteLine("scene " + ActiveScene.buildIndex + " " + ActiveScene.name + ", time " + Time.time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
@@ -421,7 +421,8 @@ namespace UnityEngine
             var lines = new List<string>();
             foreach (Transform t in items)
             {
-                var shown = t.children.Where(c => c.gameObject.activeSelf).ToList();
+                if (t.localScale == Vector3.zero) continue;   // scaled to nothing: not seen (a window closed in place)
+                var shown = t.children.Where(c => c.gameObject.activeSelf && c.localScale != Vector3.zero).ToList();
                 string text = Texts(t);
                 foreach (Transform c in shown.Where(c => Leaf(c) && Texts(c).Length > 0))
                     text += (text.Length > 0 ? " " : "") + "[" + c.name + ": " + Texts(c) + "]";

@@ -50,4 +50,24 @@ public class RewardTests : EngineTest
 		Assert.Null(GameObject.Find("RewardScreen"));
 		Assert.Empty(EngineHost.Exceptions);
 	}
+
+	[Fact]
+	public void TheStarJarPaysOutWhenItsStarsAreReached()
+	{
+		// 27 stars in the jar, 12 of the 15 won counted: the last level's 3 fill it, and the map says so
+		PlayerPrefs.SetInt("uistarsaved", 27);
+		PlayerPrefs.SetInt("LastStarsSaved", 12);
+		StartOnTheMap();
+		Assert.Equal(GameControll.instance.dataBase.getInGameText("tutorialStar2"), GameObject.Find("TutorialText").GetComponent<UnityEngine.UI.Text>().text);
+		Say("click", "StarJarButton");
+		EngineHost.RunSeconds(1f);
+		int coins = PlayerPrefs.GetInt("coins");
+		Say("click", "JarReward");   // the first jar: 15 minutes of unlimited lives and 5 coins
+		EngineHost.RunSeconds(2f);
+		Assert.Equal(coins + 5, PlayerPrefs.GetInt("coins"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Unlimited"));
+		Assert.Equal(0, PlayerPrefs.GetInt("uistarsaved"));
+		Assert.Null(GameObject.Find("JarReward"));
+		Assert.Empty(EngineHost.Exceptions);
+	}
 }
