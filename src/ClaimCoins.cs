@@ -36,12 +36,15 @@ public class ClaimCoins : MonoBehaviour
         string link = PlayerPrefs.GetString("recompensaLink");
 
         int coins = PlayerPrefs.GetInt("recompensaLinkCoins");
+        PlayerPrefs.SetInt("coinsAux", PlayerPrefs.GetInt("coins"));
         PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + coins);
         PlayerPrefs.SetString(link, "ok");
 
-        if (GetCoins._instance != null)
+        // the coins on the map's HUD, as GameControll finds them, count up from the ones before
+        GameObject hudCoins = GameObject.FindGameObjectWithTag("CoinsTxt");
+        if (hudCoins != null)
         {
-            GetCoins._instance.resetText();
+            hudCoins.GetComponent<GetCoins>().addCoins(coins);
         }
 
         WindowAnimation windowAnimation = GetComponentInChildren<WindowAnimation>(true);
