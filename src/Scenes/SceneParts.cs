@@ -65,6 +65,7 @@ static class SceneParts {
 		go.AddComponent<DataBase> ();
 		GameControll controller = go.AddComponent<GameControll> ();
 		controller.typeGameplay = GameControll.gamplayType.Defend;
+		controller.allowStackManager = true;   // the map's pop-up queue (ManagerWindow_v2) runs
 		controller.musicAudioSource = go.AddComponent<AudioSource> ();
 		controller.AFprefab = Prefab ("AppsFlyerTrackerCallbacks").AddComponent<AppsFlyerTrackerCallbacks> ().transform;
 		controller.ironSourceEventsPrefab = Prefab ("IronSourceEvents").AddComponent<IronSourceEvents> ().transform;

@@ -44,7 +44,7 @@ public class LevelPartsTests : EngineTest
 	[Fact]
 	public void ABoosterBoughtInTheLevelIsUsedOnTheTower()
 	{
-		TowerControll tower = Play(12, 12);
+		TowerControll tower = Play(13, 12);   // past level 12, whose first gift on the map holds a wand
 		PlayerPrefs.SetInt("coins", 100);
 		Say("click", "WandButton");
 		Say("click", "BuyOneButton");
