@@ -33,13 +33,12 @@ static class MapScenes {
 
 	internal static void Map () {
 		Common common = Parts ();
-		Content (common, 1050);
 		SwipeMap_v4 map = common.surface.AddComponent<SwipeMap_v4> ();
 		Trigger (map.gameObject, map.OneClickDown, map.ClickDown2, map.ClickDown);
 		map.cam = common.camera;
 		map.SoundManager = common.sound;
 		map.scrollVert = common.scroll;
-		common.scroll.onValueChanged.AddListener (value => map.movingY ());
+		Content (common, 1050, map.movingY);
 		map.world = common.world;
 		map.pos1 = common.pos1;
 		map.botones = common.buttons;
@@ -130,13 +129,12 @@ static class MapScenes {
 
 	internal static void MapSpecialEvent () {
 		Common common = Parts (5);
-		Content (common, 5);
 		SwipeMap_v4_SpecialEvent map = common.surface.AddComponent<SwipeMap_v4_SpecialEvent> ();
 		Trigger (map.gameObject, map.OneClickDown, map.ClickDown2, map.ClickDown);
 		map.sRect = common.surface.GetComponent<ScrollRect> ();
 		map.cam = common.camera;
 		map.scrollVert = common.scroll;
-		common.scroll.onValueChanged.AddListener (value => map.movingY ());
+		Content (common, 5, map.movingY);
 		map.world = common.world;
 		map.pos1 = common.pos1;
 		map.botones = common.buttons;
@@ -162,13 +160,12 @@ static class MapScenes {
 
 	internal static void MapSpecialLevels () {
 		Common common = Parts ();
-		Content (common, 25);
 		SwipeMap_SpecialLeveles map = common.surface.AddComponent<SwipeMap_SpecialLeveles> ();
 		Trigger (map.gameObject, map.OneClickDown, map.ClickDown2, map.ClickDown);
 		map.cam = common.camera;
 		map.SoundManager = common.sound;
 		map.scrollVert = common.scroll;
-		common.scroll.onValueChanged.AddListener (value => map.movingY ());
+		Content (common, 25, map.movingY);
 		map.world = common.world;
 		map.pos1 = common.pos1;
 		map.botones = common.buttons;
@@ -254,11 +251,12 @@ static class MapScenes {
 	}
 
 	// The scroll view's content, 100 pixels a level of the map: a drag over it moves the scrollbar (0 the first level, 1
-	// the last), whose value change turns the world.
-	static void Content (Common common, int levels) {
+	// the last), whose value change turns the world (the map's movingY).
+	static void Content (Common common, int levels, UnityAction movingY) {
 		RectTransform content = (RectTransform) SceneParts.Obj ("Content", common.surface.transform).transform;
 		content.sizeDelta = new Vector2 (Screen.width, levels * 100f);
 		common.surface.GetComponent<ScrollRect> ().content = content;
+		common.scroll.onValueChanged.AddListener (value => movingY ());
 	}
 
 	// Registers the world parts that the maps load by name: World01 .. World42 and WorldEnd (with the sign at the

@@ -19,10 +19,7 @@ namespace Facebook.Unity
         bool Cancelled { get; }
     }
 
-    public interface ILoginResult : IResult
-    {
-        AccessToken AccessToken { get; }
-    }
+    public interface ILoginResult : IResult { }
 
     public enum HttpMethod { GET }
 
@@ -51,17 +48,12 @@ namespace Facebook.Unity
 
     public static class FB
     {
-        public static bool IsInitialized { get; private set; }
         public static bool IsLoggedIn { get { return AccessToken.CurrentAccessToken != null; } }
 
         // The signed-in player's name, which the game server's stand-in takes as the account's name.
         internal static string UserName { get; private set; }
 
-        public static void Init(InitDelegate onInitComplete = null)
-        {
-            IsInitialized = true;
-            onInitComplete?.Invoke();
-        }
+        public static void Init(InitDelegate onInitComplete = null) { onInitComplete?.Invoke(); }
 
         public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
         {
@@ -107,7 +99,6 @@ namespace Facebook.Unity
             public Result(string error) { Error = error; }
             public string Error { get; }
             public bool Cancelled { get { return false; } }
-            public AccessToken AccessToken { get { return AccessToken.CurrentAccessToken; } }
             public UnityEngine.Texture2D Texture
             {
                 get { return Error == null ? new UnityEngine.Texture2D(70, 70, UnityEngine.TextureFormat.RGBA32, false) : null; }

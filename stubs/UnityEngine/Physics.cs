@@ -1,8 +1,9 @@
 // Stand-in for Unity's physics (Unity engine): no physics simulation. Colliders hold their flags and give world
 // bounds (a unit box through the transform, a BoxCollider's center and size, real maths); each frame a collider that
-// comes to overlap an enabled trigger collider sends OnTriggerEnter to both objects, as Unity does; Physics.Raycast hits only the object under the text device's
-// pointer (the object of a `tap`, while the tap lasts) when it has an enabled collider; OverlapSphere returns the
-// enabled colliders on active objects whose bounds reach into the sphere. Rigidbody forces do nothing.
+// comes to overlap an enabled trigger collider sends OnTriggerEnter to both objects, as Unity does; Physics.Raycast
+// hits only the object under the text device's pointer (the object of a `tap`, while the tap lasts) when it has an
+// enabled collider; OverlapSphere returns the enabled colliders on active objects whose bounds reach into the sphere.
+// Rigidbody forces do nothing.
 using System.Collections.Generic;
 using System.Linq;
 
