@@ -111,15 +111,14 @@ static class MapRewards {
 		return button;
 	}
 
-	// The roulette window, closed at the start (ManagerWindow_v2 opens it before it looks for its tag): it does not hide
-	// itself at Start, and the wheel with its arrow and lights and the title stay off until the controller's OnEnable
-	// turns them on (and off again in OnDisable).
+	// The roulette window, awoken with the map (the store's pack buys the premium roulette through its controller) and
+	// hidden by its own Start (ManagerWindow_v2 activates it again before it looks for its tag); the wheel with its arrow
+	// and lights and the title stay off until the controller's OnEnable turns them on (and off again in OnDisable).
 	static RouletteController Roulette (ManagerWindow_v2 windows, RouletteButtonController button, WindowAnimation noConnection) {
 		RouletteEvents events = button.gameObject.AddComponent<RouletteEvents> ();
 		SceneParts.Set (events, "buttonController", button);
 
 		WindowAnimation window = SceneParts.Window ("RouletteWindow", null, "Roulette");
-		SceneParts.Set (window, "deactivateAfterStart", false);
 		Transform w = window.transform;
 		GameObject title = SceneParts.Label ("RouletteTitle", w).gameObject;
 		title.SetActive (false);
@@ -190,7 +189,6 @@ static class MapRewards {
 
 		SceneParts.Set (button, "windowToManage", window);
 		SceneParts.Set (windows, "roulletteWindow", window.gameObject);
-		window.gameObject.SetActive (false);
 		return controller;
 	}
 

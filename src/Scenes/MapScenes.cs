@@ -118,7 +118,7 @@ static class MapScenes {
 		ui.scoreStar2 = stars.scoreStar2;
 		SceneParts.Button ("TutorialClose", ui.dialogTutorialMAP.transform, ui.closeTutorial);
 		stars.FullFarTutorial = ui;
-		MapStore.Build (windows, common.lives, common.maps, ui, common.bar);
+		MapStore.Build (windows, common.lives, common.maps, ui, window.powerUps, common.bar);
 		MapRewards.Build (windows, ui, common.bar);
 		gifts.PrizeObject = giftsManager.rewardObject;   // a world's gift opens on the reward screen
 		gifts.prizePickUp = giftsManager.rewardPickUp;
@@ -156,6 +156,7 @@ static class MapScenes {
 		window.close.onClick.AddListener (() => map.panelAll.SetActive (false));
 		SceneParts.Button ("MapButton", common.bar, common.maps.click);
 		MapEvent.Build (common.bar.parent);
+		MapStore.Build (null, common.lives, common.maps, null, window.powerUps, common.bar);
 	}
 
 	internal static void MapSpecialLevels () {
@@ -193,6 +194,7 @@ static class MapScenes {
 		MapGifts gifts = SceneParts.Add<MapGifts> ("MapGifts", null, "Get_giftlvl");
 		gifts.GiftInMap = map.GiftMarker;
 		SceneParts.Button ("MapButton", common.bar, common.maps.DlcToMap);
+		MapStore.Build (null, common.lives, common.maps, null, window.powerUps, common.bar);
 	}
 
 	// The easter egg: a picture, whose tenth tap writes its text (egs), and the way back to the map. The lives
@@ -301,7 +303,7 @@ static class MapScenes {
 		show.btnBuyLifes = buy.buyBtn.gameObject;
 		show.btnVideoAd = buy.videoBtn;
 		SceneParts.Button ("Close", window.transform, window.HideWindow);
-		SceneParts.Button ("MoreLives", hud, show.ShowWindow);
+		SceneParts.Button ("MoreLives", hud, show.ShowWindow).onClick.AddListener (show.activeVideoAd);   // the video: once in three hours
 		return show;
 	}
 

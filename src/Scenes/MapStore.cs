@@ -18,7 +18,9 @@ static class MapStore {
 	static readonly int[] bundles = { 120, 450, 900, 1850 };
 	static readonly int[] promos = { 130, 350, 1250, 1850 };
 
-	internal static void Build (ManagerWindow_v2 windows, LifeShowGet lives, LoadSE maps, ShowButtonUI ui, Transform bar) {
+	// The special event's and the bonus levels' maps (windows and ui null) build the same store for their mini store and
+	// lives window, without the store button's own click and the main map's queue.
+	internal static void Build (ManagerWindow_v2 windows, LifeShowGet lives, LoadSE maps, ShowButtonUI ui, PowerUpActivation boosters, Transform bar) {
 		BuyLife buyLife = lives.GetComponent<BuyLife> ();
 		Text hudCoins = buyLife.money;
 
@@ -44,7 +46,7 @@ static class MapStore {
 		iap.canvasTab = bar.gameObject;
 		iap.DlcTutorial = ui;
 		iap.close = SceneParts.Button ("StoreClose", w, window.HideWindow).gameObject;
-		iap.close.GetComponent<Button> ().onClick.AddListener (windows.closeStack);   // the queue's next window
+		if (windows != null) iap.close.GetComponent<Button> ().onClick.AddListener (windows.closeStack);   // the queue's next window
 
 		// the sections and their tabs
 		ScrollRect scroll = SceneParts.Add<ScrollRect> ("Items", w);
@@ -146,6 +148,16 @@ static class MapStore {
 		ShowNewStore show = SceneParts.Add<ShowNewStore> ("StoreButton", bar, "Store");
 		show.store = window;
 		show.noConnectionWin = noConnection;
+		buyLife.btnOpenStore = show.gameObject;
+		buyLife.noConnectionWin = noConnection;
+
+		// the mini store of the boosters: with too few coins it opens the store, offline the no-connection window
+		BuyMiniStore miniStore = boosters.store.GetComponent<BuyMiniStore> ();
+		miniStore.showStore = show.gameObject;
+		miniStore.noConnectionWin = noConnection;
+		buyLife.showOffer = miniStore.showOffer = Offer (windows, window, iap, noConnection, hudCoins);
+		if (windows == null) return;
+
 		show.gameObject.AddComponent<Image> ();
 		Button open = show.gameObject.AddComponent<Button> ();
 		open.onClick.AddListener (show.ShowWindow);
@@ -153,16 +165,8 @@ static class MapStore {
 		ui.shopButton = show.gameObject;
 		ui.btn_Shop_text = SceneParts.Label ("StoreText", show.transform);
 		SceneParts.Set (windows, "newStore", window.gameObject);
-		buyLife.btnOpenStore = show.gameObject;
-		buyLife.noConnectionWin = noConnection;
 		maps.ShopWindow = show;
 		maps.shopItems = scrollbar;
-
-		// the mini store of the boosters: with too few coins it opens the store, offline the no-connection window
-		BuyMiniStore miniStore = ui.givePowerUpController.store.GetComponent<BuyMiniStore> ();
-		miniStore.showStore = show.gameObject;
-		miniStore.noConnectionWin = noConnection;
-		buyLife.showOffer = miniStore.showOffer = Offer (windows, window, iap, noConnection, hudCoins);
 	}
 
 	// The flash offer: the first promo for a short while, which the queue ("WindowOffer") shows once a day after the
@@ -186,6 +190,7 @@ static class MapStore {
 		SceneParts.Button ("OfferBuy", window.transform, item.sell);
 		Button close = SceneParts.Button ("OfferClose", window.transform, item.onCloseFlashOffer);
 		close.onClick.AddListener (window.HideWindow);
+		if (windows == null) return show.gameObject;
 		close.onClick.AddListener (windows.closeStack);
 		SceneParts.Set (windows, "windowOffer", show.gameObject);
 		return show.gameObject;

@@ -184,12 +184,24 @@ namespace UnityEngine
 
         static bool Running(MonoBehaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy; }
 
+        // Destroyed before its first frame (Destroy in Awake): Unity never starts it.
+        static bool Doomed(MonoBehaviour b)
+        {
+            foreach (var d in destroyQueue)
+            {
+                if (d.Value > Time.time) continue;
+                if (ReferenceEquals(d.Key, b)) return true;
+                for (Transform t = b.transform; t != null; t = t.parent) if (ReferenceEquals(d.Key, t.gameObject)) return true;
+            }
+            return false;
+        }
+
         // One frame of the player loop.
         public static void Frame()
         {
             List<MonoBehaviour> all = behaviours.ToList();
             foreach (MonoBehaviour b in all)
-                if (Running(b) && b.awoken && !b.started) { b.started = true; b.CallMethod("Start"); }
+                if (Running(b) && b.awoken && !b.started && !Doomed(b)) { b.started = true; b.CallMethod("Start"); }
             Physics.SendTriggers();
             foreach (MonoBehaviour b in all) if (Running(b) && b.started) b.CallMethod("Update");
             foreach (MonoBehaviour b in all) if (!b.destroyed && b.gameObject.activeInHierarchy) b.RunInvocations();

@@ -49,6 +49,25 @@ public class BoosterTests : EngineTest
 	}
 
 	[Fact]
+	public void TheSpecialEventsMiniStoreOpensTheFlashOfferWithTooFewCoins()
+	{
+		StartOnTheMap();
+		PlayerPrefs.SetInt("coins", 22);
+		Say("click", "EventButton");
+		EngineHost.RunSeconds(3f);
+		Say("tap", "*_Button1");
+		EngineHost.RunSeconds(1f);
+		Say("click", "BuyArrows");
+		EngineHost.RunSeconds(1f);
+		Say("click", "MiniStoreBuy3");
+		EngineHost.RunSeconds(2f);
+		Assert.Equal("MapSpecialEvent", EngineHost.ActiveScene.name);
+		Assert.Equal(22, PlayerPrefs.GetInt("coins"));
+		Assert.False(GameObject.Find("SpecialOffer").GetComponent<WindowAnimation>().IsClosed);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void ATimedBoostersLevelWindowShowsItsCountdownAndPlays()
 	{
 		StartOnTheMap();
@@ -80,9 +99,9 @@ public class BoosterTests : EngineTest
 	{
 		StartOnTheMap(9);
 		PlayerPrefs.SetInt("coins", 500);
-		Say("click", "RouletteButton");
-		EngineHost.RunSeconds(2f);
-		Say("click", "RoulettePremium");
+		Say("click", "StoreButton");   // the store's pack, the roulette not opened in this session
+		EngineHost.RunSeconds(1f);
+		Say("click", "RoulettePack");
 		EngineHost.RunSeconds(1f);
 		int price = int.Parse(Shown("PremiumPrice"));
 		Say("click", "BuyPremium");

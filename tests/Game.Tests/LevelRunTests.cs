@@ -63,6 +63,9 @@ public class LevelRunTests : EngineTest
 	[Fact]
 	public void TheLevelWindowShowsTheGoalsAndRunningOutOfMovesLosesALife()
 	{
+		StartOnTheMap();   // a player who comes back: the lives director keeps the time he left
+		EngineHost.Quit();
+		EngineHost.Reset();
 		StartOnTheMap();
 		Say("tap", "*_Button6");
 		EngineHost.RunSeconds(1f);
@@ -88,6 +91,10 @@ public class LevelRunTests : EngineTest
 		Assert.Equal(GameControll.instance.dataBase.getInGameText("defeat"), GameControll.instance.cameraControll.gameHuds.titleText.text);
 		Assert.Equal(5, SqlQuery.getMaxLevel());
 		Assert.Equal(4, PlayerPrefs.GetInt("Lifes"));   // the lost level spent a life
+		Say("click", "HomeButton");   // back on the map, the life stays spent (its second lives director never starts)
+		EngineHost.RunSeconds(5f);
+		Assert.Equal("Map", EngineHost.ActiveScene.name);
+		Assert.Equal(4, PlayerPrefs.GetInt("Lifes"));
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
