@@ -216,6 +216,7 @@ public class MapGifts : MonoBehaviour
         prizePickUp.ActivateBetterRewards();
         GiftsManager.Instance.GivenGifts = specialAssignation;
         prizePickUp.ClaimGifts(specialAssignation);
+        StartCoroutine(GiftsManager.Instance.waitForTheNextWindow());
         GiveAPresent();
         GiftsManager.Instance.GiftIndexType = 5;
     }

@@ -27,6 +27,7 @@ public class SoundOnOff : MonoBehaviour
 
 		}
 
+		desactiveMusica = PlayerPrefs.GetInt("MusicOff")==1;
 		if(PlayerPrefs.GetInt("MusicOff")==1)
 			nomusic.SetActive(true);
 		else

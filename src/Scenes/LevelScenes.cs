@@ -73,6 +73,7 @@ static class LevelScenes {
 		hud.shield = SceneParts.Add<Image> ("Shield", hud.transform);
 		hud.shield.gameObject.SetActive (false);
 		hud.tigerControl.spineTiger = hud.tigerControl.gameObject.AddComponent<SkeletonGraphic> ();
+		hud.tigerControl.gameObject.AddComponent<Button> ().onClick.AddListener (hud.tigerControl.fireTyReaction);   // a tap on Ty: his reaction
 		hud.tigerHudControl = SceneParts.Add<TigerHudControl> ("TigerHudControl", hud.transform);
 		hud.infinitePowerUps = SceneParts.Add<UnlimitedPowerUpController> ("UnlimitedPowerUps", hud.transform);
 		int presents = System.Enum.GetValues (typeof (GiftsManager.TypeOfPresent)).Length;
@@ -93,6 +94,7 @@ static class LevelScenes {
 		hud.pauseWindow = SceneParts.Add<InGameWindow> ("PauseWindow", hud.transform).transform;
 		hud.pauseWindow.gameObject.SetActive (false);
 		hud.pauseButton = SceneParts.Button ("PauseButton", hud.transform, hud.onPause);
+		SceneParts.Button ("ZoomButton", hud.transform, hud.onZoom);   // the camera zooms in, and out again
 		hud.soundButton = SceneParts.Add<Toggle> ("SoundButton", hud.pauseWindow);
 		hud.soundButton.isOn = true;
 		hud.soundButton.onValueChanged.AddListener (on => hud.onSound ());

@@ -5,11 +5,12 @@ using UnityEngine.UI;
 // - The star bar (PrograssSE) fills with the stars won on the event's levels, out of 15. At 10 to 14 stars the first
 //   gift box comes up, at 15 the second, over a panel that blocks the map, until the gift is claimed (Gift1Claimed,
 //   Gift2Claimed). A tap on the box (OpenGift) runs its animation (AnimationGift) and, 0.7 s later, opens the prize
-//   window (ShowGift: "Prize unlocked!" and its claim label) and plays its sound.
+//   window (ShowGift: "Prize unlocked!" and its claim label) and plays its sound; its Claim (ShowGift.claim) gives the
+//   gift's coins, marks it claimed and closes the window and the blocker.
 // - The bar's two gift icons open the gifts' info (InfoSpecialEvent: what to collect, 25 or 50 coins).
 // - The event's countdown (ShowEvent.Start, LoadDays.Start) shows only between its fixed 2018 dates; past them it
 //   stays hidden. ShowEvent also clears the event's progress once, the first time (its "Evento2" key).
-// On the text device: `click OpenGiftN` opens gift box N; `click GiftInfoN` shows gift N's info, `click InfoClose`
+// On the text device: `click OpenGiftN` opens gift box N, `click Claim` claims it; `click GiftInfoN` shows gift N's info, `click InfoClose`
 // closes it. The bar's count is in the log line the bar prints ("STASR SE N# fill").
 static class MapEvent {
 
@@ -40,7 +41,7 @@ static class MapEvent {
 		prize.gift = SceneParts.Obj ("Prize", prize.transform);
 		prize.gift.transform.localScale = Vector3.zero;
 		prize.Tittle = SceneParts.Label ("PrizeTitle", prize.gift.transform);
-		prize.ButonText = SceneParts.Label ("ClaimText", SceneParts.Obj ("Claim", prize.gift.transform).transform);
+		prize.ButonText = SceneParts.Label ("ClaimText", SceneParts.Button ("Claim", prize.gift.transform, prize.claim).transform);
 		return prize;
 	}
 

@@ -320,13 +320,16 @@ static class MapScenes {
 	}
 
 	// The Android back button's exit dialog with its texts. ExitScript (which also lists the open windows) watches the
-	// key on the dialog's own object, so the dialog stays active and its panel is scaled to nothing when closed.
+	// key on the dialog's own object, so the dialog stays active, scaled to nothing when closed: its root and its panel
+	// both grow back when it opens.
 	static void ExitWindow (LoadTextMap texts) {
 		WindowAnimation window = SceneParts.Window ("ExitWindow", null);
 		ExitScript exit = window.gameObject.AddComponent<ExitScript> ();
 		Transform panel = SceneParts.Obj ("Panel", window.transform).transform;
 		panel.localScale = Vector3.zero;
-		SceneParts.Set (window, "animatedSections", new[] { new WindowAnimation.AnimatedSection { section = panel, overrideDelay = -1, overrideDuration = -1 } });
+		SceneParts.Set (window, "animatedSections", new[] {
+			new WindowAnimation.AnimatedSection { section = window.transform, overrideDelay = -1, overrideDuration = -1 },
+			new WindowAnimation.AnimatedSection { section = panel, overrideDelay = -1, overrideDuration = -1 } });
 		SceneParts.Set (window, "deactivateAfterStart", false);
 		SceneParts.Set (window, "stayActive", true);
 		texts.SalirJuego = SceneParts.Label ("ExitText", panel);

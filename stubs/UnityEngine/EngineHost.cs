@@ -439,12 +439,12 @@ namespace UnityEngine
                 foreach (Transform c in shown.Where(c => Leaf(c) && Texts(c).Length > 0))
                     text += (text.Length > 0 ? " " : "") + "[" + c.name + ": " + Texts(c) + "]";
                 List<string> below = Lines(shown.Where(c => !(Leaf(c) && Texts(c).Length > 0)), depth + 1);
-                bool camera = t.GetComponent<Camera>() != null;
-                if (text.Length == 0 && below.Count == 0 && depth > 1 && t.GetComponent<UI.Selectable>() == null && !camera) continue;
-                // a shown object in the world (not on the UI) tells its height, a camera where it looks to
+                Camera camera = t.GetComponent<Camera>();
+                if (text.Length == 0 && below.Count == 0 && depth > 1 && t.GetComponent<UI.Selectable>() == null && camera == null) continue;
+                // a shown object in the world (not on the UI) tells its height, a camera where it looks to and how wide
                 bool world = t.GetComponent<Renderer>() != null || shown.Any(c => Leaf(c) && c.GetComponent<Renderer>() != null);
                 string at = text.Length > 0 && world ? " (y " + t.position.y.ToString("0.0", System.Globalization.CultureInfo.InvariantCulture) + ")" : "";
-                if (camera) at = " (facing " + Mathf.RoundToInt(t.eulerAngles.y) + "°)";
+                if (camera != null) at = " (facing " + Mathf.RoundToInt(t.eulerAngles.y) + "°, field of view " + Mathf.RoundToInt(camera.fieldOfView) + "°)";
                 lines.Add(new string(' ', depth * 2) + t.name + at + (text.Length > 0 ? ": " + text : ""));
                 lines.AddRange(below);
             }

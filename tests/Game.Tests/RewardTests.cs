@@ -52,6 +52,45 @@ public class RewardTests : EngineTest
 	}
 
 	[Fact]
+	public void AfterTheWorldsGiftIsClaimedTheQueueOpensTheDailyReward()
+	{
+		StartOnTheMap(25);   // the first world done: its gift opens first, on the reward screen
+		Assert.NotNull(GameObject.Find("RewardScreen"));
+		Assert.Null(GameObject.Find("DailyWindow"));
+		Say("click", "ClaimReward");
+		EngineHost.RunSeconds(3f);
+		Assert.NotNull(GameObject.Find("DailyWindow"));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void TheSpecialEventsFirstGiftIsClaimedOnce()
+	{
+		StartOnTheMap();
+		Say("click", "EventButton");   // the first visit clears the event's progress
+		EngineHost.RunSeconds(3f);
+		for (int level = 1; level <= 4; level++) SqlQuery.saveLevelSE(level, 3, 500);   // 12 stars of 15
+		Say("click", "MapButton");
+		EngineHost.RunSeconds(3f);
+		Say("click", "EventButton");
+		EngineHost.RunSeconds(3f);
+		int coins = PlayerPrefs.GetInt("coins");
+		Say("click", "OpenGift1");
+		EngineHost.RunSeconds(2f);
+		Say("click", "Claim");
+		EngineHost.RunSeconds(3f);
+		Assert.Equal(coins + 25, PlayerPrefs.GetInt("coins"));
+		Assert.Null(GameObject.Find("GiftBlocker"));
+		Say("click", "MapButton");
+		EngineHost.RunSeconds(3f);
+		Say("click", "EventButton");
+		EngineHost.RunSeconds(3f);
+		Assert.Null(GameObject.Find("GiftBox1"));
+		Assert.Null(GameObject.Find("GiftBlocker"));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void TheStarJarPaysOutWhenItsStarsAreReached()
 	{
 		// 27 stars in the jar, 12 of the 15 won counted: the last level's 3 fill it, and the map says so

@@ -38,6 +38,29 @@ public class SettingsTests : EngineTest
 	}
 
 	[Fact]
+	public void TheBackKeyOpensTheExitDialogEachTime()
+	{
+		StartOnTheMap();
+		Say("click", "DailyClaim");   // the queue's window first
+		EngineHost.RunSeconds(2f);
+		Say("click", "ClaimReward");
+		EngineHost.RunSeconds(3f);
+		WindowAnimation exit = GameObject.Find("ExitWindow").GetComponent<WindowAnimation>();
+		for (int i = 0; i < 2; i++)
+		{
+			Say("key", "Escape");
+			EngineHost.RunSeconds(1f);
+			Assert.False(exit.IsClosed);
+			Assert.Equal(Vector3.one, exit.transform.localScale);
+			Assert.Equal(Vector3.one, exit.transform.Find("Panel").localScale);
+			Say("click", "ExitNo");
+			EngineHost.RunSeconds(1f);
+			Assert.True(exit.IsClosed);
+		}
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void RateUsAsksForARating()
 	{
 		StartOnTheMap();
