@@ -10,8 +10,8 @@ using UnityEngine.UI;
 // - The bar's two gift icons open the gifts' info (InfoSpecialEvent: what to collect, 25 or 50 coins).
 // - The event's countdown (ShowEvent.Start, LoadDays.Start) shows only between its fixed 2018 dates; past them it
 //   stays hidden. ShowEvent also clears the event's progress once, the first time (its "Evento2" key).
-// On the text device: `click OpenGiftN` opens gift box N, `click Claim` claims it; `click GiftInfoN` shows gift N's info, `click InfoClose`
-// closes it. The bar's count is in the log line the bar prints ("STASR SE N# fill").
+// On the text device: `click OpenGiftN` opens gift box N, `click Claim` claims it; `click GiftInfoN` shows gift N's
+// info, `click InfoClose` closes it. The bar's count is in the log line the bar prints ("STASR SE N# fill").
 static class MapEvent {
 
 	internal static void Build (Transform canvas) {
