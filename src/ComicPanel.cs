@@ -50,7 +50,7 @@ public class ComicPanel : ComicBehaviour
 
         yield return new WaitForSeconds(afterFadeDelay);
 
-        if (offsetKeys.Length > 1)
+        if (offsetKeys.Length > 1 && material != null)
             StartCoroutine(RunSequenceCorrutine(offsetKeys, segmentDuration, (Vector2 matOffset) =>
             {
                 material.mainTextureOffset = matOffset;
@@ -58,7 +58,7 @@ public class ComicPanel : ComicBehaviour
             })
         );
 
-        if (scaleKeys.Length > 1)
+        if (scaleKeys.Length > 1 && material != null)
             StartCoroutine(RunSequenceCorrutine(scaleKeys, segmentDuration, (Vector2 matScale) =>
             {
                 material.mainTextureScale = matScale;
