@@ -347,6 +347,7 @@ public class ContestController : MonoBehaviour
             {
                 Destroy(ListOfPlayersObjects[i]);
             }
+            ListOfPlayersObjects.Clear();
         }
     }
 
@@ -611,8 +612,9 @@ public class ContestController : MonoBehaviour
         if(PlayerPrefs.GetInt("contestInternalScore") != 0 && IsinternalScoreSetInThePlayerCell && IsinternalScoreSetInThePlayerList)
         {
             
-            UpdateContestScore(PlayerPrefs.GetInt("contestInternalScore"));
+            int pendingScore = PlayerPrefs.GetInt("contestInternalScore");
             PlayerPrefs.SetInt("contestInternalScore", 0);
+            UpdateContestScore(pendingScore);
         }
     }
 
@@ -629,7 +631,7 @@ public class ContestController : MonoBehaviour
             cloudScore(initalScore);
         }, error =>
         {
-            Debug.Log(error.GenerateErrorReport());
+            FailureCallback(error);
         });
     }
 
@@ -651,9 +653,10 @@ public class ContestController : MonoBehaviour
                 {
                 }, error =>
                 {
+                    PlayerPrefs.SetInt("contestInternalScore", PlayerPrefs.GetInt("contestInternalScore") + score);
                     Debug.Log(error.GenerateErrorReport());
                 });
-            });
+            }, () => PlayerPrefs.SetInt("contestInternalScore", PlayerPrefs.GetInt("contestInternalScore") + score));
         }
         else
         {
@@ -661,7 +664,7 @@ public class ContestController : MonoBehaviour
         }
     }
 
-    public static void getUserActualScore(Action<int> cloudScore)
+    public static void getUserActualScore(Action<int> cloudScore, Action onError)
     {
         int score = 0;
         GetLeaderboardAroundPlayerRequest request = new GetLeaderboardAroundPlayerRequest()
@@ -688,6 +691,7 @@ public class ContestController : MonoBehaviour
 
         }, error =>
         {
+            onError();
             Debug.Log(error.GenerateErrorReport());
         });
     }
