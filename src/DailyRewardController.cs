@@ -87,7 +87,7 @@ public class DailyRewardController : MonoBehaviour
     int[] ForthPrizesQuantity = {5, 28800, 900, 28800, 5, 28800, 1, 1, 10};
     string[] ForthPrizesQuantityText = {"5", "x8 hrs", "x15 min", "x8 hrs", "5", "x8 hrs", "x1", "x1", "10"};
     int[] ForthInfinityLifesDays = {2};
-    bool[] ForthInfityFlags = {false, true, true, true, false, true, false, false, true};
+    bool[] ForthInfityFlags = {false, true, true, true, false, true, false, false, false};
     int[] FourtCoinsIndexes = {2, 0, 0, 0, 2, 0, 0, 0, 3};
 
     //FifthsGifts
@@ -184,14 +184,15 @@ public class DailyRewardController : MonoBehaviour
 
                 if (today - PlayerPrefs.GetInt("OldDay") < 0)
                 {
-                    if (today - PlayerPrefs.GetInt("OldDay") <= -365)
+                    int lastYearDays = System.DateTime.IsLeapYear(System.DateTime.Now.Year - 1) ? 366 : 365;
+                    if (today - PlayerPrefs.GetInt("OldDay") + lastYearDays == 1)
                     {
                         canShowWindow = true;
                         needsReset = false;
                         PlayerPrefs.SetInt("OldDay", today);
                         PlayerPrefs.SetInt("AlreadyClaimed", 0);
                     }
-                    if (today - PlayerPrefs.GetInt("OldDay") > -365)
+                    else
                     {
                         canShowWindow = true;
                         needsReset = true;
@@ -452,14 +453,15 @@ public class DailyRewardController : MonoBehaviour
         {
             yield return new WaitForSeconds(1);
             ClaimPanel[i].SetActive(false);
-            DayText[i].text = "Day" + i;
+            DayText[i].text = GameControll.instance.dataBase.getInGameText("loyaltyDay") +
+                " " + (weekDays[i] + 7 * PlayerPrefs.GetInt("WeekCount")).ToString();
             if (i-1>=0)
             {
-                DayText[i - 1].text = "Today";
+                DayText[i - 1].text = GameControll.instance.dataBase.getInGameText("loyaltyToday");
             }
             else
             {
-                DayText[i].text = "Today";
+                DayText[i].text = GameControll.instance.dataBase.getInGameText("loyaltyToday");
             }
             LevelProgressText.text = "" + startingPoint--;
         }
@@ -483,6 +485,11 @@ public class DailyRewardController : MonoBehaviour
             promotedPickUp.PutAway();
             IsPromoting = false;
             yield return new WaitForSeconds(2);
+            WindowMan.getWindowToShow();
+        }
+        else if (IsPromoting)
+        {
+            IsPromoting = false;
             WindowMan.getWindowToShow();
         }
     }

@@ -52,6 +52,24 @@ public class RewardTests : EngineTest
 	}
 
 	[Fact]
+	public void TheLastDailyRewardOfTheTopLevelLetsTheQueueGoOn()
+	{
+		// the seventh day of the sixth loyalty level: its claim ends the levels, and the roulette of level 9 comes next
+		PlayerPrefs.SetInt("DailyLevel", 6);
+		PlayerPrefs.SetInt("DailyLevelProgress", 6);
+		PlayerPrefs.SetInt("OldDay", System.DateTime.Today.DayOfYear - 1);
+		StartOnTheMap(9);
+		Assert.NotNull(GameObject.Find("DailyWindow"));
+		Say("click", "DailyClaim");
+		EngineHost.RunSeconds(2f);
+		Say("click", "ClaimReward");
+		EngineHost.RunSeconds(5f);
+		Assert.Equal(7, PlayerPrefs.GetInt("DailyLevel"));
+		Assert.NotNull(GameObject.Find("RouletteWindow"));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void AfterTheWorldsGiftIsClaimedTheQueueOpensTheDailyReward()
 	{
 		StartOnTheMap(25);   // the first world done: its gift opens first, on the reward screen
