@@ -818,12 +818,12 @@ public partial class DataBase : MonoBehaviour
 		achivementsClaim = PlayerPrefsX.GetIntArray("AchivementsClaim");
 		if (achivements == null || achivements.Length < achivementAvailable)
 		{
-			achivements = new int[achivementAvailable];
+			System.Array.Resize(ref achivements, achivementAvailable);
 			PlayerPrefsX.SetIntArray("Achivements", achivements);
 		}
 		if (achivementsClaim == null || achivementsClaim.Length < achivementAvailable)
 		{
-			achivementsClaim = new int[achivementAvailable];
+			System.Array.Resize(ref achivementsClaim, achivementAvailable);
 			PlayerPrefsX.SetIntArray("AchivementsClaim", achivementsClaim);
 		}
 	}

@@ -119,11 +119,11 @@ public partial class DataBase : MonoBehaviour {
 		achivements = PlayerPrefsX.GetIntArray("Achivements");
 		achivementsClaim = PlayerPrefsX.GetIntArray("AchivementsClaim");
 		if (achivements == null || achivements.Length < achivementAvailable) {
-			achivements = new int[achivementAvailable];
+			Array.Resize(ref achivements, achivementAvailable);
 			PlayerPrefsX.SetIntArray("Achivements", achivements);
 		}
 		if (achivementsClaim == null || achivementsClaim.Length < achivementAvailable) {
-			achivementsClaim = new int[achivementAvailable];
+			Array.Resize(ref achivementsClaim, achivementAvailable);
 			PlayerPrefsX.SetIntArray("AchivementsClaim", achivementsClaim);
 		}
 		
@@ -423,9 +423,9 @@ public partial class DataBase : MonoBehaviour {
 		
 		loadStarPoints();
 
-		star1 = readStarPointsForLevel(1, GameControll.instance.level);
-		star2 = readStarPointsForLevel(2, GameControll.instance.level);
-		star3 = readStarPointsForLevel(3, GameControll.instance.level);
+		star1 = readStarPointsForLevel(1, level);
+		star2 = readStarPointsForLevel(2, level);
+		star3 = readStarPointsForLevel(3, level);
 		
 		if (hint_manager != null) {
 			loadWinConditions();

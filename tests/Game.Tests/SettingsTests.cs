@@ -72,6 +72,19 @@ public class SettingsTests : EngineTest
 	}
 
 	[Fact]
+	public void AchievementsSavedBeforeMoreWereAddedKeepTheirProgress()
+	{
+		PlayerPrefsX.SetIntArray("Achivements", new[] { 7, 3 });
+		PlayerPrefsX.SetIntArray("AchivementsClaim", new[] { 1, 0 });
+		StartOnTheMap();
+		int[] saved = PlayerPrefsX.GetIntArray("Achivements");
+		Assert.Equal(GameControll.instance.dataBase.achivements.Length, saved.Length);
+		Assert.Equal(new[] { 7, 3 }, saved[..2]);
+		Assert.Equal(new[] { 1, 0 }, PlayerPrefsX.GetIntArray("AchivementsClaim")[..2]);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void TheAchievementsWindowListsEveryAchievement()
 	{
 		StartOnTheMap();
