@@ -62,26 +62,15 @@ public class EncryptDecrypt : MonoBehaviour
         List<string> initParts = splitByParts(initDate, 2);
         List<string> endParts = splitByParts(endDate, 2);
 
-        // Year, day and month are each checked on their own, and the year uses two digits
-        // (Now.Year minus 2000); all six comparisons must pass to return true.
-        if ((DateTime.Now.Year - 2000) >= int.Parse(initParts[0]))
+        // Year, month and day are combined into one number per date, and the year uses two digits
+        // (Now.Year minus 2000); today must lie between start and end inclusive to return true.
+        DateTime now = DateTime.Now;
+        int today = (now.Year - 2000) * 10000 + now.Month * 100 + now.Day;
+        int start = int.Parse(initParts[0]) * 10000 + int.Parse(initParts[2]) * 100 + int.Parse(initParts[1]);
+        int end = int.Parse(endParts[0]) * 10000 + int.Parse(endParts[2]) * 100 + int.Parse(endParts[1]);
+        if (today >= start && today <= end)
         {
-            if (DateTime.Now.Day >= int.Parse(initParts[1]))
-            {
-                if (DateTime.Now.Month >= int.Parse(initParts[2]))
-                {
-                    if ((DateTime.Now.Year - 2000) <= int.Parse(endParts[0]))
-                    {
-                        if (DateTime.Now.Day <= int.Parse(endParts[1]))
-                        {
-                            if (DateTime.Now.Month <= int.Parse(endParts[2]))
-                            {
-                                return true;
-                            }
-                        }
-                    }
-                }
-            }
+            return true;
         }
         return false;
     }
@@ -120,8 +109,8 @@ public class EncryptDecrypt : MonoBehaviour
 
     public void checkDates()
     {
-        // With these arguments the day must be at least 10 and at most 9, so this checkDate call
-        // returns false on any date.
+        // With these arguments the start (10 May 2018) lies after the end (9 May 2018), so this
+        // checkDate call returns false on any date.
         checkDate("181005", "180905");
     }
 }
