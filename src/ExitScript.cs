@@ -50,7 +50,7 @@ public class ExitScript : MonoBehaviour
             {
                 exitAnimations.ShowWindow();
             }
-            else
+            else if (openWindows.Count > 0)
             {
                 // The last entry is treated as the top-most window, so windows must be appended in
                 // the order they open.
