@@ -290,11 +290,10 @@ public class FBTextTranslate : MonoBehaviour
             {
                 sendButtonText.text = GameControll.instance.dataBase.getInGameText("send");
             }
-            // This writes sendTitle a second time with the same inbox key, so the text doesn't
-            // change.
-            if(sendTitle != null)
+            // This fills the inbox title with the same inbox key that sendTitle uses.
+            if(InboxTitle != null)
             {
-                sendTitle.text = GameControll.instance.dataBase.getInGameText("inbox");
+                InboxTitle.text = GameControll.instance.dataBase.getInGameText("inbox");
             }
             if(enviarbtnR != null)
             {
