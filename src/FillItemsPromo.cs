@@ -24,8 +24,7 @@ public class FillItemsPromo : MonoBehaviour {
 
 		for (int i = 0; i < infoItem.Length; i++) {
 			
-			GameObject obj = new GameObject();
-			obj = Instantiate(Resources.Load("ItemPromo")) as GameObject;
+			GameObject obj = Instantiate(Resources.Load("ItemPromo")) as GameObject;
 			obj.name = "item"+i;
 
 			string[] info = infoItem[i].Split(',');
