@@ -49,6 +49,8 @@ public class FliyingNPC : MonoBehaviour
 
     private int tryBlocks;
 
+    private Coroutine randMovement;
+
     bool checkPlayOnCol= true; // Configuração utilizada para verificar se eu quero descartar o blocos q possuem player na coluna
 
     // Use this for initialization
@@ -199,6 +201,11 @@ public class FliyingNPC : MonoBehaviour
                     {
                         flyToRandBlock();
                     }
+                    else
+                    {
+                        tryBlocks = 0;
+                        checkPlayOnCol = true;
+                    }
                 }
             }
             
@@ -220,7 +227,15 @@ public class FliyingNPC : MonoBehaviour
             else
             {
                spawnMoves++;
-               flyToRandBlock();
+               if(tryBlocks < (blockRadius*2))
+               {
+                   flyToRandBlock();
+               }
+               else
+               {
+                   tryBlocks = 0;
+                   checkPlayOnCol = true;
+               }
             }
         }
     }
@@ -263,7 +278,9 @@ public class FliyingNPC : MonoBehaviour
     {
         flying = false;
         npcModel.GetComponent<Animator>().Play("None");
-        StartCoroutine(randMovementCoroutine());
+        if (randMovement != null)
+            StopCoroutine(randMovement);
+        randMovement = StartCoroutine(randMovementCoroutine());
 
     }
 
@@ -282,7 +299,7 @@ public class FliyingNPC : MonoBehaviour
         if(flying == false)
         {
             npcModel.GetComponent<Animator>().Play("None");
-            StartCoroutine(randMovementCoroutine());
+            randMovement = StartCoroutine(randMovementCoroutine());
         }
 
     }
