@@ -690,16 +690,19 @@ public class GameControll : MonoBehaviour {
 
 
 
+    private Coroutine timerCoroutine;
+
     public void startTimer() {
         
         timerOn = true;
-        StartCoroutine(timeCheckCoroutine());
+        if (timerCoroutine != null) StopCoroutine(timerCoroutine);
+        timerCoroutine = StartCoroutine(timeCheckCoroutine());
     }
     
     public void stopTimer() {
         
         timerOn = false;
-        StopCoroutine (timeCheckCoroutine());
+        if (timerCoroutine != null) StopCoroutine(timerCoroutine);
     }
 
     void Update() {
@@ -791,7 +794,7 @@ public class GameControll : MonoBehaviour {
             runTime = Time.time - initTime;
             runTime = Mathf.RoundToInt(runTime * 10) / 10f;
         }
-        StartCoroutine(timeCheckCoroutine());
+        timerCoroutine = StartCoroutine(timeCheckCoroutine());
 	}
 
     public void calcStars() {
@@ -1095,20 +1098,24 @@ public class GameControll : MonoBehaviour {
 
         if (specialEvent)
         {
+            instance.typeGameplay = gamplayType.Defend;
             instance.level = levelNum;
             StartCoroutine(loadAsync("ConquerSpecialEvent"));
         }
         else if (dlcMap)
         {
+            instance.typeGameplay = gamplayType.Defend;
             instance.level = levelNum;
             StartCoroutine(loadAsync("Conquer1"));
         }
         else 
         {
             if (type == gamplayType.Conquer) {
+                instance.typeGameplay = gamplayType.Conquer;
                 instance.level = levelNum;
                 StartCoroutine (loadAsync ("Conquer1"));
             } else {
+                instance.typeGameplay = type;
                 instance.level = levelNum;
                 StartCoroutine (loadAsync ("Conquer1"));
             }
@@ -1395,7 +1402,7 @@ public class GameControll : MonoBehaviour {
             AFinstance.addEventAF("af_complete_registration", eventValues);
         }
 
-        if (instance.afInit && status == "WIN" && maxLevel % 25 == 0)
+        if (instance.afInit && status == "WIN" && level == maxLevel && maxLevel % 25 == 0)
         {
             var eventValues = new Dictionary<string, string>();
             eventValues.Add("af_level", "" + maxLevel);
@@ -1459,7 +1466,7 @@ public class GameControll : MonoBehaviour {
         if (instance.afInit)
         {
             var eventValues = new Dictionary<string, string>();
-            eventValues.Add("af_price", "25");
+            eventValues.Add("af_price", "" + cost);
             eventValues.Add("af_content_type", "moves");
             eventValues.Add("af_content_id", "2");
             AFinstance.addEventAF("af_spent_credits", eventValues);
@@ -2074,7 +2081,7 @@ public class GameControll : MonoBehaviour {
         if (shareDay != currentDay)
         {
             PlayerPrefs.SetInt("ShareDay", currentDay);
-            PlayerPrefs.SetInt("ShareNumber", 0);
+            PlayerPrefs.SetInt("ShareNumber", 1);
         }
         else
         {
