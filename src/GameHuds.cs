@@ -1124,7 +1124,7 @@ public class GameHuds : MonoBehaviour
 		staminaDrainSpark = true;
 		iTween.ValueTo(staminaDrain.gameObject, iTween.Hash("from", 0.0f, "to", 1.0f, "time", 0.2f, "onupdatetarget", staminaDrain.gameObject, "onupdate", "tweenOnUpdateCallBack", "easetype", iTween.EaseType.easeOutCubic));
 		yield return new WaitForSeconds(0.2f);
-		iTween.ValueTo(staminaDepleated.gameObject, iTween.Hash("from", 1.0f, "to", 0.0f, "time", 0.2f, "onupdatetarget", staminaDrain.gameObject, "onupdate", "tweenOnUpdateCallBack", "easetype", iTween.EaseType.easeInCubic));
+		iTween.ValueTo(staminaDrain.gameObject, iTween.Hash("from", 1.0f, "to", 0.0f, "time", 0.2f, "onupdatetarget", staminaDrain.gameObject, "onupdate", "tweenOnUpdateCallBack", "easetype", iTween.EaseType.easeInCubic));
 		yield return new WaitForSeconds(0.8f);
 		staminaDrainSpark = false;
 	}
@@ -1139,9 +1139,9 @@ public class GameHuds : MonoBehaviour
 	private IEnumerator healtDrainSparkCoroutine()
 	{
 		healthDrainSpark = true;
-		iTween.ValueTo(staminaDrain.gameObject, iTween.Hash("from", 0.0f, "to", 1.0f, "time", 0.2f, "onupdatetarget", healthDrain.gameObject, "onupdate", "tweenOnUpdateCallBack", "easetype", iTween.EaseType.easeOutCubic));
+		iTween.ValueTo(healthDrain.gameObject, iTween.Hash("from", 0.0f, "to", 1.0f, "time", 0.2f, "onupdatetarget", healthDrain.gameObject, "onupdate", "tweenOnUpdateCallBack", "easetype", iTween.EaseType.easeOutCubic));
 		yield return new WaitForSeconds(0.2f);
-		iTween.ValueTo(staminaDepleated.gameObject, iTween.Hash("from", 1.0f, "to", 0.0f, "time", 0.2f, "onupdatetarget", healthDrain.gameObject, "onupdate", "tweenOnUpdateCallBack", "easetype", iTween.EaseType.easeInCubic));
+		iTween.ValueTo(healthDrain.gameObject, iTween.Hash("from", 1.0f, "to", 0.0f, "time", 0.2f, "onupdatetarget", healthDrain.gameObject, "onupdate", "tweenOnUpdateCallBack", "easetype", iTween.EaseType.easeInCubic));
 		yield return new WaitForSeconds(0.8f);
 		healthDrainSpark = false;
 	}
