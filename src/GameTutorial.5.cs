@@ -917,11 +917,12 @@ public partial class GameTutorial : MonoBehaviour
                     GameControll.instance.towerControll.blockGrid[7, 0].GetComponent<Block>().tutorialPUScale();
                     GameControll.instance.cameraControll.gameHuds.gameTutorial.tutorialMarkBlock(GameControll.instance.towerControll.blockGrid[8, 0].GetComponent<Block>().climbPointR.position);
                 }
-                // Step 4 resets [7,0] and [10,0].
+                // Step 4 resets [7,0], [8,0] and [9,0].
                 if(GameControll.instance.maxLevel == 328 && tIndex == 4)
                 {
                     GameControll.instance.towerControll.blockGrid[7, 0].GetComponent<Block>().resetScale();
-                    GameControll.instance.towerControll.blockGrid[10, 0].GetComponent<Block>().resetScale();
+                    GameControll.instance.towerControll.blockGrid[8, 0].GetComponent<Block>().resetScale();
+                    GameControll.instance.towerControll.blockGrid[9, 0].GetComponent<Block>().resetScale();
                 }
                 // Step 1 of level 351 enlarges blocks [7,1] and [6,1] and power-ups on [5,1] and
                 // [5,28], and marks [6,1].
@@ -1002,11 +1003,13 @@ public partial class GameTutorial : MonoBehaviour
                     GameControll.instance.towerControll.blockGrid[7, 29].GetComponent<Block>().tutorialScale();
                     GameControll.instance.cameraControll.gameHuds.gameTutorial.tutorialMarkBlock(GameControll.instance.towerControll.blockGrid[8, 29].GetComponent<Block>().climbPointR.position);
                 }
-                // Step 4 resets [9,29], [10,29] and [8,0].
+                // Step 4 resets [9,1], [10,1], [8,29], [7,29] and [8,0].
                 if(GameControll.instance.maxLevel == 434 && tIndex == 4)
                 {
-                    GameControll.instance.towerControll.blockGrid[9, 29].GetComponent<Block>().resetScale();
-                    GameControll.instance.towerControll.blockGrid[10, 29].GetComponent<Block>().resetScale();
+                    GameControll.instance.towerControll.blockGrid[9, 1].GetComponent<Block>().resetScale();
+                    GameControll.instance.towerControll.blockGrid[10, 1].GetComponent<Block>().resetScale();
+                    GameControll.instance.towerControll.blockGrid[8, 29].GetComponent<Block>().resetScale();
+                    GameControll.instance.towerControll.blockGrid[7, 29].GetComponent<Block>().resetScale();
                     GameControll.instance.towerControll.blockGrid[8, 0].GetComponent<Block>().resetScale();
                 }
                 // Step 1 of level 501 enlarges blocks [3,29] and [4,29] and power-ups on [3,0],
