@@ -189,7 +189,7 @@ public partial class GameTutorial : MonoBehaviour
 		}
 	}
 	public void stopHand(){
-		if(hand3d!=null){
+		if(hand!=null){
 			iTween.Stop(hand);
 			hand.transform.position = new Vector3(0,0,0);
 			handPointLeft.gameObject.SetActive(false);
@@ -250,7 +250,7 @@ public partial class GameTutorial : MonoBehaviour
 			foreach(DictionaryEntry A in a){
 				bool found = false;
 				foreach(DictionaryEntry B in b){
-					if(A.Key == B.Key){
+					if(object.Equals(A.Key, B.Key)){
 						found = true;
 					}
 				}
@@ -267,7 +267,7 @@ public partial class GameTutorial : MonoBehaviour
 				foreach(DictionaryEntry B in b){
 					bool found = false;
 					foreach(DictionaryEntry A in a){
-						if(A.Key == B.Key){
+						if(object.Equals(A.Key, B.Key)){
 							found = true;
 						}
 					}
@@ -280,7 +280,7 @@ public partial class GameTutorial : MonoBehaviour
 				foreach(DictionaryEntry A in a){
 					bool found = false;
 					foreach(DictionaryEntry B in b){
-						if(A.Key == B.Key){
+						if(object.Equals(A.Key, B.Key)){
 							found = true;
 						}
 					}
