@@ -138,10 +138,10 @@ public class GetCoins : MonoBehaviour {
         yield return new WaitForSeconds(time);
 
         // i grows before it is shown, so the first value shown is one step above coinsAux. With
-        // step 5 from 100 to 222, the values go 105, 110 … 220, then 225, and the count stops
-        // there.
+        // step 5 from 100 to 222, the values go 105, 110 … 220, then 222 (capped at the total),
+        // and the count stops there.
         if(coins != null)
-            coins.text = "" + i;
+            coins.text = "" + Mathf.Min(i, coinsTotales);
 
         if (i < coinsTotales)
         {

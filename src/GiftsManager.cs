@@ -1266,7 +1266,7 @@ public class GiftsManager : MonoBehaviour {
         yield return new WaitForSeconds(time);
         if (coinsText != null)
         {
-            coinsText.text = "" + i;
+            coinsText.text = "" + Mathf.Min(i, coinsTotales);
         }
         if (i < coinsTotales)
         {
