@@ -29,6 +29,7 @@ public class Hint : MonoBehaviour
 	public string m_path;
 	private bool _animateFlag =  true;
 	private bool _animationBusy;
+	private int _pendingNewVal = -1;
 
 	// For particles effects
 	public WinCondition.conditionType conditionType;
@@ -111,6 +112,8 @@ public class Hint : MonoBehaviour
 		}
 
 		int new_amount =  m_amount - newVal;
+		if (new_amount > 0 && gameObject.activeSelf && _animationBusy)
+			_pendingNewVal = newVal;
 		if (new_amount > 0 && gameObject.activeSelf && !_animationBusy)
 		{
 			readyForParticle = true;
@@ -130,6 +133,12 @@ public class Hint : MonoBehaviour
 			AudioSource.PlayClipAtPoint(GameControll.instance.soundControll.conditionAchived, GameControll.instance.soundControll.transform.position);
 		}
 		_animationBusy = false;
+		if (_pendingNewVal >= 0)
+		{
+			int pending = _pendingNewVal;
+			_pendingNewVal = -1;
+			setNewVal (id, pending);
+		}
 	}
 
 	/// <summary>

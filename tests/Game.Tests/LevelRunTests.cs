@@ -34,6 +34,8 @@ public class LevelRunTests : EngineTest
 		EngineHost.RunSeconds(3f);
 		Assert.Equal(8, (int)goals["color1"]);
 		Assert.Equal(10, (int)goals["color2"]);
+		// every block of the group counts on the goal's label too, not only the first
+		Assert.Contains(Object.FindObjectsOfType<Hint>(), h => h.m_amountText.text == "8");
 
 		for (int i = 0; i < 60 && !GameControll.instance.stop; i++)
 		{
