@@ -80,7 +80,8 @@ public class HintsManager : MonoBehaviour
     /// </summary>
 	public void decreaseHints ()
 	{
-		onDecrease (_id, _amount);
+		if (onDecrease != null)
+			onDecrease (_id, _amount);
 	}
 
     /// <summary>
