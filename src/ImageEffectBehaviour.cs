@@ -13,5 +13,9 @@ public class ImageEffectBehaviour : MonoBehaviour
         {
             Graphics.Blit(src, dest, effectMaterial);
         }
+        else
+        {
+            Graphics.Blit(src, dest);
+        }
     }
 }

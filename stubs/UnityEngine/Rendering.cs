@@ -86,6 +86,7 @@ namespace UnityEngine
     public static class Graphics
     {
         public static void Blit(RenderTexture source, RenderTexture dest, Material mat) { }
+        public static void Blit(RenderTexture source, RenderTexture dest) { }
     }
 
     public static class Gizmos
