@@ -58,7 +58,7 @@ public class InternetClass : MonoBehaviour
 
 
 			} else {
-				throw;
+				return string.Empty;
 			}
 		}
 		return html;
