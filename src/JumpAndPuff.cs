@@ -121,7 +121,7 @@ public class JumpAndPuff : MonoBehaviour {
     public void jumpAndPuff(Vector3 positionToPuff)
     {
         transform.DOMove(positionToPuff, 0.75f).SetEase(Ease.OutQuad).OnComplete(destroyObject);
-        transform.DOScale(0.15f, 0.75f).SetEase(Ease.OutQuad).OnComplete(destroyObject);
+        transform.DOScale(0.15f, 0.75f).SetEase(Ease.OutQuad);
     }
     
     public void destroyObject()
