@@ -60,10 +60,12 @@ public class LightBehaviour : MonoBehaviour
         yield return new WaitForSeconds(onDelay);
 
         col.a = 1;
+        image.color = col;
 
         yield return new WaitForSeconds(offDelay);
 
         col.a = 0;
+        image.color = col;
     }
 
     public void InstantTurn(bool on)
