@@ -15,7 +15,7 @@ public class LoadDays : MonoBehaviour
     {
         DateTime dt1 = new DateTime(2018, 09, 06, 12, 00, 00);
         DateTime dt2 = new DateTime(2018, 09, 16, 12, 00, 00);
-        if (System.DateTime.Now >= dt1 && System.DateTime.Today <= dt2)
+        if (System.DateTime.Now >= dt1 && System.DateTime.Now <= dt2)
         {
             PlayerPrefs.SetInt("EventoActivo", 1);
             fTimer.SetActive(true);
