@@ -9,6 +9,7 @@ using UnityEngine.UI;
 public class ManagerWindow : MonoBehaviour {
 
     private GameObject window;
+    private string windowTag;
 
     public UnityEngine.GameObject mapPortrait;
     public UnityEngine.GameObject WW;
@@ -69,8 +70,11 @@ public class ManagerWindow : MonoBehaviour {
         values = StackSQL.getValues("Daily_reward7");
         if (values[1] != "0" && int.Parse(values[7]) == 1)
         {
-            cheatPrio = PlayerPrefs.GetInt("PrioridadWin");
-            cheatSubprio = PlayerPrefs.GetInt("SubPrioridadWin");
+            if (!cheat)
+            {
+                cheatPrio = PlayerPrefs.GetInt("PrioridadWin");
+                cheatSubprio = PlayerPrefs.GetInt("SubPrioridadWin");
+            }
             PlayerPrefs.SetInt("OldPrioridadWin", int.Parse(values[1]));
             PlayerPrefs.SetInt("PrioridadWin", int.Parse(values[1]));
             PlayerPrefs.SetInt("SubPrioridadWin", int.Parse(values[2]) - 1);
@@ -107,8 +111,11 @@ public class ManagerWindow : MonoBehaviour {
             List<string> values = new List<string>();
             values = StackSQL.getValues("LifeWindow");
 
-            cheatPrio = PlayerPrefs.GetInt("PrioridadWin");
-            cheatSubprio = PlayerPrefs.GetInt("SubPrioridadWin");
+            if (!cheat)
+            {
+                cheatPrio = PlayerPrefs.GetInt("PrioridadWin");
+                cheatSubprio = PlayerPrefs.GetInt("SubPrioridadWin");
+            }
             PlayerPrefs.SetInt("OldPrioridadWin", int.Parse(values[1]));
             PlayerPrefs.SetInt("PrioridadWin", int.Parse(values[1]));
             PlayerPrefs.SetInt("SubPrioridadWin", int.Parse(values[2]) - 1);
@@ -186,8 +193,11 @@ public class ManagerWindow : MonoBehaviour {
                         {
                             if (SqlQuery.getMaxLevel() > PlayerPrefs.GetInt("LastCompletedLevel") || (SqlQuery.getMaxLevel() == LevelGift && PlayerPrefs.GetInt("FirstWorldReward") == 0))
                             {
-                                cheatPrio = PlayerPrefs.GetInt("PrioridadWin");
-                                cheatSubprio = PlayerPrefs.GetInt("SubPrioridadWin");
+                                if (!cheat)
+                                {
+                                    cheatPrio = PlayerPrefs.GetInt("PrioridadWin");
+                                    cheatSubprio = PlayerPrefs.GetInt("SubPrioridadWin");
+                                }
                                 PlayerPrefs.SetInt("OldPrioridadWin", prioridad);
                                 PlayerPrefs.SetInt("PrioridadWin", prioridad);
                                 PlayerPrefs.SetInt("SubPrioridadWin", subprioridad - 1);
@@ -197,8 +207,11 @@ public class ManagerWindow : MonoBehaviour {
                         }
                         if (values[0] == "RateUs")
                         {
-                            cheatPrio = PlayerPrefs.GetInt("PrioridadWin");
-                            cheatSubprio = PlayerPrefs.GetInt("SubPrioridadWin");
+                            if (!cheat)
+                            {
+                                cheatPrio = PlayerPrefs.GetInt("PrioridadWin");
+                                cheatSubprio = PlayerPrefs.GetInt("SubPrioridadWin");
+                            }
                             PlayerPrefs.SetInt("OldPrioridadWin", prioridad);
                             PlayerPrefs.SetInt("PrioridadWin", prioridad);
                             PlayerPrefs.SetInt("SubPrioridadWin", subprioridad - 1);
@@ -206,8 +219,11 @@ public class ManagerWindow : MonoBehaviour {
                         }
                         if (values[0] == "Store")
                         {
-                            cheatPrio = PlayerPrefs.GetInt("PrioridadWin");
-                            cheatSubprio = PlayerPrefs.GetInt("SubPrioridadWin");
+                            if (!cheat)
+                            {
+                                cheatPrio = PlayerPrefs.GetInt("PrioridadWin");
+                                cheatSubprio = PlayerPrefs.GetInt("SubPrioridadWin");
+                            }
                             PlayerPrefs.SetInt("OldPrioridadWin", prioridad);
                             PlayerPrefs.SetInt("PrioridadWin", prioridad);
                             PlayerPrefs.SetInt("SubPrioridadWin", subprioridad - 1);
@@ -215,8 +231,11 @@ public class ManagerWindow : MonoBehaviour {
                         }
                         if (values[0] == "Endless")
                         {
-                            cheatPrio = PlayerPrefs.GetInt("PrioridadWin");
-                            cheatSubprio = PlayerPrefs.GetInt("SubPrioridadWin");
+                            if (!cheat)
+                            {
+                                cheatPrio = PlayerPrefs.GetInt("PrioridadWin");
+                                cheatSubprio = PlayerPrefs.GetInt("SubPrioridadWin");
+                            }
                             PlayerPrefs.SetInt("OldPrioridadWin", prioridad);
                             PlayerPrefs.SetInt("PrioridadWin", prioridad);
                             PlayerPrefs.SetInt("SubPrioridadWin", subprioridad - 1);
@@ -243,8 +262,11 @@ public class ManagerWindow : MonoBehaviour {
         values = StackSQL.getValues("StarBottle");
         if (values[1] != "0" && int.Parse(values[7]) == 1)
         {
-            cheatPrio = PlayerPrefs.GetInt("PrioridadWin");
-            cheatSubprio = PlayerPrefs.GetInt("SubPrioridadWin");
+            if (!cheat)
+            {
+                cheatPrio = PlayerPrefs.GetInt("PrioridadWin");
+                cheatSubprio = PlayerPrefs.GetInt("SubPrioridadWin");
+            }
             PlayerPrefs.SetInt("OldPrioridadWin", int.Parse(values[1]));
             PlayerPrefs.SetInt("PrioridadWin", int.Parse(values[1]));
             PlayerPrefs.SetInt("SubPrioridadWin", int.Parse(values[2]) - 1);
@@ -286,6 +308,7 @@ public class ManagerWindow : MonoBehaviour {
                 prioold = int.Parse(values[1]);
             }
             windows = values[0];
+            windowTag = windows;
             window = GameObject.FindWithTag(windows);
             Debug.Log(windows);
             int.TryParse(values[4], out otra);
@@ -467,9 +490,9 @@ public class ManagerWindow : MonoBehaviour {
 
     public void changeAvailable()
     {
-        if (StackSQL.getOnce(tag.ToString())== 1)
+        if (StackSQL.getOnce(windowTag)== 1)
         {
-            StackSQL.NoAvailable(tag.ToString());
+            StackSQL.NoAvailable(windowTag);
         }
         
         if (StackSQL.confirmNext(PlayerPrefs.GetInt("PrioridadWin"), PlayerPrefs.GetInt("SubPrioridadWin")) == 1)//mismo subrango
