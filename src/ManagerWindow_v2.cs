@@ -73,6 +73,9 @@ public class ManagerWindow_v2 : MonoBehaviour {
 
     public void showWindows() {
         List<string> myInfo = StackSQL.getWindowInfo();
+        if (myInfo == null || myInfo.Count == 0) {
+            return;
+        }
         tagName = myInfo[0];
         if (myInfo != null && myInfo[6] != "0") {
             string[] dates = myInfo[6].Split('-');
@@ -126,7 +129,7 @@ public class ManagerWindow_v2 : MonoBehaviour {
                             id = 4;
                             break;
                     }
-                    if (level != 7 || level != 14) {
+                    if (id != 0) {
                         PlayerPrefs.SetInt("promo", 1);
                         PlayerPrefs.SetInt(("promo" + id), id);
                         newStore.SetActive(true);
