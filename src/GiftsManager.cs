@@ -706,7 +706,7 @@ public class GiftsManager : MonoBehaviour {
         list.Add(Avhievmenetsgifts[1]);
 
         //Se empieza en el 2 para saltar las vidas infinitas y las monedas
-        tmpRandomGift = UnityEngine.Random.Range(2, AchiNumberOfPowerUps - 1);
+        tmpRandomGift = UnityEngine.Random.Range(2, AchiNumberOfPowerUps);
 
         list.Add(Avhievmenetsgifts[tmpRandomGift]);
         rewardObject.SetActive(true);

@@ -188,7 +188,7 @@ public class MapGifts : MonoBehaviour
             {
                 if (PlayerPrefs.GetInt("AlreadyRoll") == 0)
                 {
-                    int LastGift = UnityEngine.Random.Range(2, NumberOfPowerUps - 1);
+                    int LastGift = UnityEngine.Random.Range(2, NumberOfPowerUps);
                     specialAssignation.Add(gifts[LastGift]);
                     //Prevent the roll again
                     PlayerPrefs.SetInt("LastGift", LastGift);
