@@ -100,8 +100,8 @@ public class MapScript : MonoBehaviour
                 cont--;
 
                 listMaps[0].position = anchorBottom1.position;
-                Sprite miSprite = Resources.Load(string.Empty + cont, typeof(Sprite)) as Sprite;
-                listMaps[2].GetComponent<Image>().sprite = miSprite;
+                Sprite miSprite = Resources.Load(string.Empty + (cont - 2), typeof(Sprite)) as Sprite;
+                listMaps[0].GetComponent<Image>().sprite = miSprite;
 
                 listMaps[0] = map3;
                 listMaps[1] = map1;
@@ -140,8 +140,8 @@ public class MapScript : MonoBehaviour
                 cont--;
 
                 listMaps[0].position = anchorBottom2.position;
-                Sprite miSprite = Resources.Load(string.Empty + cont, typeof(Sprite)) as Sprite;
-                listMaps[2].GetComponent<Image>().sprite = miSprite;
+                Sprite miSprite = Resources.Load(string.Empty + (cont - 2), typeof(Sprite)) as Sprite;
+                listMaps[0].GetComponent<Image>().sprite = miSprite;
 
                 listMaps[0] = map1;
                 listMaps[1] = map2;
@@ -180,8 +180,8 @@ public class MapScript : MonoBehaviour
                 cont--;
 
                 listMaps[0].position = anchorBottom3.position;
-                Sprite miSprite = Resources.Load(string.Empty + cont, typeof(Sprite)) as Sprite;
-                listMaps[2].GetComponent<Image>().sprite = miSprite;
+                Sprite miSprite = Resources.Load(string.Empty + (cont - 2), typeof(Sprite)) as Sprite;
+                listMaps[0].GetComponent<Image>().sprite = miSprite;
 
                 listMaps[0] = map2;
                 listMaps[1] = map3;
