@@ -62,7 +62,7 @@ public class MapScriptNew : MonoBehaviour {
 			map3Bounds = new Bounds (new Vector3 (maps [indexMap+1].position.x, maps [indexMap+1].position.y, 0), new Vector3 (maps [indexMap+1].sizeDelta.x, maps [indexMap+1].sizeDelta.y, 1));
 		}
 
-		if (mapBounds.Intersects (canvasBounds)) {
+		if (indexMap - 1 >= 0 && mapBounds.Intersects (canvasBounds)) {
 			if (maps [indexMap - 1].GetComponent <Image> ().sprite == null) {
 				mapSection = Resources.Load ((maps [indexMap - 1]).name, typeof (Sprite)) as Sprite;
 				maps [indexMap - 1].GetComponent <Image> ().sprite = mapSection;
@@ -71,7 +71,7 @@ public class MapScriptNew : MonoBehaviour {
 				indexMap--;
 
 			}
-		} else {
+		} else if (indexMap - 1 >= 0) {
 			if (maps [indexMap - 1].GetComponent <Image> ().sprite != null) {
 				maps [indexMap - 1].GetComponent <Image> ().sprite = null;
 			}
