@@ -56,6 +56,7 @@ public class MaterialGlow : MonoBehaviour {
 	public void SetHighlight(){
 		// Tweens _FresnelIntensity to 4 over 0.4 s and back again, looping until CancelHighlight
 		// kills it.
+		if (mytween != null) mytween.Kill(false);
 		mytween = material.DOFloat(4.0f, "_FresnelIntensity",0.4f)
 		.SetLoops(-1,LoopType.Yoyo);
 	}
