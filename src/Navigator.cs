@@ -72,15 +72,17 @@ public class Navigator : MonoBehaviour {
 
 		yield return new WaitForSeconds (0.1f);
 
+		bool [] shifted = new bool [neddleArray.Length];
 		for (int i = 0; i < neddleArray.Length; i++) {
 			if (neddleArray [i] != null) {
 				for (int j = i+1; j < neddleArray.Length; j++) {
 					
-					if (neddleArray [i].GetComponent<Neddle> ().neddleIsOn && neddleArray [j].GetComponent<Neddle> ().neddleIsOn) {
+					if (neddleArray [j] != null && neddleArray [i].GetComponent<Neddle> ().neddleIsOn && neddleArray [j].GetComponent<Neddle> ().neddleIsOn) {
 						if (neddleArray [i].GetComponent<Neddle> ().npcToFollow.ren == neddleArray [j].GetComponent<Neddle> ().npcToFollow.ren
 						    && neddleArray [i].GetComponent<Neddle> ().left == neddleArray [j].GetComponent<Neddle> ().left) {
 							neddleArray [j].GetComponent<Neddle> ().extraX = 0.3f;
-						} else {
+							shifted [j] = true;
+						} else if (!shifted [j]) {
 							neddleArray [j].GetComponent<Neddle> ().extraX = 0;
 						}
 					}
