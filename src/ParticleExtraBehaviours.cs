@@ -29,6 +29,9 @@ public class ParticleExtraBehaviours : MonoBehaviour
     {
         if(uiCanvas != null)
         {
+            if (uiImageInstance != null)
+                Destroy(uiImageInstance.gameObject);
+
             uiImageInstance = Instantiate(uiPrefab, uiCanvas, false);
             uiImageInstance.image.sprite = sprite;
 
