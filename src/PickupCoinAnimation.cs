@@ -125,7 +125,7 @@ public class PickupCoinAnimation : CurveAnimation
         }
         if (trail != null)
         {
-            trail.SetActive(true);
+            trail.SetActive(false);
         }
     }
 }
