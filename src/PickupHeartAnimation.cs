@@ -43,7 +43,7 @@ public class PickupHeartAnimation : CurveAnimation
         }
         if (trail != null)
         {
-            trail.SetActive(true);
+            trail.SetActive(false);
         }
     }
 
