@@ -76,8 +76,8 @@ public class PostCardsController : MonoBehaviour {
     private float BorderLeft;
     [Range(0f, 1f)]
     private float BorderRight;
-    private int width = Screen.width;
-    private int height = Screen.height;
+    private int width;
+    private int height;
     private Texture2D Sceenshot;
     private int leftImageIndex;
     private int RigthImageIndex;
@@ -251,10 +251,20 @@ public class PostCardsController : MonoBehaviour {
             PostWindow.ShowWindow();
         }
         else {
+            width = Screen.width;
+            height = Screen.height;
+            Texture2D previousScreenshot = Sceenshot;
+            Sprite previousPreview = SceenShootPreview.sprite;
             Sceenshot = new Texture2D(width - 1, height, TextureFormat.RGB24, false);
             Sceenshot.ReadPixels(new Rect(0, 0, width - 1, height), 0, 0); //read 
             Sceenshot.Apply();
             SceenShootPreview.sprite = Sprite.Create(Sceenshot, new Rect(0, 0, width - 1, height), new Vector2(0.5f, 0.5f));
+            if (previousPreview != null && previousPreview != BackgroundScreenshot.sprite) {
+                Destroy(previousPreview);
+            }
+            if (previousScreenshot != null && (BackgroundScreenshot.sprite == null || previousScreenshot != BackgroundScreenshot.sprite.texture)) {
+                Destroy(previousScreenshot);
+            }
             EditWindow.SetActive(false);
         }
     }

@@ -11,7 +11,9 @@ namespace UnityEngine
 {
     public class Sprite : Object
     {
-        Texture2D texture; Rect rect; Vector2 pivot;
+        Rect rect; Vector2 pivot;
+
+        public Texture2D texture { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
