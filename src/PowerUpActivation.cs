@@ -79,6 +79,7 @@ public class PowerUpActivation : MonoBehaviour {
 		textBuy2.text = GameControll.instance.dataBase.getGUI_Text ("comprar") + " 3";
 		if(PlayerPrefs.GetInt("TutorialBoost")==1){
 			palomitaBomba.SetActive(true);		
+			selectedBomb=0;
 		}
 	}
 
@@ -109,6 +110,15 @@ public class PowerUpActivation : MonoBehaviour {
 		if(pauseStatus==true){
 			if(ItemsByTime.isItemAvailable("NumberBombsPowers") || ItemsByTime.isItemAvailable("NumberBoxesPowers") || ItemsByTime.isItemAvailable("NumberArrowPowers")){
 				Start();
+				if(selectedArrow==0 && !ItemsByTime.isItemAvailable("NumberArrowPowers")){
+					textArrow.text = ""+(int.Parse(textArrow.text)-1);
+				}
+				if(selectedBox==0 && !ItemsByTime.isItemAvailable("NumberBoxesPowers")){
+					textBox.text = ""+(int.Parse(textBox.text)-1);
+				}
+				if(selectedBomb==0 && btnBuyMoves!=null && textBomb!=null && PlayerPrefs.GetInt("TutorialBoost")!=1 && !ItemsByTime.isItemAvailable("NumberBombsPowers")){
+					textBomb.text = ""+(int.Parse(textBomb.text)-1);
+				}
 			}
 		}
 	}
@@ -212,19 +222,23 @@ public class PowerUpActivation : MonoBehaviour {
 	public void disablePower () {
 		if(PlayerPrefs.GetInt("ArrowPowerActive")==1){
 			PlayerPrefs.SetInt("ArrowPowerActive",0);
-			textArrow.text = ""+(int.Parse(textArrow.text)+1);
+			if (!ItemsByTime.isItemAvailable ("NumberArrowPowers")) {
+				textArrow.text = ""+(int.Parse(textArrow.text)+1);
+			}
 			palomitaFlechas.SetActive(false);
 			selectedArrow=1;
 		}
 		if(PlayerPrefs.GetInt("BoxPowerActive")==1){
 			PlayerPrefs.SetInt("BoxPowerActive",0);
-			textBox.text = ""+(int.Parse(textBox.text)+1);
+			if (!ItemsByTime.isItemAvailable ("NumberBoxesPowers")) {
+				textBox.text = ""+(int.Parse(textBox.text)+1);
+			}
 			palomitaCajas.SetActive(false);
 			selectedBox=1;
 		}
 		if(PlayerPrefs.GetInt("BombPowerActive")==1){
 			PlayerPrefs.SetInt("BombPowerActive",0);
-			if(textBomb!=null){
+			if(textBomb!=null && !ItemsByTime.isItemAvailable ("NumberBombsPowers")){
 				textBomb.text = ""+(int.Parse(textBomb.text)+1);
 			}
 			palomitaBomba.SetActive(false);
