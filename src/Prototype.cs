@@ -9,7 +9,7 @@ public class Prototype : MonoBehaviour {
 	public Transform npcChar;
 	public Transform[] gajos;
 
-	ArrayList selectedBlocks;
+	ArrayList selectedBlocks = new ArrayList ();
 	GameObject lastSelectedBlock;
 	GameObject[,] blockGrid;
 	public int minimunNumBlockSelection = 3;
@@ -32,7 +32,7 @@ public class Prototype : MonoBehaviour {
 	#region //Life Cycle
 
 	void CreateCilinder(){
-		float angle = 360 / col;
+		float angle = 360f / col;
 			blockGrid = new GameObject[ren, col];
 			for (int j = 0; j < col; j++) {
 				for (int i = 0; i < ren; i++) {
