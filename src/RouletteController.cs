@@ -182,7 +182,7 @@ public class RouletteController : MonoBehaviour
 
             if (timerText != null)
             {
-                if (timeleft.Hours > 1)
+                if (timeleft.Hours >= 1)
                 {
                     m_messageText.text = db.getInGameText("return");
                     timerText.text = string.Format("{0:D2} ", timeleft.Hours) + db.getInGameText("hr");
