@@ -75,7 +75,11 @@ public class RouletteEvent : MonoBehaviour
     {
         if (PlayerPrefs.HasKey("RouletteLastTime"))
         {
-            m_lastTimeUsed = Convert.ToDateTime(PlayerPrefs.GetString("RouletteLastTime"));
+            string savedTime = PlayerPrefs.GetString("RouletteLastTime");
+            if (!DateTime.TryParse(savedTime, out m_lastTimeUsed))
+            {
+                m_lastTimeUsed = DateTime.MinValue;
+            }
             return m_lastTimeUsed;
         }
         else
@@ -167,7 +171,7 @@ public class RouletteEvent : MonoBehaviour
     }
     public void resetRouletteDeviceNotification()
     {
-        int numberOfSeconds = System.Convert.ToInt32(64800);
+        int numberOfSeconds = System.Convert.ToInt32(m_newHours * 3600);
         LocalNotificationAndroid.SendNotification(2, numberOfSeconds, "Wooly Blast", GameControll.instance.dataBase.getInGameText("newTurn"),
             new Color32(0x2B, 0xD8, 0xE6, 255), true, true, true, "notify_icon_big", LocalNotificationAndroid.NotificationExecuteMode.Inexact);
     }
