@@ -17,7 +17,8 @@ public class CloseWindowSale : MonoBehaviour {
 
 		if(PlayerPrefs.HasKey("TimeCloseSaleWin")){
           string value = PlayerPrefs.GetString("TimeCloseSaleWin");
-          System.DateTime oldDate = System.Convert.ToDateTime(value);
+          System.DateTime oldDate;
+          if (!System.DateTime.TryParse(value, out oldDate)) oldDate = System.DateTime.MinValue;
           hoursPast = (System.TimeSpan.FromTicks(System.DateTime.Now.Ticks).TotalHours) - (System.TimeSpan.FromTicks(oldDate.Ticks).TotalHours);
           
         }else{
@@ -48,7 +49,8 @@ public class CloseWindowSale : MonoBehaviour {
 	public void ShowWindow(){
 		if(PlayerPrefs.HasKey("TimeCloseSaleWin")){
           string value = PlayerPrefs.GetString("TimeCloseSaleWin");
-          System.DateTime oldDate = System.Convert.ToDateTime(value);
+          System.DateTime oldDate;
+          if (!System.DateTime.TryParse(value, out oldDate)) oldDate = System.DateTime.MinValue;
           hoursPast = (System.TimeSpan.FromTicks(System.DateTime.Now.Ticks).TotalHours) - (System.TimeSpan.FromTicks(oldDate.Ticks).TotalHours);
           
         }else{

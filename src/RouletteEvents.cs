@@ -37,7 +37,9 @@ public class RouletteEvents : MonoBehaviour
         {
             if (PlayerPrefs.HasKey("RouletteLastTime"))
             {
-                lastTimeUsed = Convert.ToDateTime(PlayerPrefs.GetString("RouletteLastTime"));
+                string savedTime = PlayerPrefs.GetString("RouletteLastTime");
+                if (!DateTime.TryParse(savedTime, out lastTimeUsed))
+                    lastTimeUsed = DateTime.MinValue;
             }else
             {
 
@@ -123,7 +125,7 @@ public class RouletteEvents : MonoBehaviour
     }
     public void ResetRouletteDeviceNotification()
     {
-        int numberOfSeconds = System.Convert.ToInt32(64800);
+        int numberOfSeconds = System.Convert.ToInt32(TimeSpan.FromHours(newHours).TotalSeconds);
         LocalNotificationAndroid.SendNotification(2, numberOfSeconds,"Wooly Blast",
             GameControll.instance.dataBase.getInGameText("newTurn"),
             new Color32(0x2B, 0xD8, 0xE6, 255), true, true, true, "notify_icon_big", LocalNotificationAndroid.NotificationExecuteMode.Inexact);
