@@ -499,7 +499,8 @@ public class SQLiteQueriesClass {
 		IDataReader reader = dbcmd.ExecuteReader();
 		while (reader.Read())
 		{
-			stars = reader.GetInt32(0);
+			if (!reader.IsDBNull(0))
+				stars = reader.GetInt32(0);
 		}
 
 		// clean up: close reader objects
@@ -676,6 +677,9 @@ public class SQLiteQueriesClass {
 
 		sqlReader.Close ();
 		sqlReader = null;
+		reader.Close ();
+		command.Dispose ();
+		connection.Close ();
 
 
 		// clean up: close command objects
@@ -718,6 +722,9 @@ public class SQLiteQueriesClass {
 
 		sqlReader.Close ();
 		sqlReader = null;
+		reader.Close ();
+		command.Dispose ();
+		connection.Close ();
 
 
 		// clean up: close command objects
@@ -761,6 +768,9 @@ public class SQLiteQueriesClass {
 
 		sqlReader.Close ();
 		sqlReader = null;
+		reader.Close ();
+		command.Dispose ();
+		connection.Close ();
 
 
 		// clean up: close command objects
@@ -803,6 +813,9 @@ public class SQLiteQueriesClass {
 
 		sqlReader.Close ();
 		sqlReader = null;
+		reader.Close ();
+		command.Dispose ();
+		connection.Close ();
 
 
 		// clean up: close command objects
@@ -844,6 +857,9 @@ public class SQLiteQueriesClass {
 
 		sqlReader.Close();
 		sqlReader = null;
+		reader.Close ();
+		command.Dispose ();
+		connection.Close ();
 
 
 
@@ -918,6 +934,9 @@ public class SQLiteQueriesClass {
 
 		sqlReader.Close ();
 		sqlReader = null;
+		reader.Close ();
+		command.Dispose ();
+		connection.Close ();
 
 
 		// clean up: close command objects
@@ -959,6 +978,9 @@ public class SQLiteQueriesClass {
 
 		sqlReader.Close ();
 		sqlReader = null;
+		reader.Close ();
+		command.Dispose ();
+		connection.Close ();
 
 		// clean up: close command objects
 		dbcmd.Dispose();
@@ -1000,6 +1022,9 @@ public class SQLiteQueriesClass {
 
 		sqlReader.Close ();
 		sqlReader = null;
+		reader.Close ();
+		command.Dispose ();
+		connection.Close ();
 
 		// clean up: close command objects
 		dbcmd.Dispose();
@@ -1039,6 +1064,9 @@ public class SQLiteQueriesClass {
 
 		sqlReader.Close ();
 		sqlReader = null;
+		reader.Close ();
+		command.Dispose ();
+		connection.Close ();
 
 
 		// clean up: close command objects
@@ -1079,6 +1107,9 @@ public class SQLiteQueriesClass {
 
 		sqlReader.Close ();
 		sqlReader = null;
+		reader.Close ();
+		command.Dispose ();
+		connection.Close ();
 
 		// clean up: close command objects
 		dbcmd.Dispose();
