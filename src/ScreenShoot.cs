@@ -15,11 +15,10 @@ public class ScreenShoot : MonoBehaviour {
     public GameObject[] disableItems;
 
     /// <summary>
-    /// Screen size is read when the component is created, so a later resolution or orientation
-    /// change is not seen by the capture.
+    /// Screen size is read at each capture, so a resolution or orientation change is seen.
     /// </summary>
-    private int width = Screen.width;
-    private int height = Screen.height;
+    private int width;
+    private int height;
 
     // Use this for initialization
     void Start()
@@ -83,6 +82,9 @@ public class ScreenShoot : MonoBehaviour {
         {
             // One column less than the screen width is copied, as RGB with no mipmaps; a 1080×1920
             // screen gives a 1079×1920 texture.
+            width = Screen.width;
+            height = Screen.height;
+            if (Sceenshot != null) Object.Destroy(Sceenshot);
             Sceenshot = new Texture2D(width - 1, height, TextureFormat.RGB24, false);
             Sceenshot.ReadPixels(new Rect(0, 0, width - 1, height), 0, 0);
             Sceenshot.Apply();
