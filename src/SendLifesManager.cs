@@ -169,6 +169,12 @@ public class SendLifesManager : MonoBehaviour
                 return;
             }
 
+            if (friendsPFIDS.Count == 0)
+            {
+                Debug.Log("No friends selected.");
+                return;
+            }
+
             // Send item to PlayFab
             StartCloudSendLive(friendsPFIDS);
 
