@@ -106,17 +106,17 @@ public class SetPromos : MonoBehaviour
               promo1.GetComponent<TimerBtn>().setTime(1);
           }
 
-          if (PlayerPrefs.GetInt("promo2") == 1)
+          if (PlayerPrefs.GetInt("promo2") == 2)
           {
               promo2.GetComponent<TimerBtn>().setTime(2);
           }
 
-          if (PlayerPrefs.GetInt("promo3") == 1)
+          if (PlayerPrefs.GetInt("promo3") == 3)
           {
               promo3.GetComponent<TimerBtn>().setTime(3);
           }
 
-          if (PlayerPrefs.GetInt("promo4") == 1)
+          if (PlayerPrefs.GetInt("promo4") == 4)
           {
               promo4.GetComponent<TimerBtn>().setTime(4);
           }
