@@ -5,6 +5,7 @@ using UnityEngine.UI;
 public class SetSales : MonoBehaviour
 {
     public Transform content;
+    private bool promoApplied;
 
     // Use this for initialization
     void Start()
@@ -15,7 +16,7 @@ public class SetSales : MonoBehaviour
         {
             changeOrderPromo();
         }
-        else
+        else if (promoApplied)
         {
             backOrder();
         }
@@ -30,11 +31,13 @@ public class SetSales : MonoBehaviour
     public void changeOrderPromo()
     {
         content.GetChild(2).SetAsFirstSibling();
+        promoApplied = true;
     }
 
     public void backOrder()
     {
         content.GetChild(0).SetAsLastSibling();
         content.GetChild(2).SetAsLastSibling();
+        promoApplied = false;
     }
 }
