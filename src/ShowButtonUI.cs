@@ -35,6 +35,7 @@ public class ShowButtonUI : MonoBehaviour
     public GameObject Buttonbosster, Imagenbosster;
     private bool isItDlcTutorial = false;
     private Vector3 originalDialogPosition;
+    private Quaternion originalHandRotation;
 
     int maxLVL;
     public Canvas tutorialCanvas;
@@ -52,7 +53,10 @@ public class ShowButtonUI : MonoBehaviour
         ShowButtonUICanvas();
 
         if(dialogTutorialMAP != null)
-            originalDialogPosition = dialogTutorialMAP.transform.position;
+            originalDialogPosition = dialogTutorialMAP.transform.localPosition;
+
+        if (hand != null)
+            originalHandRotation = hand.transform.localRotation;
 
         if (PlayerPrefs.GetInt("WinStars") != 1
             && starjar != null 
@@ -308,6 +312,7 @@ public class ShowButtonUI : MonoBehaviour
         isItDlcTutorial = true;
         dialogTutorialMAP.transform.localPosition = new Vector2(originalDialogPosition.x, originalDialogPosition.y - 200);
         DlcImage.transform.position = new Vector3(DlcButton.transform.position.x, DlcButton.transform.position.y, DlcButton.transform.position.z);
+        hand.transform.localRotation = originalHandRotation;
         hand.transform.Rotate(0f,180f, hand.transform.localEulerAngles.z + 190f);
         dialogText.text = GameControll.instance.dataBase.getInGameText("DLC_tutorial");
         hand.transform.position = new Vector3(DlcButton.transform.position.x, DlcButton.transform.position.y + BottomBarDlcTutorialOffset, DlcButton.transform.position.z);
