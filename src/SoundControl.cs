@@ -239,17 +239,17 @@ public class SoundControl : MonoBehaviour
 
     public void playHealtDrain()
     {
-        if (!drain)
+        if (!hdrain)
         {
             StartCoroutine(playHealtDrainCoroutine());
         }
     }
     private IEnumerator playHealtDrainCoroutine()
     {
-        drain = true;
+        hdrain = true;
         AudioSource.PlayClipAtPoint(healtDrain, GameControll.instance.soundControll.transform.position, 1);
         yield return new WaitForSeconds(1);
-        drain = false;
+        hdrain = false;
     }
 
     public void playGear(int actualDegree)
@@ -362,7 +362,7 @@ public class SoundControl : MonoBehaviour
     }
     public void playBuyPowerUp()
     {
-        AudioSource.PlayClipAtPoint(GameControll.instance.soundControll.buyItem, GameControll.instance.soundControll.transform.position, 1f);
+        AudioSource.PlayClipAtPoint(GameControll.instance.soundControll.buyPowerUp, GameControll.instance.soundControll.transform.position, 1f);
     }
     public void playClipDelayed(AudioClip clipDelayed, float timeDelay, float volumen = 1)
     {
