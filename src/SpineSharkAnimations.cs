@@ -39,7 +39,7 @@ public class SpineSharkAnimations : MonoBehaviour
         {
             posinicial = gameObject.transform.position;
             range = Random.Range(0, 11);
-            SpineChar.transform.DOLocalJump(new Vector3(posfinal.position.x, endPosition.y, endPosition.z), altura, 1, time);
+            SpineChar.transform.DOJump(new Vector3(posfinal.position.x, endPosition.y, endPosition.z), altura, 1, time);
             yield return new WaitForSeconds(time);
             posfinal.position = posinicial;
             if (range <= AnimProbability)

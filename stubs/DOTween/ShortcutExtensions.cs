@@ -61,16 +61,25 @@ namespace DG.Tweening
         }
 
         // Jumps numJumps arcs of jumpPower height while moving to endValue (the default ease is linear).
+        public static Tweener DOJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration)
+        {
+            return Jump(target, endValue, jumpPower, numJumps, duration, false);
+        }
         public static Tweener DOLocalJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration)
+        {
+            return Jump(target, endValue, jumpPower, numJumps, duration, true);
+        }
+        static Tweener Jump(Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration, bool local)
         {
             Vector3 from = Vector3.zero;
             int jumps = Math.Max(numJumps, 1);
-            return Make(target, duration, () => from = target.localPosition, e =>
+            return Make(target, duration, () => from = local ? target.localPosition : target.position, e =>
             {
                 Vector3 p = L(from, endValue, e);
                 float phase = Mathf.Clamp01(e) * jumps, frac = phase - Mathf.Floor(phase);
                 p.y += jumpPower * 4f * frac * (1f - frac);
-                target.localPosition = p;
+                if (local) target.localPosition = p;
+                else target.position = p;
             }).SetEase(Ease.Linear);
         }
 
