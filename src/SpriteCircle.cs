@@ -26,6 +26,7 @@ public class SpriteCircle : MonoBehaviour
     void Awake()
     {
         this.spriteRenderer = this.GetComponentInChildren<SpriteRenderer>();
+        this.originalPos = this.transform.localPosition;
     }
 
     // Start is called before the first frame update
@@ -48,7 +49,7 @@ public class SpriteCircle : MonoBehaviour
         this.timer = 0.0f;
         this.isPlaying = true;
         this.transform.localRotation = Quaternion.identity;
-        // originalPos comes from Start, so later enables restore the starting pose.
+        // originalPos comes from Awake, so every enable restores the starting pose.
         this.transform.localPosition = this.originalPos;
     }
 
