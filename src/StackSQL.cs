@@ -115,14 +115,16 @@ public class StackSQL : MonoBehaviour
                     lstValues.Add (myreader.GetString(6)); //LEVELS
                     lstValues.Add("" + myreader.GetInt32(7));          //REQUISITE
                 }
+             }
                 myreader.Close();
                 myreader = null;
+                reader.Close();
+                mycon.Close();
                     // Free up any resources
                 dbcmd.Dispose();
                 dbcmd = null;
                 dbconn.Close();
                 dbconn = null;
-             }
         }
 
             return lstValues;
@@ -204,7 +206,14 @@ public class StackSQL : MonoBehaviour
                     dbcmd = null;
                     dbconn.Close();
                     dbconn = null;
+                    reader.Close();
+                    mycon.Close();
                  } else {
+                  myreader.Close();
+                  reader.Close();
+                  mycon.Close();
+                  dbcmd.Dispose();
+                  dbconn.Close();
                   prioridad = getMaxPrioridad();
                    
                   if(prioridad2+1 <= prioridad){
@@ -288,9 +297,11 @@ public class StackSQL : MonoBehaviour
                         lstValues.Add(myreader.GetString(6)); //LEVELS
                         lstValues.Add("" + myreader.GetInt32(7));          //REQUISITE
                     }
-            	    myreader.Close();
-            	    myreader = null;
                  }
+                myreader.Close();
+                myreader = null;
+                reader.Close();
+                mycon.Close();
 
                 // Free up any resources
                 dbcmd.Dispose();
@@ -343,6 +354,8 @@ public static void NoAvailable(string windowTag){
          dbcmd = null;
          dbconn.Close();
          dbconn = null;
+         reader.Close();
+         mycon.Close();
      }
 
 //metodo para que se censure la ventana una vez que se llega al nivel al que lo despierta
@@ -386,6 +399,8 @@ public static void QuitLvlReq(string windowTag){
          dbcmd = null;
          dbconn.Close();
          dbconn = null;
+         reader.Close();
+         mycon.Close();
 
      }
 
@@ -429,6 +444,8 @@ public static void YesAvailable(string windowTag){
          dbcmd = null;
          dbconn.Close();
          dbconn = null;
+         reader.Close();
+         mycon.Close();
 
      }
 
@@ -658,16 +675,17 @@ public static List<string> checkDate(int prio,int subprio){
                 dates.Add(myreader.GetString(0)); //TAG
                 dates.Add(myreader.GetString(1)); //FechaTIEMPO
              }
+        }
 
             myreader.Close();
             myreader = null;
+            reader.Close();
+            mycon.Close();
          // Free up any resources
          dbcmd.Dispose();
          dbcmd = null;
          dbconn.Close();
          dbconn = null;
-
-       }
 
         }
 
@@ -711,16 +729,17 @@ public static List<string> checkLvls(int prio,int subprio){
                 dates.Add(myreader.GetString(0)); //TAG
                 dates.Add(myreader.GetString(1)); //NIVEL
              }
+        }
 
             myreader.Close();
             myreader = null;
+            reader.Close();
+            mycon.Close();
          // Free up any resources
          dbcmd.Dispose();
          dbcmd = null;
          dbconn.Close();
          dbconn = null;
-
-       }
 
         }
 
@@ -768,16 +787,17 @@ public static Dictionary<string,string> newCheckLvls(){
              {
                 dates.Add(myreader.GetString(0), myreader.GetString(1)); 
              }
+        }
 
             myreader.Close();
             myreader = null;
+            reader.Close();
+            mycon.Close();
          // Free up any resources
          dbcmd.Dispose();
          dbcmd = null;
          dbconn.Close();
          dbconn = null;
-
-       }
 
         }
 
@@ -821,16 +841,17 @@ public static Dictionary<string,string> newCheckDates(){
              {
                 dates.Add(myreader.GetString(0), myreader.GetString(1)); //TAG
              }
+        }
 
             myreader.Close();
             myreader = null;
+            reader.Close();
+            mycon.Close();
          // Free up any resources
          dbcmd.Dispose();
          dbcmd = null;
          dbconn.Close();
          dbconn = null;
-
-       }
 
         }
 
@@ -876,16 +897,17 @@ public static Dictionary<string,string> newCheckDates(){
              {
                 levels = myreader.GetString(0);
              }
+        }
 
             myreader.Close();
             myreader = null;
+            reader.Close();
+            mycon.Close();
          // Free up any resources
          dbcmd.Dispose();
          dbcmd = null;
          dbconn.Close();
          dbconn = null;
-
-       }
 
         }
 
@@ -929,16 +951,17 @@ public static Dictionary<string,string> newCheckDates(){
              {
                 Dates = myreader.GetString(0);
              }
+        }
 
             myreader.Close();
             myreader = null;
+            reader.Close();
+            mycon.Close();
          // Free up any resources
          dbcmd.Dispose();
          dbcmd = null;
          dbconn.Close();
          dbconn = null;
-
-       }
 
         }
 
@@ -979,16 +1002,17 @@ public static List<string> getTagsWithLvlAndDates(){
              {
                 dates.Add(myreader.GetString(0)); //TAG
              }
+        }
 
             myreader.Close();
             myreader = null;
+            reader.Close();
+            mycon.Close();
          // Free up any resources
          dbcmd.Dispose();
          dbcmd = null;
          dbconn.Close();
          dbconn = null;
-
-       }
 
         }
 
