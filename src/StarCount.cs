@@ -129,6 +129,7 @@ public class StarCount : MonoBehaviour
             PlayerPrefs.SetInt("xbottlepref", Xbottle);
             BottleFlag();
             PlayerPrefs.SetInt("uistarsaved", 0);
+            uistarsbottle = 0;
         }
 
 
@@ -142,7 +143,7 @@ public class StarCount : MonoBehaviour
             if (LastSavedStars != 0)
             {
                 uistarsbottle = uistarsbottle + (totalstar - LastSavedStars);
-                PlayerPrefs.SetInt("uistarsaved", uistarsbottle);
+                PlayerPrefs.SetInt("uistarsaved", Mathf.Min(uistarsbottle, 30));
 
                 if (uistarsbottle >= 30)
                 {
