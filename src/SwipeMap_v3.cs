@@ -102,6 +102,7 @@ public class SwipeMap_v3 : MonoBehaviour {
         centerLevel();
         fillNumbers();
         changeIconStatus();
+        previousLevel = returnLevelGrade(gradesFromEuler(world));
     }//start
      /*
      * POS TO CENTER THE ACTUAL LEVEL
@@ -262,6 +263,7 @@ public class SwipeMap_v3 : MonoBehaviour {
             {
                 currentLevel++;
             }
+            previousLevel = newLevel;
             aux = (worldNumber * 25 + 15);
             if ((currentLevel == aux) && bandLoadLvl)
             {
@@ -757,6 +759,10 @@ public class SwipeMap_v3 : MonoBehaviour {
         {
             rot = 15;
         }
+        if (rot <= -15)
+        {
+            rot = -15;
+        }
 
         if (move)
         {
@@ -771,6 +777,10 @@ public class SwipeMap_v3 : MonoBehaviour {
                 if (currentLevel == maxLevel)
                 {
                     moveUp = false;
+                }
+                else
+                {
+                    moveUp = true;
                 }
 
               
@@ -833,8 +843,8 @@ public class SwipeMap_v3 : MonoBehaviour {
                             }
                             else
                             {
-                                selectedIndex = (selectedIndex + 3) - 25;
-                                Transform aux1 = levelsFromWorld.GetChild(selectedIndex);
+                                int wrappedIndex = (selectedIndex + 3) - 25;
+                                Transform aux1 = levelsFromWorld.GetChild(wrappedIndex);
                                 aux1.GetChild(0).GetComponent<TextMesh>().text = "" + (currentLevel + 3);
                             }
 
@@ -845,8 +855,8 @@ public class SwipeMap_v3 : MonoBehaviour {
                             }
                             else
                             {
-                                selectedIndex = (selectedIndex + 4) - 25;
-                                Transform aux1 = levelsFromWorld.GetChild(selectedIndex);
+                                int wrappedIndex = (selectedIndex + 4) - 25;
+                                Transform aux1 = levelsFromWorld.GetChild(wrappedIndex);
                                 aux1.GetChild(0).GetComponent<TextMesh>().text = "" + (currentLevel + 4);
                             }
 
@@ -857,8 +867,8 @@ public class SwipeMap_v3 : MonoBehaviour {
                             }
                             else
                             {
-                                selectedIndex = (selectedIndex + 5) - 25;
-                                Transform aux1 = levelsFromWorld.GetChild(selectedIndex);
+                                int wrappedIndex = (selectedIndex + 5) - 25;
+                                Transform aux1 = levelsFromWorld.GetChild(wrappedIndex);
                                 aux1.GetChild(0).GetComponent<TextMesh>().text = "" + (currentLevel + 5);
                             }
 
