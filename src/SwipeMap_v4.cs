@@ -964,7 +964,7 @@ public class SwipeMap_v4 : MonoBehaviour
         }
         lastVisitedWorld = wordl;
 
-        StartCoroutine(FadeImage(true));
+        yield return StartCoroutine(FadeImage(true));
 
         while (count < NumerOfWorldsParts + 1)
         {
@@ -1772,7 +1772,7 @@ public class SwipeMap_v4 : MonoBehaviour
                 }
             }
         }
-        else if(currentWorld < PlayerPrefs.GetInt("LastWorldGift") ||  (gameObject.GetComponent<ScrollRect>().velocity.y > 500f && gameObject.GetComponent<ScrollRect>().velocity.y < -500f))
+        else if(currentWorld < PlayerPrefs.GetInt("LastWorldGift") ||  (gameObject.GetComponent<ScrollRect>().velocity.y > 500f || gameObject.GetComponent<ScrollRect>().velocity.y < -500f))
         {
             BannerController.PlayOut();
 
