@@ -377,8 +377,8 @@ public class SwipeMap_v4_SpecialEvent : MonoBehaviour
         int j = 0;
        
             // Below level 20 the labels run straight. Level 5 (slot 4) writes 5 to 25 into slots 4
-            // to 24, then 4, 3, 2 into slots 3, 2, 1. The backward pass runs only when the level
-            // is above 2.
+            // to 24, then 4, 3, 2, 1 into slots 3, 2, 1, 0. The backward pass runs only from level 2
+            // on.
             if (currentLevel < 20)
             {
                 j = calculateLevelGrade;//ES2
@@ -395,9 +395,9 @@ public class SwipeMap_v4_SpecialEvent : MonoBehaviour
                 // pass counts down from it.
                 currentLevel = previousLevel;
 
-                if (currentLevel > 2)
+                if (currentLevel >= 2)
                 {
-                    for (int i = calculateLevelGrade - 1; i > 0; i--)
+                    for (int i = calculateLevelGrade - 1; i >= 0; i--)
                     {//ES4
 
                         Transform child1 = levelsFromWorld.GetChild(i);
@@ -457,6 +457,7 @@ public class SwipeMap_v4_SpecialEvent : MonoBehaviour
                 }
 
             }
+        currentLevel = previousLevel;
     }
 
     public void changeIconStatus ()
