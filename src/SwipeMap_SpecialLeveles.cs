@@ -130,8 +130,6 @@ public class SwipeMap_SpecialLeveles : MonoBehaviour
         {
             currentLevel = 1;
         }
-        world1 = new GameObject();
-        world2 = new GameObject();
 
         int auxCurrentWorld = currentWorld + 1;
         world1 = (GameObject)Instantiate(Resources.Load("World_DLC_0" + currentWorld));

@@ -78,8 +78,6 @@ public class SwipeMap_v3 : MonoBehaviour {
             currentLevel = 1;
         }
 
-        world1 = new GameObject();
-        world2 = new GameObject();
 
         int worldCont = currentWorld + 1;
         world1 = Instantiate(Resources.Load("World0" + currentWorld)) as GameObject;

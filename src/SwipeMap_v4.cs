@@ -168,8 +168,6 @@ public class SwipeMap_v4 : MonoBehaviour
             currentLevel = 1;
         }
 
-        world1 = new GameObject();
-        world2 = new GameObject();
 
         int ConctructWorldNumber = currentWorld + 1;
       

@@ -47,8 +47,6 @@ public class Swipe_v1 : MonoBehaviour
     {
         storePos = world.transform.eulerAngles;
 
-        world1 = new GameObject();
-        world2 = new GameObject();
 
         
         int a = currentWorld + 1;
@@ -124,6 +122,13 @@ public class Swipe_v1 : MonoBehaviour
         EasyTouch.On_Drag += On_Drag;
     }
 
+    void OnDisable()
+    {
+        EasyTouch.On_TouchDown -= On_TouchDown;
+        EasyTouch.On_TouchUp -= On_TouchUp;
+        EasyTouch.On_Drag -= On_Drag;
+    }
+
     void OnDestroy()
     {
         EasyTouch.On_TouchDown -= On_TouchDown;
@@ -197,13 +202,13 @@ public class Swipe_v1 : MonoBehaviour
         {
             if (deltaElevation > 0) //Abajo
             {
-                if (currentLevel != 0)
+                if (currentLevel > 0)
                 {
                     cont++;
                     storePos = new Vector3(storePos.x + rot, storePos.y, storePos.z);
                     world.transform.eulerAngles = storePos;
 
-                    float curr = storePos.x - rot;
+                    float curr = storePos.x;
                     currentLevel = (int)((curr) / -8.3 + 4);
 
                     pos++;
@@ -217,7 +222,7 @@ public class Swipe_v1 : MonoBehaviour
             }
             else
             {
-                if (currentLevel != stopHere)
+                if (currentLevel < stopHere)
                 {
                     storePos = new Vector3(storePos.x + rot, storePos.y, storePos.z);
                     world.transform.eulerAngles = storePos;
@@ -227,7 +232,7 @@ public class Swipe_v1 : MonoBehaviour
                     {
                         pos = 180;
                     }
-                    float curr = storePos.x - rot;
+                    float curr = storePos.x;
                     currentLevel = (int)((curr) / -8.3 + 4);
                 }
             }
