@@ -18,6 +18,7 @@ public class TakeTime : MonoBehaviour {
     public Button btnWatchVideo;
     private int timesRepeat;
 	private bool firstrun = true;
+	private string restoredPause;
     private int numVidas = 5;
     private int tiempoVida = 1800;
 	public static TakeTime instance = null;
@@ -102,6 +103,8 @@ public class TakeTime : MonoBehaviour {
                         txt.color = auxColor;
 
                 }
+            }
+            for(int i=0; i<Lifers.Length; i++){
                 Lifers[i].GetComponent<ReadLifes>().setLifes();
             }
         }
@@ -281,7 +284,10 @@ public class TakeTime : MonoBehaviour {
         long Elapsed = System.DateTime.Now.Ticks;
         TimeSpan Sp = new TimeSpan(Elapsed);
         string secondsPause = PlayerPrefs.GetString("segundospause");
-        double secPause= Double.Parse(secondsPause);
+        double secPause;
+        if(!Double.TryParse(secondsPause, out secPause)){
+            secPause = Sp.TotalSeconds;
+        }
         int seconds = PlayerPrefs.GetInt("segundosReloj");
 
 
@@ -314,7 +320,10 @@ public class TakeTime : MonoBehaviour {
             long Elapsed = System.DateTime.Now.Ticks;
             TimeSpan Sp = new TimeSpan(Elapsed);
             string secondsPause = PlayerPrefs.GetString("segundospause");
-            double secPause= Double.Parse(secondsPause);
+            double secPause;
+            if(!Double.TryParse(secondsPause, out secPause)){
+                secPause = Sp.TotalSeconds;
+            }
             int seconds = PlayerPrefs.GetInt("segundosReloj");
 
             int segundosDifpausa = (int)(Sp.TotalSeconds - secPause);
@@ -322,6 +331,10 @@ public class TakeTime : MonoBehaviour {
             if(Vidasatras<0){
                 Vidasatras = 0;
             }
+            if(secondsPause == restoredPause){
+                Vidasatras = 0;
+            }
+            restoredPause = secondsPause;
             int contVidas=0;
 
             int vidasActuales = PlayerPrefs.GetInt("Lifes") + Vidasatras;
