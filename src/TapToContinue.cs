@@ -15,7 +15,7 @@ public class TapToContinue : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		db = GetComponent<DataBase>();
-		int rand = (int)UnityEngine.Random.Range(0f, (float)(db.options.Length-1));
+		int rand = UnityEngine.Random.Range(0, db.options.Length);
 		textIntro.text = db.options[rand];
 
 		StartCoroutine(loadAsync("Map"));
@@ -39,7 +39,7 @@ public class TapToContinue : MonoBehaviour {
 		operation=SceneManager.LoadSceneAsync(levelName);
 		
 		while(operation.isDone==false){
-			int rand = (int)UnityEngine.Random.Range(0f, (float)(db.options.Length-1));
+			int rand = UnityEngine.Random.Range(0, db.options.Length);
 			textIntro.text = db.options[rand];
 			yield return new WaitForSeconds(1f);
 		}
