@@ -101,7 +101,7 @@ public class Test : MonoBehaviour {
 			}
 		}
 
-		print("x" + encY.ToString() + "y" + encNegX.ToString());	
+		print("x" + encNegX.ToString() + "y" + encY.ToString());	
 		
 		print("Presionar cualquier tecla vovler al menu");
 		print(string.Empty);
