@@ -190,7 +190,7 @@ public class TigerControl : MonoBehaviour
 
             horizontal = false;
 
-            if (inverseHints)
+            if (!inverseHints)
             {
                 Vector3 aux = hint3.position;
                 hint3.position = new Vector3(0, 10000, 0);
@@ -411,7 +411,7 @@ public class TigerControl : MonoBehaviour
 
         if (!playWinFired)
         {
-            playWinFired = false;
+            playWinFired = true;
 
             if (horizontal)
             {
