@@ -35,6 +35,7 @@ public class TimerPowerUp : MonoBehaviour
 
         counter = GetComponentInChildren<Text>(true);
         StopAllCoroutines();
+        exito = false;
         StartCoroutine(Timer(seconds));
     }
     IEnumerator Timer(int timeSeconds)
