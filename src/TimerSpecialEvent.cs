@@ -131,7 +131,7 @@ public class TimerSpecialEvent : MonoBehaviour
 
             int segundosReloj = PlayerPrefs.GetInt("segundosRelojSE");
 
-            int segTranscurridos = (int)(elapsedSpan.TotalSeconds - secPause);
+            int segTranscurridos = (int)Math.Min(elapsedSpan.TotalSeconds - secPause, int.MaxValue);
             int falta = 0;
             if (segTranscurridos <= tiempoVida)
             {
