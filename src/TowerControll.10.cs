@@ -223,7 +223,7 @@ public partial class TowerControll : MonoBehaviour {
 		{
 			poweredType = 0;
 			firstLow = (selectedBlocks[0] as GameObject).GetComponent<Block>().powerUpInstance.GetComponent<blockPowerUp>().powerUpType;
-			targetColor = (selectedBlocks[0] as GameObject).GetComponent<Block>().powerUpInstance.GetComponent<blockPowerUp>().powerUpType;
+			targetColor = (selectedBlocks[0] as GameObject).GetComponent<Block>().powerUpInstance.GetComponent<blockPowerUp>().colorTarget;
 		}
 		return poweredType * 10 + firstLow;
 	}
@@ -469,9 +469,9 @@ public partial class TowerControll : MonoBehaviour {
 			GameControll.instance.soundControll.playClipDelayed(GameControll.instance.soundControll.laserRafage, 0.2f, 0.25f);
 			break;
 		case 61:
-			for(int c = 0; c < col; c++)
+			for(int r = 0; r < (ren -1); r++)
 			{
-				blockGrid[pRen, c].GetComponent<Block>().visited = false;
+				blockGrid[r, pCol].GetComponent<Block>().visited = false;
 			}
 			selectVerticalBlockPowerUp(pRen, pCol);
 			shootVerticalParticles(pRen, pCol, GameControll.instance.vfxControll.particleLaserAuto);
