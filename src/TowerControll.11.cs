@@ -240,17 +240,17 @@ public partial class TowerControll : MonoBehaviour {
             {
                 pathLeft[i] = blockGrid[re, aux].GetComponent<Block>().particleSpawnPoint.position;
             }
-            else if(i > 0){
-                pathLeft[i] = pathLeft[i - 1];
+            else {
+                pathLeft[i] = (i > 0) ? pathLeft[i - 1] : leftPart.position;
             }
 
             if (!blockGrid[re, aux2].GetComponent<Block>().isBussyFalling)
             {
                 pathRight[i] = blockGrid[re, aux2].GetComponent<Block>().particleSpawnPoint.position;
             }
-            else if (i > 0)
+            else
             {
-                pathRight[i] = pathRight[i - 1];
+                pathRight[i] = (i > 0) ? pathRight[i - 1] : rightPart.position;
             }
         }
 
@@ -274,6 +274,10 @@ public partial class TowerControll : MonoBehaviour {
 			if (!blockGrid[re, aux2].GetComponent<Block>().isBussyFalling)
 			{
 				pathRight[i] = blockGrid[re, aux2].GetComponent<Block>().jumpPoint.position;
+			}
+			else
+			{
+				pathRight[i] = (i > 0) ? pathRight[i - 1] : rightPart.position;
 			}
 		}
 
@@ -343,18 +347,18 @@ public partial class TowerControll : MonoBehaviour {
             {
                 pathLeft[i] = blockGrid[re, aux].GetComponent<Block>().particleSpawnPoint.position;
             }
-            else if (i > 0)
+            else
             {
-                pathLeft[i] = pathLeft[i - 1];
+                pathLeft[i] = (i > 0) ? pathLeft[i - 1] : leftPart.position;
             }
 
             if (!blockGrid[re, aux2].GetComponent<Block>().isBussyFalling)
             {
                 pathRight[i] = blockGrid[re, aux2].GetComponent<Block>().particleSpawnPoint.position;
             }
-            else if (i > 0)
+            else
             {
-                pathRight[i] = pathRight[i - 1];
+                pathRight[i] = (i > 0) ? pathRight[i - 1] : rightPart.position;
             }
         }
 
