@@ -131,6 +131,7 @@ public partial class TowerControll : MonoBehaviour {
 			block.GetComponent<Block> ().visited = false;
 			block.GetComponent<Block> ().deselectBlock ();
 		}
+		nextMoveBlocks.Clear ();
 	}
 
 
