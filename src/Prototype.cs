@@ -69,6 +69,8 @@ public class Prototype : MonoBehaviour {
 		#endregion
 
 	void OnEnable(){
+		EasyTouch.On_TouchDown -= On_TouchDown;
+		EasyTouch.On_TouchUp -= On_TouchUp;
 		EasyTouch.On_TouchDown += On_TouchDown;
 		EasyTouch.On_TouchUp += On_TouchUp;
 	}

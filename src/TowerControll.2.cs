@@ -192,6 +192,8 @@ public partial class TowerControll : MonoBehaviour
 	
 	private void OnEnable()
 	{
+		EasyTouch.On_TouchDown -= On_TouchDown;
+		EasyTouch.On_TouchUp -= On_TouchUp;
 		EasyTouch.On_TouchDown += On_TouchDown;
 		EasyTouch.On_TouchUp += On_TouchUp;
 
