@@ -303,7 +303,10 @@ public partial class TowerControll : MonoBehaviour
             //Empty Block
             if (blockGrid[i, colD] == null || blockGrid[i, colD].GetComponent<Block>().isBussyFalling || blockGrid[i, colD].GetComponent<Block>().isDetached)
             {
-                blockGrid[i, colD].GetComponent<Block>().isBussyFalling = true;
+                if (blockGrid[i, colD] != null)
+                {
+                    blockGrid[i, colD].GetComponent<Block>().isBussyFalling = true;
+                }
                 columnInfo[i] = 0;
             }
             //staticBlock
@@ -587,7 +590,7 @@ public partial class TowerControll : MonoBehaviour
             }
             if (init >= initialBlockList.Count)
             {
-                init = (int)UnityEngine.Random.Range(0f, (float)(initialBlockList.Count - 1));
+                init = (int)UnityEngine.Random.Range(1f, (float)(initialBlockList.Count - 1));
             }
             blockGrid[nRen, nCol] = initialBlockList[init].gameObject;
             initialBlockList.RemoveAt(init);
@@ -635,7 +638,7 @@ public partial class TowerControll : MonoBehaviour
 
     public void updateBlockPosition(int newRen, int newCol, GameObject blockToUpdate)
     {
-        if (blockGrid[newRen, newCol] != blockToUpdate && !blockGrid[newRen, newCol].GetComponent<Block>().isDetached)
+        if (newRen < ren && newRen >= 0 && newCol < col && newCol >= 0 && blockGrid[newRen, newCol] != blockToUpdate && !blockGrid[newRen, newCol].GetComponent<Block>().isDetached)
         {
             blockGrid[newRen, newCol].GetComponent<Block>().forceToPoolDelayed();
         }
