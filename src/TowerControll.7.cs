@@ -22,10 +22,10 @@ public partial class TowerControll : MonoBehaviour {
     {
         int distance = 1000;
         for (int i = r+1; i < ren; i++) {
-            // The ornament test reads the starting block [r, c], not row i. A static block
-            // therefore ends the scan with 1000 only when the starting block carries an ornament;
-            // otherwise the static block is tested like any other.
-            if (blockGrid[i,c].GetComponent<Block>().staticBlock && blockGrid[r, c].GetComponent<Block>().ornamentInstance != null)
+            // The ornament test reads block [i, c]. A static block therefore ends the scan with
+            // 1000 only when it carries an ornament itself; otherwise the static block is tested
+            // like any other.
+            if (blockGrid[i,c].GetComponent<Block>().staticBlock && blockGrid[i, c].GetComponent<Block>().ornamentInstance != null)
             {
                 return distance;
             }
