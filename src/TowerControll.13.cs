@@ -234,7 +234,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (ballCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -265,7 +265,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (moneyBoxCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -297,7 +297,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (randBlockCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -329,7 +329,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (voodieJailCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -360,7 +360,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (rewardCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -396,7 +396,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (clamCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -433,7 +433,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (targetCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -477,7 +477,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (bbombCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -531,7 +531,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (bchameleonCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -565,7 +565,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (poolColorCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -596,7 +596,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (randObjectCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -634,7 +634,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (randBObjectCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -713,7 +713,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (toasterCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -740,7 +740,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (sewingMachineCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -767,7 +767,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (sandClockCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -791,7 +791,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (magnetCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -815,7 +815,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (ufoCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -848,7 +848,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (curtainCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -934,7 +934,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (secuencerCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -970,7 +970,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (randomSecuencerCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -1008,7 +1008,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (matcherCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -1082,7 +1082,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (pool8Counter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(1f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -1129,7 +1129,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (ballonCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 2);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -1175,7 +1175,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (voodieBallonCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 2);
 			if (isFreeForCondition(randomRen, randomCol))
 			{
@@ -1302,7 +1302,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (bubbleCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (isFreeForCondition(randomRen, randomCol) && getBubble(randomRen, randomCol) == null)
 			{
@@ -1348,7 +1348,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (flyingVoodieCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (blockGrid[randomRen, randomCol].GetComponent<Block>().isValidForFlyingVoodie(false) && !flyingVoodieIn(randomRen, randomCol, null))
 			{

@@ -157,7 +157,7 @@ public partial class TowerControll : MonoBehaviour {
     {
         while (npcsNum > 0)
         {
-            int r2 = (int)(Random.Range(0f, col));
+            int r2 = Random.Range(0, col);
             // The row is the truncation of a float from 0 to ren - 1 - heighLimit. For ren = 20
             // and heighLimit = 5, rows 15 to 19 are never picked.
             int r1 = (int)(Random.Range(0f, ren - 1 - heighLimit));

@@ -54,9 +54,9 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (legoCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
-			// Columns come from a float between 0 and col, rows from one between 0 and ren - 1,
-			// both truncated; with ren = 8 the rows drawn are almost always 0 to 6.
+			int randomCol = Random.Range(0, col);
+			// Columns are drawn from 0 to col - 1, rows from a float between 0 and ren - 1,
+			// truncated; with ren = 8 the rows drawn are almost always 0 to 6.
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			// A cell qualifies only if it has no win condition, no power-up and is not static;
 			// occupied cells are skipped and redrawn.
@@ -102,7 +102,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (moleCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (blockGrid[randomRen, randomCol].GetComponent<Block>().winConditionInstance == null && blockGrid[randomRen, randomCol].GetComponent<Block>().powerUpInstance == null && blockGrid[randomRen, randomCol].GetComponent<Block>().staticBlock == false)
 			{
@@ -183,7 +183,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (honeyCombCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (blockGrid[randomRen, randomCol].GetComponent<Block>().winConditionInstance == null && blockGrid[randomRen, randomCol].GetComponent<Block>().powerUpInstance == null && blockGrid[randomRen, randomCol].GetComponent<Block>().staticBlock == false)
 			{
@@ -220,7 +220,7 @@ public partial class TowerControll : MonoBehaviour
     {
         while (lightSerieCounter > 0)
         {
-            int randomCol = (int)Random.Range(0f, col);
+            int randomCol = Random.Range(0, col);
             int randomRen = (int)Random.Range(0f, ren - 1);
             if (blockGrid[randomRen, randomCol].GetComponent<Block>().winConditionInstance == null && blockGrid[randomRen, randomCol].GetComponent<Block>().powerUpInstance == null && blockGrid[randomRen, randomCol].GetComponent<Block>().staticBlock == false)
             {
@@ -260,17 +260,17 @@ public partial class TowerControll : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Passes each chosen block's own originalColor as the colour argument to addColorLego.
+	/// Passes each chosen block's own originalColor + 1 as the colour argument to addColorLego.
 	/// </summary>
 	void addColorLegosRandom()
 	{
 		while (colorLegoCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (blockGrid[randomRen, randomCol].GetComponent<Block>().winConditionInstance == null && blockGrid[randomRen, randomCol].GetComponent<Block>().powerUpInstance == null && blockGrid[randomRen, randomCol].GetComponent<Block>().staticBlock == false)
 			{
-				addColorLego(randomRen, randomCol, blockGrid[randomRen, randomCol].GetComponent<Block>().originalColor);
+				addColorLego(randomRen, randomCol, blockGrid[randomRen, randomCol].GetComponent<Block>().originalColor + 1);
 			}
 		}
 	}
@@ -370,7 +370,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (iceCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (blockGrid[randomRen, randomCol].GetComponent<Block>().winConditionInstance == null && blockGrid[randomRen, randomCol].GetComponent<Block>().powerUpInstance == null && blockGrid[randomRen, randomCol].GetComponent<Block>().staticBlock == false)
 			{
@@ -592,7 +592,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (jellyCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (blockGrid[randomRen, randomCol].GetComponent<Block>().winConditionInstance == null && blockGrid[randomRen, randomCol].GetComponent<Block>().powerUpInstance == null && blockGrid[randomRen, randomCol].GetComponent<Block>().staticBlock == false)
 			{
@@ -777,7 +777,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (jailCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			int randomRen = (int)Random.Range(0f, ren - 1);
 			if (blockGrid[randomRen, randomCol].GetComponent<Block>().winConditionInstance == null && blockGrid[randomRen, randomCol].GetComponent<Block>().powerUpInstance == null && blockGrid[randomRen, randomCol].GetComponent<Block>().staticBlock == false)
 			{
@@ -815,7 +815,7 @@ public partial class TowerControll : MonoBehaviour
 	{
 		while (prisonerCounter > 0)
 		{
-			int randomCol = (int)Random.Range(0f, col);
+			int randomCol = Random.Range(0, col);
 			// The row draw starts at 1, so row 0 never gets a prisoner.
 			int randomRen = (int)Random.Range(1f, ren - 1);
 			if (blockGrid[randomRen, randomCol].GetComponent<Block>().winConditionInstance == null && blockGrid[randomRen, randomCol].GetComponent<Block>().powerUpInstance == null && blockGrid[randomRen, randomCol].GetComponent<Block>().staticBlock == false)
