@@ -216,7 +216,7 @@ public partial class TowerControll : MonoBehaviour
 	}
 
 	public int calcActualCol () {
-		int actualCol = (int)(GameControll.instance.cameraControll.transform.rotation.eulerAngles.y-90)/(360/col);
+		int actualCol = (((int)(GameControll.instance.cameraControll.transform.rotation.eulerAngles.y-90)+360)%360)/(360/col);
 
 		if (actualCol == col) {
 			actualCol--;
