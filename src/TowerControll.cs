@@ -935,7 +935,7 @@ public partial class TowerControll : MonoBehaviour
             pup3Counter = GameControll.instance.initialPU3 + (int)GameControll.instance.dataBase.getInitialConditionForLevelDefend("pup3");
             if (pup3Counter <= 0)
             {
-                pup3Counter = GameControll.instance.initialPU1;
+                pup3Counter = GameControll.instance.initialPU3;
             }
 
             if (GameControll.instance.initialPU3 > 0)

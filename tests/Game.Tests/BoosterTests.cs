@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -22,6 +23,22 @@ public class BoosterTests : EngineTest
 		Assert.Equal(6, GameControll.instance.level);
 		Assert.Equal(1, PlayerPrefs.GetInt("NumberBombsPowers"));
 		Assert.Equal(GameControll.instance.cameraControll.gameHuds.baseMoves + 5, (int)GameControll.instance.dataBase.looseConditions["moves"]);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void TheShieldBoosterPutsItsFireworkOnALevelWhoseTemplateHasNone()
+	{
+		StartOnTheMap();
+		PlayerPrefs.SetInt("NumberBoxesPowers", 1);
+		Say("tap", "*_Button6");
+		EngineHost.RunSeconds(1f);
+		Say("click", "ShieldBooster");
+		Say("click", "Play");
+		EngineHost.RunSeconds(5f);
+		Assert.Equal(6, GameControll.instance.level);
+		Assert.Equal(0, PlayerPrefs.GetInt("NumberBoxesPowers"));
+		Assert.Contains(GameControll.instance.towerControll.blockGrid.Cast<GameObject>(), b => b != null && b.GetComponent<Block>().powerUpInstance != null);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
