@@ -145,7 +145,7 @@ public class TurnRoulette : MonoBehaviour {
 
                 if (m_messageText != null)
                 {
-                    if (smallTime.Hours > 1)
+                    if (smallTime.Hours >= 1)
                     {
                         m_messageText.text = GameControll.instance.dataBase.getInGameText("return") + " "
                             + String.Format("{0:D2} ", smallTime.Hours) + GameControll.instance.dataBase.getInGameText("hr") + " " + GameControll.instance.dataBase.getInGameText("return2");
