@@ -10,7 +10,11 @@ public class UIUVShineController : MonoBehaviour
         set
 		{
 			isEffectActive = value; 
-			StartCoroutine(PlayShader());
+			StopAllCoroutines();
+			if (value)
+			{
+				StartCoroutine(PlayShader());
+			}
 		}
     }
     [SerializeField] private Material effectMaterial;
