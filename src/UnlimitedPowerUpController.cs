@@ -145,7 +145,7 @@ public class UnlimitedPowerUpController : MonoBehaviour
             phase = -Mathf.PI / 2f;
         }
 
-        float multiplier = Mathf.Deg2Rad * (360 / lenght);
+        float multiplier = Mathf.Deg2Rad * (360f / lenght);
         float x = (Mathf.Sin(multiplier * index + phase) * radius);
         float y = (Mathf.Cos(multiplier * index + phase) * radius);
 
