@@ -283,7 +283,7 @@ public class WinCondition : MonoBehaviour
         for (int i = 0; i < pins.Length; i++)
         {
             Vector3 tempPos = pins[i].transform.localPosition;
-            int j = (int)UnityEngine.Random.Range(0, pins.Length - 1);
+            int j = (int)UnityEngine.Random.Range(0, pins.Length);
             pins[i].transform.localPosition = pins[j].transform.localPosition;
             pins[j].transform.localPosition = tempPos;
         }
@@ -310,7 +310,7 @@ public class WinCondition : MonoBehaviour
     {
         if (typeCondition == conditionType.colorLego || typeCondition == conditionType.lego || typeCondition == conditionType.jail)
         {
-            if (pins.Length > 0 && pins[hits] != null && forceColorHit < 0)
+            if (pins.Length > 0 && forceColorHit < 0 && pins[hits] != null)
             {
                 expelPin(hits);
             }
@@ -1193,16 +1193,16 @@ public class WinCondition : MonoBehaviour
             particles[0].gameObject.SetActive(true);
             particles[1].gameObject.SetActive(false);
             laserTime = 1.4f;
-            StopCoroutine(laserBeep());
-            StartCoroutine(laserBeep());
+            StopCoroutine("laserBeep");
+            StartCoroutine("laserBeep");
         }
         else if (timerCounter == 2)
         {
             particles[0].gameObject.SetActive(false);
             particles[1].gameObject.SetActive(true);
             laserTime = 0.7f;
-            StopCoroutine(laserBeep());
-            StartCoroutine(laserBeep());
+            StopCoroutine("laserBeep");
+            StartCoroutine("laserBeep");
         }
     }
 
@@ -1248,7 +1248,7 @@ public class WinCondition : MonoBehaviour
             StartCoroutine(ledOnCoroutine());
             yield return new WaitForSeconds(laserTime);
 
-            StartCoroutine(laserBeep());
+            StartCoroutine("laserBeep");
         }
     }
 
