@@ -74,11 +74,18 @@ public class WindowAnimation : MonoBehaviour
     /// </summary>
     bool isClosed = true;
 
+    Vector3 rootScale;
+
     public float Duration { get { return duration; } }
     public float FadeInDuration { get { return fadeInDuration; } }
     public bool IsClosed { get { return isClosed; } }
     public bool StayActive { get { return stayActive; } }
 
+
+    void Awake()
+    {
+        rootScale = transform.localScale;
+    }
 
     void Start()
     {
@@ -97,7 +104,9 @@ public class WindowAnimation : MonoBehaviour
 
     void Init()
     {
-        // Sections start at zero scale so that nothing shows before its own delay has elapsed.
+        // The root gets back the scale a close took from it; then sections start at zero scale so
+        // that nothing shows before its own delay has elapsed (the root too, where it is one).
+        transform.localScale = rootScale;
         for (int i = 0; i < animatedSections.Length; i++)
             animatedSections[i].section.localScale = Vector3.zero;
 
@@ -113,6 +122,7 @@ public class WindowAnimation : MonoBehaviour
     public void ShowWindow()
     {
         Init();
+        GameControll.instance.ExitScript.OpenWindows.Remove(this);
         GameControll.instance.ExitScript.OpenWindows.Add(this);
         if (Singleton<MapSoundManager>.instance != null)
             Singleton<MapSoundManager>.instance.PlayOpenWindow();
@@ -200,7 +210,7 @@ public class WindowAnimation : MonoBehaviour
         // yield.
         gameObject.SetActive(stayActive);
 
-        if (GameControll.instance.ExitScript.OpenWindows.Contains(this) && !isClosed)
+        if (GameControll.instance.ExitScript.OpenWindows.Contains(this))
         {
             GameControll.instance.ExitScript.OpenWindows.Remove(this);
             isClosed = true;
@@ -235,7 +245,7 @@ public class WindowAnimation : MonoBehaviour
 
         gameObject.SetActive(stayActive);
 
-        if (GameControll.instance.ExitScript.OpenWindows.Contains(this) && !isClosed)
+        if (GameControll.instance.ExitScript.OpenWindows.Contains(this))
         {
             GameControll.instance.ExitScript.OpenWindows.Remove(this);
             isClosed = true;

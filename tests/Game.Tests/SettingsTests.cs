@@ -57,6 +57,17 @@ public class SettingsTests : EngineTest
 			EngineHost.RunSeconds(1f);
 			Assert.True(exit.IsClosed);
 		}
+		// a window opened again while it closes is listed once, so once closed the back key still reaches the dialog
+		Say("click", "StoreButton");
+		EngineHost.RunSeconds(1f);
+		Say("click", "StoreClose");
+		Say("click", "StoreButton");
+		EngineHost.RunSeconds(1f);
+		Say("click", "StoreClose");
+		EngineHost.RunSeconds(1f);
+		Say("key", "Escape");
+		EngineHost.RunSeconds(1f);
+		Assert.False(exit.IsClosed);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
