@@ -107,6 +107,9 @@ public class iPhoneXUI : MonoBehaviour {
 	/// <summary> Gameobject with default values to be able to restore it when we change orientation to portrait </summary>
 	private GameObject TopWorldBanerDefault;
 
+	/// <summary> Default size of the top world banner to be able to restore it when we change orientation </summary>
+	private Vector2 TopWorldBanerDefaultSize;
+
 	/// <summary> Gameobject with default values to be able to restore it when we change orientation to portrait </summary>
 	private GameObject posMenusDefault;
 	/// <summary> Gameobject with default values to be able to restore it when we change orientation to portrait </summary>
@@ -243,6 +246,8 @@ public class iPhoneXUI : MonoBehaviour {
 		
 		lifesUIDefault.transform.localPosition = lifesUI.transform.localPosition;
 		coinsUIDefault.transform.localPosition = coinsUI.transform.localPosition;
+		lifesUIDefault.transform.localScale = lifesUI.transform.localScale;
+		coinsUIDefault.transform.localScale = coinsUI.transform.localScale;
 
         if(rouletteUI!=null)
         {
@@ -262,6 +267,7 @@ public class iPhoneXUI : MonoBehaviour {
         if (TopWorldBaner != null)
         {
             TopWorldBanerDefault.transform.localPosition = TopWorldBaner.transform.localPosition;
+            TopWorldBanerDefaultSize = TopWorldBaner.GetComponent<RectTransform>().sizeDelta;
         }
 
         if (FakeEndlessButton != null)
@@ -282,9 +288,11 @@ public class iPhoneXUI : MonoBehaviour {
         if (ExitDLCButton != null)
         {
             ExitDLCButtonDefault.transform.localPosition = ExitDLCButton.transform.localPosition;
+            ExitDLCButtonDefault.transform.localScale = ExitDLCButton.transform.localScale;
         }
 
         MedalButtonDefault.transform.localPosition = MedalButton.transform.localPosition;
+        MedalButtonDefault.transform.localScale = MedalButton.transform.localScale;
 		
 
 		verPanelSocialDefault.transform.localPosition = verPanelSocial.transform.localPosition;
@@ -358,17 +366,17 @@ public class iPhoneXUI : MonoBehaviour {
 	/// <summary> Shifts elements back before the portrait offsets are applied again. </summary>
 	private void resetPosLands () {
 		
-		lifesUI.transform.localPosition = new Vector3 (lifesUI.transform.localPosition.x - 70, lifesUI.transform.localPosition.y, lifesUI.transform.localPosition.z);
-		coinsUI.transform.localPosition = new Vector3 (coinsUI.transform.localPosition.x - 70, coinsUI.transform.localPosition.y, coinsUI.transform.localPosition.z);
-		rouletteUI.transform.localPosition = new Vector3 (rouletteUI.transform.localPosition.x - 70, rouletteUI.transform.localPosition.y, rouletteUI.transform.localPosition.z);
-		JarUI.transform.localPosition = new Vector3 (JarUI.transform.localPosition.x - 70, JarUI.transform.localPosition.y, JarUI.transform.localPosition.z);
-		PostCardsButton.transform.localPosition = new Vector3 (PostCardsButton.transform.localPosition.x- 70, PostCardsButton.transform.localPosition.y, PostCardsButton.transform.localPosition.z);
-		TopWorldBaner.transform.localPosition= new Vector3 (TopWorldBaner.transform.localPosition.x, TopWorldBaner.transform.localPosition.y, TopWorldBaner.transform.localPosition.z);
-		EndlessButton.transform.localPosition = new Vector3 (EndlessButton.transform.localPosition.x - 70, EndlessButton.transform.localPosition.y , EndlessButton.transform.localPosition.z);
-		FakeEndlessButton.transform.localPosition = new Vector3 (FakeEndlessButton.transform.localPosition.x - 70, FakeEndlessButton.transform.localPosition.y , FakeEndlessButton.transform.localPosition.z);
-		ShopButton.transform.localPosition = new Vector3 (ShopButton.transform.localPosition.x - 70, ShopButton.transform.localPosition.y, ShopButton.transform.localPosition.z);
-		ExitDLCButton.transform.localPosition = new Vector3 (ExitDLCButton.transform.localPosition.x - 70, ExitDLCButton.transform.localPosition.y, ExitDLCButton.transform.localPosition.z);
-		MedalButton.transform.localPosition = new Vector3 (MedalButton.transform.localPosition.x - 70, MedalButton.transform.localPosition.y, MedalButton.transform.localPosition.z);
+		lifesUI.transform.localPosition = new Vector3 (lifesUI.transform.localPosition.x, lifesUI.transform.localPosition.y + 40, lifesUI.transform.localPosition.z);
+		coinsUI.transform.localPosition = new Vector3 (coinsUI.transform.localPosition.x, coinsUI.transform.localPosition.y + 23, coinsUI.transform.localPosition.z);
+		if (rouletteUI != null) rouletteUI.transform.localPosition = new Vector3 (rouletteUI.transform.localPosition.x, rouletteUI.transform.localPosition.y, rouletteUI.transform.localPosition.z);
+		if (JarUI != null) JarUI.transform.localPosition = new Vector3 (JarUI.transform.localPosition.x, JarUI.transform.localPosition.y, JarUI.transform.localPosition.z);
+		if (PostCardsButton != null) PostCardsButton.transform.localPosition = new Vector3 (PostCardsButton.transform.localPosition.x, PostCardsButton.transform.localPosition.y - 20, PostCardsButton.transform.localPosition.z);
+		if (TopWorldBaner != null) TopWorldBaner.transform.localPosition= new Vector3 (TopWorldBaner.transform.localPosition.x, TopWorldBaner.transform.localPosition.y, TopWorldBaner.transform.localPosition.z);
+		if (EndlessButton != null) EndlessButton.transform.localPosition = new Vector3 (EndlessButton.transform.localPosition.x, EndlessButton.transform.localPosition.y - 20, EndlessButton.transform.localPosition.z);
+		if (FakeEndlessButton != null) FakeEndlessButton.transform.localPosition = new Vector3 (FakeEndlessButton.transform.localPosition.x, FakeEndlessButton.transform.localPosition.y - 20, FakeEndlessButton.transform.localPosition.z);
+		if (ShopButton != null) ShopButton.transform.localPosition = new Vector3 (ShopButton.transform.localPosition.x, ShopButton.transform.localPosition.y - 30, ShopButton.transform.localPosition.z);
+		if (ExitDLCButton != null) ExitDLCButton.transform.localPosition = new Vector3 (ExitDLCButton.transform.localPosition.x, ExitDLCButton.transform.localPosition.y, ExitDLCButton.transform.localPosition.z);
+		MedalButton.transform.localPosition = new Vector3 (MedalButton.transform.localPosition.x, MedalButton.transform.localPosition.y, MedalButton.transform.localPosition.z);
 		
 		verPanelSocial.transform.localPosition = new Vector3 (verPanelSocial.transform.localPosition.x - 80, verPanelSocial.transform.localPosition.y, verPanelSocial.transform.localPosition.z);
 		verPanelSocial.GetComponent<RectTransform> ().offsetMax = new Vector2 (verPanelSocial.GetComponent<RectTransform> ().offsetMax.x, verPanelSocial.GetComponent<RectTransform> ().offsetMax.y + 80);
@@ -383,19 +391,19 @@ public class iPhoneXUI : MonoBehaviour {
 	/// <summary> Shifts elements back before the landscape offsets are applied again. </summary>
 	private void resetPosPortrait () {
 		
-		lifesUI.transform.localPosition = new Vector3 (lifesUI.transform.localPosition.x, lifesUI.transform.localPosition.y+70, lifesUI.transform.localPosition.z);
-		coinsUI.transform.localPosition = new Vector3 (coinsUI.transform.localPosition.x, coinsUI.transform.localPosition.y+70, coinsUI.transform.localPosition.z);
-		rouletteUI.transform.localPosition = new Vector3 (rouletteUI.transform.localPosition.x, rouletteUI.transform.localPosition.y+70, rouletteUI.transform.localPosition.z);
-		JarUI.transform.localPosition = new Vector3 (JarUI.transform.localPosition.x, JarUI.transform.localPosition.y+70, JarUI.transform.localPosition.z);
-		PostCardsButton.transform.localPosition = new Vector3 (PostCardsButton.transform.localPosition.x, PostCardsButton.transform.localPosition.y+70, PostCardsButton.transform.localPosition.z);
-		TopWorldBaner.transform.localPosition= new Vector3 (TopWorldBaner.transform.localPosition.x, TopWorldBaner.transform.localPosition.y, TopWorldBaner.transform.localPosition.z);
-		EndlessButton.transform.localPosition = new Vector3 (EndlessButton.transform.localPosition.x, EndlessButton.transform.localPosition.y + 70, EndlessButton.transform.localPosition.z);
-		FakeEndlessButton.transform.localPosition = new Vector3 (FakeEndlessButton.transform.localPosition.x, FakeEndlessButton.transform.localPosition.y + 70, FakeEndlessButton.transform.localPosition.z);
-		ShopButton.transform.localPosition = new Vector3 (ShopButton.transform.localPosition.x, ShopButton.transform.localPosition.y + 70, ShopButton.transform.localPosition.z);
-		ExitDLCButton.transform.localPosition = new Vector3 (ExitDLCButton.transform.localPosition.x, ExitDLCButton.transform.localPosition.y + 70, ExitDLCButton.transform.localPosition.z);
-		MedalButton.transform.localPosition = new Vector3 (MedalButton.transform.localPosition.x, MedalButton.transform.localPosition.y + 70, MedalButton.transform.localPosition.z);
+		lifesUI.transform.localPosition = new Vector3 (lifesUI.transform.localPosition.x - 40, lifesUI.transform.localPosition.y, lifesUI.transform.localPosition.z);
+		coinsUI.transform.localPosition = new Vector3 (coinsUI.transform.localPosition.x - 23, coinsUI.transform.localPosition.y, coinsUI.transform.localPosition.z);
+		if (rouletteUI != null) rouletteUI.transform.localPosition = new Vector3 (rouletteUI.transform.localPosition.x + 11, rouletteUI.transform.localPosition.y, rouletteUI.transform.localPosition.z);
+		if (JarUI != null) JarUI.transform.localPosition = new Vector3 (JarUI.transform.localPosition.x, JarUI.transform.localPosition.y, JarUI.transform.localPosition.z);
+		if (PostCardsButton != null) PostCardsButton.transform.localPosition = new Vector3 (PostCardsButton.transform.localPosition.x + 30, PostCardsButton.transform.localPosition.y, PostCardsButton.transform.localPosition.z);
+		if (TopWorldBaner != null) TopWorldBaner.transform.localPosition= new Vector3 (TopWorldBaner.transform.localPosition.x, TopWorldBaner.transform.localPosition.y, TopWorldBaner.transform.localPosition.z);
+		if (EndlessButton != null) EndlessButton.transform.localPosition = new Vector3 (EndlessButton.transform.localPosition.x + 20, EndlessButton.transform.localPosition.y, EndlessButton.transform.localPosition.z);
+		if (FakeEndlessButton != null) FakeEndlessButton.transform.localPosition = new Vector3 (FakeEndlessButton.transform.localPosition.x + 20, FakeEndlessButton.transform.localPosition.y, FakeEndlessButton.transform.localPosition.z);
+		if (ShopButton != null) ShopButton.transform.localPosition = new Vector3 (ShopButton.transform.localPosition.x + 30, ShopButton.transform.localPosition.y, ShopButton.transform.localPosition.z);
+		if (ExitDLCButton != null) ExitDLCButton.transform.localPosition = new Vector3 (ExitDLCButton.transform.localPosition.x, ExitDLCButton.transform.localPosition.y, ExitDLCButton.transform.localPosition.z);
+		MedalButton.transform.localPosition = new Vector3 (MedalButton.transform.localPosition.x, MedalButton.transform.localPosition.y, MedalButton.transform.localPosition.z);
 
-		horPanelSocial.transform.localPosition = new Vector3 (horPanelSocial.transform.localPosition.x, horPanelSocial.transform.localPosition.y - 70, horPanelSocial.transform.localPosition.z);
+		horPanelSocial.transform.localPosition = new Vector3 (horPanelSocial.transform.localPosition.x, horPanelSocial.transform.localPosition.y + 17, horPanelSocial.transform.localPosition.z);
 		verPanelSocial.GetComponent<RectTransform> ().offsetMax = new Vector2 (verPanelSocial.GetComponent<RectTransform> ().offsetMax.x, verPanelSocial.GetComponent<RectTransform> ().offsetMax.y+80);
 		verPanelSocial.GetComponent<RectTransform> ().offsetMin = new Vector2 (verPanelSocial.GetComponent<RectTransform> ().offsetMin.x, verPanelSocial.GetComponent<RectTransform> ().offsetMin.y-80);
 		
@@ -417,6 +425,11 @@ public class iPhoneXUI : MonoBehaviour {
 		SendLifesSuccs.transform.localScale = SendLifesSuccsDefault.transform.localScale;
 		SendLifes.transform.localScale = SendLifesDefault.transform.localScale;
 		Inbox.transform.localScale = InboxDefault.transform.localScale;
+		lifesUI.transform.localScale = lifesUIDefault.transform.localScale;
+		coinsUI.transform.localScale = coinsUIDefault.transform.localScale;
+		MedalButton.transform.localScale = MedalButtonDefault.transform.localScale;
+		if (TopWorldBaner != null) TopWorldBaner.GetComponent<RectTransform> ().sizeDelta = TopWorldBanerDefaultSize;
+		if (ExitDLCButton != null) ExitDLCButton.transform.localScale = ExitDLCButtonDefault.transform.localScale;
 	}
 
 	#endregion
@@ -485,7 +498,7 @@ public class iPhoneXUI : MonoBehaviour {
 			coinsUI.transform.localScale = new Vector3 (coinsUI.transform.localScale.x - 0.1f, coinsUI.transform.localScale.y - 0.1f);
             MedalButton.transform.localScale = new Vector3(MedalButton.transform.localScale.x - 0.1f, MedalButton.transform.localScale.y - 0.1f);
 
-            TopWorldBaner.GetComponent<RectTransform>().sizeDelta = new Vector2(TopWorldBaner.GetComponent<RectTransform>().sizeDelta.x, TopWorldBaner.GetComponent<RectTransform>().sizeDelta.y - 10);
+            if (TopWorldBaner != null) TopWorldBaner.GetComponent<RectTransform>().sizeDelta = new Vector2(TopWorldBaner.GetComponent<RectTransform>().sizeDelta.x, TopWorldBaner.GetComponent<RectTransform>().sizeDelta.y - 10);
 
             claimGiftButton.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
             betterRewardsButton.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
@@ -513,8 +526,10 @@ public class iPhoneXUI : MonoBehaviour {
             if (Screen.orientation == ScreenOrientation.Portrait ||
 			    Screen.orientation == ScreenOrientation.PortraitUpsideDown) {
 
-				if (oldOrientation != string.Empty) {
+				if (oldOrientation == "Landscape") {
 					resetPosLands ();
+				} else if (oldOrientation == "Portrait") {
+					resetPosPortrait ();
 				}
 
 				lifesUI.transform.localPosition = new Vector3 (lifesUI.transform.localPosition.x + 40, lifesUI.transform.localPosition.y, lifesUI.transform.localPosition.z);
@@ -555,15 +570,17 @@ public class iPhoneXUI : MonoBehaviour {
 			           Screen.orientation == ScreenOrientation.LandscapeRight ||
 			           Screen.orientation == ScreenOrientation.LandscapeLeft) {
 
-				if (oldOrientation != string.Empty) {
+				if (oldOrientation == "Portrait") {
 					resetPosPortrait ();
+				} else if (oldOrientation == "Landscape") {
+					resetPosLands ();
 				}
 
 				lifesUI.transform.localPosition = new Vector3 (lifesUI.transform.localPosition.x, lifesUI.transform.localPosition.y - 40, lifesUI.transform.localPosition.z);
 				coinsUI.transform.localPosition = new Vector3 (coinsUI.transform.localPosition.x, coinsUI.transform.localPosition.y - 23, coinsUI.transform.localPosition.z);
-                PostCardsButton.transform.localPosition = new Vector3 (PostCardsButton.transform.localPosition.x, PostCardsButton.transform.localPosition.y + 20, PostCardsButton.transform.localPosition.z);
-                EndlessButton.transform.localPosition = new Vector3(EndlessButton.transform.localPosition.x, EndlessButton.transform.localPosition.y + 20, EndlessButton.transform.localPosition.z);
-                FakeEndlessButton.transform.localPosition = new Vector3(FakeEndlessButton.transform.localPosition.x, FakeEndlessButton.transform.localPosition.y + 20, FakeEndlessButton.transform.localPosition.z);
+                if (PostCardsButton != null) PostCardsButton.transform.localPosition = new Vector3 (PostCardsButton.transform.localPosition.x, PostCardsButton.transform.localPosition.y + 20, PostCardsButton.transform.localPosition.z);
+                if (EndlessButton != null) EndlessButton.transform.localPosition = new Vector3(EndlessButton.transform.localPosition.x, EndlessButton.transform.localPosition.y + 20, EndlessButton.transform.localPosition.z);
+                if (FakeEndlessButton != null) FakeEndlessButton.transform.localPosition = new Vector3(FakeEndlessButton.transform.localPosition.x, FakeEndlessButton.transform.localPosition.y + 20, FakeEndlessButton.transform.localPosition.z);
 
                 verPanelSocial.transform.localPosition = new Vector3 (verPanelSocial.transform.localPosition.x + 80, verPanelSocial.transform.localPosition.y, verPanelSocial.transform.localPosition.z);
 				verPanelSocial.GetComponent<RectTransform> ().offsetMax = new Vector2 (verPanelSocial.GetComponent<RectTransform> ().offsetMax.x, verPanelSocial.GetComponent<RectTransform> ().offsetMax.y - 80);
