@@ -78,8 +78,6 @@ public class SwipeMap_v3 : MonoBehaviour {
             currentLevel = 1;
         }
 
-        world1 = new GameObject();
-        world2 = new GameObject();
 
         int worldCont = currentWorld + 1;
         world1 = Instantiate(Resources.Load("World0" + currentWorld)) as GameObject;
@@ -102,6 +100,7 @@ public class SwipeMap_v3 : MonoBehaviour {
         centerLevel();
         fillNumbers();
         changeIconStatus();
+        previousLevel = returnLevelGrade(gradesFromEuler(world));
     }//start
      /*
      * POS TO CENTER THE ACTUAL LEVEL
@@ -262,6 +261,7 @@ public class SwipeMap_v3 : MonoBehaviour {
             {
                 currentLevel++;
             }
+            previousLevel = newLevel;
             aux = (worldNumber * 25 + 15);
             if ((currentLevel == aux) && bandLoadLvl)
             {
@@ -757,6 +757,10 @@ public class SwipeMap_v3 : MonoBehaviour {
         {
             rot = 15;
         }
+        if (rot <= -15)
+        {
+            rot = -15;
+        }
 
         if (move)
         {
@@ -771,6 +775,10 @@ public class SwipeMap_v3 : MonoBehaviour {
                 if (currentLevel == maxLevel)
                 {
                     moveUp = false;
+                }
+                else
+                {
+                    moveUp = true;
                 }
 
               
@@ -833,8 +841,8 @@ public class SwipeMap_v3 : MonoBehaviour {
                             }
                             else
                             {
-                                selectedIndex = (selectedIndex + 3) - 25;
-                                Transform aux1 = levelsFromWorld.GetChild(selectedIndex);
+                                int wrappedIndex = (selectedIndex + 3) - 25;
+                                Transform aux1 = levelsFromWorld.GetChild(wrappedIndex);
                                 aux1.GetChild(0).GetComponent<TextMesh>().text = "" + (currentLevel + 3);
                             }
 
@@ -845,8 +853,8 @@ public class SwipeMap_v3 : MonoBehaviour {
                             }
                             else
                             {
-                                selectedIndex = (selectedIndex + 4) - 25;
-                                Transform aux1 = levelsFromWorld.GetChild(selectedIndex);
+                                int wrappedIndex = (selectedIndex + 4) - 25;
+                                Transform aux1 = levelsFromWorld.GetChild(wrappedIndex);
                                 aux1.GetChild(0).GetComponent<TextMesh>().text = "" + (currentLevel + 4);
                             }
 
@@ -857,8 +865,8 @@ public class SwipeMap_v3 : MonoBehaviour {
                             }
                             else
                             {
-                                selectedIndex = (selectedIndex + 5) - 25;
-                                Transform aux1 = levelsFromWorld.GetChild(selectedIndex);
+                                int wrappedIndex = (selectedIndex + 5) - 25;
+                                Transform aux1 = levelsFromWorld.GetChild(wrappedIndex);
                                 aux1.GetChild(0).GetComponent<TextMesh>().text = "" + (currentLevel + 5);
                             }
 

@@ -168,8 +168,6 @@ public class SwipeMap_v4 : MonoBehaviour
             currentLevel = 1;
         }
 
-        world1 = new GameObject();
-        world2 = new GameObject();
 
         int ConctructWorldNumber = currentWorld + 1;
       
@@ -964,7 +962,7 @@ public class SwipeMap_v4 : MonoBehaviour
         }
         lastVisitedWorld = wordl;
 
-        StartCoroutine(FadeImage(true));
+        yield return StartCoroutine(FadeImage(true));
 
         while (count < NumerOfWorldsParts + 1)
         {
@@ -1772,7 +1770,7 @@ public class SwipeMap_v4 : MonoBehaviour
                 }
             }
         }
-        else if(currentWorld < PlayerPrefs.GetInt("LastWorldGift") ||  (gameObject.GetComponent<ScrollRect>().velocity.y > 500f && gameObject.GetComponent<ScrollRect>().velocity.y < -500f))
+        else if(currentWorld < PlayerPrefs.GetInt("LastWorldGift") ||  (gameObject.GetComponent<ScrollRect>().velocity.y > 500f || gameObject.GetComponent<ScrollRect>().velocity.y < -500f))
         {
             BannerController.PlayOut();
 

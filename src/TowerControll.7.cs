@@ -22,10 +22,10 @@ public partial class TowerControll : MonoBehaviour {
     {
         int distance = 1000;
         for (int i = r+1; i < ren; i++) {
-            // The ornament test reads the starting block [r, c], not row i. A static block
-            // therefore ends the scan with 1000 only when the starting block carries an ornament;
-            // otherwise the static block is tested like any other.
-            if (blockGrid[i,c].GetComponent<Block>().staticBlock && blockGrid[r, c].GetComponent<Block>().ornamentInstance != null)
+            // The ornament test reads block [i, c]. A static block therefore ends the scan with
+            // 1000 only when it carries an ornament itself; otherwise the static block is tested
+            // like any other.
+            if (blockGrid[i,c].GetComponent<Block>().staticBlock && blockGrid[i, c].GetComponent<Block>().ornamentInstance != null)
             {
                 return distance;
             }
@@ -157,7 +157,7 @@ public partial class TowerControll : MonoBehaviour {
     {
         while (npcsNum > 0)
         {
-            int r2 = (int)(Random.Range(0f, col));
+            int r2 = Random.Range(0, col);
             // The row is the truncation of a float from 0 to ren - 1 - heighLimit. For ren = 20
             // and heighLimit = 5, rows 15 to 19 are never picked.
             int r1 = (int)(Random.Range(0f, ren - 1 - heighLimit));

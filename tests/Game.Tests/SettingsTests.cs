@@ -57,6 +57,17 @@ public class SettingsTests : EngineTest
 			EngineHost.RunSeconds(1f);
 			Assert.True(exit.IsClosed);
 		}
+		// a window opened again while it closes is listed once, so once closed the back key still reaches the dialog
+		Say("click", "StoreButton");
+		EngineHost.RunSeconds(1f);
+		Say("click", "StoreClose");
+		Say("click", "StoreButton");
+		EngineHost.RunSeconds(1f);
+		Say("click", "StoreClose");
+		EngineHost.RunSeconds(1f);
+		Say("key", "Escape");
+		EngineHost.RunSeconds(1f);
+		Assert.False(exit.IsClosed);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
@@ -68,6 +79,19 @@ public class SettingsTests : EngineTest
 		EngineHost.RunSeconds(1f);
 		string log = Logged(() => Say("click", "RateButton"));
 		Assert.Contains("[RateBox] show the rate dialog", log);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void AchievementsSavedBeforeMoreWereAddedKeepTheirProgress()
+	{
+		PlayerPrefsX.SetIntArray("Achivements", new[] { 7, 3 });
+		PlayerPrefsX.SetIntArray("AchivementsClaim", new[] { 1, 0 });
+		StartOnTheMap();
+		int[] saved = PlayerPrefsX.GetIntArray("Achivements");
+		Assert.Equal(GameControll.instance.dataBase.achivements.Length, saved.Length);
+		Assert.Equal(new[] { 7, 3 }, saved[..2]);
+		Assert.Equal(new[] { 1, 0 }, PlayerPrefsX.GetIntArray("AchivementsClaim")[..2]);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
