@@ -1,6 +1,6 @@
 /*
  * Places the remaining pieces on the tower: the add method of each piece attaches a fresh piece to
- * one block, in the same steps as the placers of TowerControll.8 (prefab loaded from Resources
+ * one block, in the same steps as the placers of TowerControll.Obstacles (prefab loaded from Resources
  * once, block set up through its setWinCondition method, piece created at the block mesh, its
  * cell and hits filled in, parented to the block, counter used up). The add...Random methods run
  * once when the tower is built and keep placing pieces on random free blocks until the counter
@@ -199,7 +199,7 @@ public partial class TowerControll : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Same cell test as the random placers of TowerControll.8: no piece, no power-up, not static.
+	/// Same cell test as the random placers of TowerControll.Obstacles: no piece, no power-up, not static.
 	/// </summary>
 	bool isFreeForCondition(int r, int c)
 	{
