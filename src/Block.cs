@@ -201,14 +201,14 @@ public class Block : MonoBehaviour
 
         // The integer Range excludes its maximum, so the value is 0 to 3 and a decal is added
         // about one time in four.
-        int showDecalRandom = (int)UnityEngine.Random.Range(0, 4);
+        int showDecalRandom = UnityEngine.Random.Range(0, 4);
         if (allowDecals && showDecalRandom == 1 && decalPrefabOptions.Length > 0)
         {
             // A float Range truncated to int gives 0 or 1 about equally often, which picks whether
             // the decal is flipped.
             int randomUpDown = (int)UnityEngine.Random.Range(0, 1.99f);
-            int randomType = (int)UnityEngine.Random.Range(0, decalPrefabOptions.Length);
-            decalMesh = (Transform)Instantiate(decalPrefabOptions[randomType], blockMesh.position, blockMesh.localRotation);
+            int randomType = UnityEngine.Random.Range(0, decalPrefabOptions.Length);
+            decalMesh = Instantiate(decalPrefabOptions[randomType], blockMesh.position, blockMesh.localRotation);
             decalMesh.GetComponent<Renderer>().material = decalMat;
             // Lifts the decal 0.0025 above the mesh and enlarges it to 1.05 so that it shows on
             // the block's surface.
@@ -292,7 +292,7 @@ public class Block : MonoBehaviour
 
         if (ornament)
         {
-            randomMat = (int)UnityEngine.Random.Range(0, ornaments.Length);
+            randomMat = UnityEngine.Random.Range(0, ornaments.Length);
             ornamentInstance = Instantiate(ornaments[randomMat], gameObject.transform.position, gameObject.transform.rotation);
             ornamentInstance.parent = transform;
             // The ornament's OrnamentSize.sy value is stored so that other code can read how large
@@ -375,7 +375,7 @@ public class Block : MonoBehaviour
         int randomMat = color;
         while( randomMat == color)
         {
-            randomMat = (int)UnityEngine.Random.Range(0, GameControll.instance.towerControll.avalibleMaterials);
+            randomMat = UnityEngine.Random.Range(0, GameControll.instance.towerControll.avalibleMaterials);
         }
         setMaterial(randomMat);
     }
@@ -390,7 +390,7 @@ public class Block : MonoBehaviour
         int randomMat = color;
         while( randomMat == color)
         {
-            randomMat = (int)UnityEngine.Random.Range(0, GameControll.instance.towerControll.avalibleMaterials);
+            randomMat = UnityEngine.Random.Range(0, GameControll.instance.towerControll.avalibleMaterials);
         }
         swapMaterial(color,randomMat);
     }
@@ -1504,7 +1504,7 @@ public class Block : MonoBehaviour
         {
             if (!GameControll.instance.towerControll.initialBlockList.Contains(gameObject.transform))
             {
-                int randomposition = (int)UnityEngine.Random.Range(1, GameControll.instance.towerControll.initialBlockList.Count - 1);
+                int randomposition = UnityEngine.Random.Range(1, GameControll.instance.towerControll.initialBlockList.Count - 1);
                 gameObject.name = "onPool";
                 GameControll.instance.towerControll.initialBlockList.Insert(randomposition, gameObject.transform);
             }
@@ -1513,7 +1513,7 @@ public class Block : MonoBehaviour
         {
             if (!GameControll.instance.towerControll.remanentBlockList.Contains(gameObject.transform))
             {
-                int randomposition = (int)UnityEngine.Random.Range(1, GameControll.instance.towerControll.remanentBlockList.Count - 1);
+                int randomposition = UnityEngine.Random.Range(1, GameControll.instance.towerControll.remanentBlockList.Count - 1);
                 GameControll.instance.towerControll.remanentBlockList.Insert(randomposition, gameObject.transform);
             }
         }
@@ -1639,7 +1639,7 @@ public class Block : MonoBehaviour
         name = "I WAS A POWER UP";
         hideBlock();
         freeWinCondition();
-        powerUpInstance = (Transform)Instantiate(powerUpPrefab, blockMesh.position, blockMesh.rotation);
+        powerUpInstance = Instantiate(powerUpPrefab, blockMesh.position, blockMesh.rotation);
         powerUpInstance.parent = gameObject.transform;
         powerUpInstance.localScale = transform.localScale;
         powerUpInstance.GetComponent<blockPowerUp>().colorTarget = tColor;
@@ -2074,7 +2074,7 @@ public class Block : MonoBehaviour
                 if( winConditionInstance.GetComponent<WinCondition>().colorGenerator == 0 ) {
                     // A colorGenerator of 0 draws a random colour from 0 to 4. Any other value is
                     // used minus one, capped at 5.
-                    generatorColor = (int)UnityEngine.Random.Range(0,5);
+                    generatorColor = UnityEngine.Random.Range(0,5);
                 } else {
                     generatorColor = winConditionInstance.GetComponent<WinCondition>().colorGenerator - 1; 
                 }

@@ -29,7 +29,7 @@ public class DailyPrizes : MonoBehaviour {
         this.deactivateUIElementes();
         this.transform.localScale = new Vector3(1,1,1);
         this.SmallGiftWindow.SetActive(true);
-        this.SmallGiftImage.sprite = this.PrizesIcons[(int)gift.icon];
+        this.SmallGiftImage.sprite = this.PrizesIcons[gift.icon];
         this.quantityText.text = this.assignName(gift);
         this.DescriptionText.text = this.getGiftDescription(gift.icon);
 
@@ -49,7 +49,7 @@ public class DailyPrizes : MonoBehaviour {
 
         for (int i = 0; i < this.BigGiftImages.Length; i++) 
         {
-            this.BigGiftImages[i].sprite = this.PrizesIcons [(int)gifts [i].icon];
+            this.BigGiftImages[i].sprite = this.PrizesIcons [gifts [i].icon];
 
             if (gifts[i].type == GiftsManager.TypeOfPresent.Monedas)
             {

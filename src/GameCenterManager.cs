@@ -76,6 +76,6 @@ public class GameCenterManager : MonoBehaviour
 
     public void PopUpAchievement(string achievementName)
     {
-        GKAchievementReporter.ReportAchievement(achievementName, (float)100, true);
+        GKAchievementReporter.ReportAchievement(achievementName, 100, true);
     }
 }

@@ -1664,7 +1664,7 @@ public class GameHuds : MonoBehaviour
         rewardResultSilverHintLabel.text = "" + rewardCounter;
         objectivesLabel.text = GameControll.instance.dataBase.getInGameText("yourReward");
         int actualCoins = PlayerPrefs.GetInt("coins");
-        PlayerPrefs.SetInt("coins", actualCoins + Mathf.CeilToInt((float) rewardCounter / (float) 5));
+        PlayerPrefs.SetInt("coins", actualCoins + Mathf.CeilToInt(rewardCounter / (float) 5));
         StartCoroutine(calcGoldCoinsCoroutine());
     }
 
@@ -1679,7 +1679,7 @@ public class GameHuds : MonoBehaviour
             rewardCounter--;
             goldTransfer++;
             rewardResultSilverHintLabel.text = "" + rewardCounter;
-            goldCounter = (int)((float) goldTransfer / (float) 5);
+            goldCounter = (int)(goldTransfer / (float) 5);
             AudioSource.PlayClipAtPoint(GameControll.instance.soundControll.coinSounds[0], GameControll.instance.soundControll.transform.position);
         }
         if (goldCounter > lastGoldCounter) {

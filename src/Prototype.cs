@@ -36,7 +36,7 @@ public class Prototype : MonoBehaviour {
 			blockGrid = new GameObject[ren, col];
 			for (int j = 0; j < col; j++) {
 				for (int i = 0; i < ren; i++) {
-					blockGrid [i, j] = ((Transform)Instantiate (gajos [0], new Vector3 (0, i * colHeight, 0), Quaternion.Euler (0, j * angle, 0))).gameObject;
+					blockGrid [i, j] = Instantiate (gajos [0], new Vector3 (0, i * colHeight, 0), Quaternion.Euler (0, j * angle, 0)).gameObject;
 				}
 			}
 

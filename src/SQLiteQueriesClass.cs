@@ -20,7 +20,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -82,7 +82,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -112,7 +112,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -148,7 +148,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -178,7 +178,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -214,7 +214,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -248,7 +248,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -278,7 +278,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -309,7 +309,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -354,7 +354,7 @@ public class SQLiteQueriesClass {
 			}
 		}
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -390,7 +390,7 @@ public class SQLiteQueriesClass {
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -425,7 +425,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -455,7 +455,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -490,7 +490,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -523,7 +523,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -558,7 +558,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 		int cant = 0;
@@ -597,7 +597,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 		string sqlQuery = "INSERT INTO PowerUps (cant,name) VALUES ("+cant +",@power)";
@@ -627,7 +627,7 @@ public class SQLiteQueriesClass {
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 		string sqlQuery = "UPDATE PowerUps SET cant =" + cant + " WHERE name = @power";
@@ -655,7 +655,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -698,7 +698,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -744,7 +744,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -789,7 +789,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -834,7 +834,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -908,7 +908,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -956,7 +956,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -998,7 +998,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 		string sqlQuery = "SELECT costo FROM characters Where name=@charname";
@@ -1041,7 +1041,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 
@@ -1083,7 +1083,7 @@ public class SQLiteQueriesClass {
 		openConnection ();
 		conn_db = "URI=file:" + Application.persistentDataPath + "/towertroopers_db.sqlite"; 
 		IDbConnection dbconn;
-		dbconn =(IDbConnection)new SqliteConnection(conn_db);
+		dbconn =new SqliteConnection(conn_db);
 		dbconn.Open(); //Open connection to the database.
 		IDbCommand dbcmd = dbconn.CreateCommand();
 

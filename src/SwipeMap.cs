@@ -29,7 +29,7 @@ public class SwipeMap : MonoBehaviour {
 		swipeCtrl.maxValue = 3;
 
 		swipeCtrl.currentValue = swipeCtrl.maxValue;
-        swipeCtrl.startValue = Mathf.RoundToInt((float)swipeCtrl.maxValue * 0.5f);
+        swipeCtrl.startValue = Mathf.RoundToInt(swipeCtrl.maxValue * 0.5f);
 		
 		swipeCtrl.partWidth = Screen.width / swipeCtrl.maxValue;
 		

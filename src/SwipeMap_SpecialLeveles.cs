@@ -217,7 +217,7 @@ public class SwipeMap_SpecialLeveles : MonoBehaviour
 
         }
 
-        float auxScroll = (float)(currentLevel) / (float)(numLevels);
+        float auxScroll = currentLevel / (float)numLevels;
         float storeRot = currentLevel * maxSizeMap / maxLevel;
 
         scrollVert.value = storeRot / maxSizeMap;

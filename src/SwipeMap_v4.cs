@@ -299,7 +299,7 @@ public class SwipeMap_v4 : MonoBehaviour
 
     public void readDificulty()
     {
-        TextAsset data = Resources.Load<TextAsset>("TowerTemplates/stars") as TextAsset;
+        TextAsset data = Resources.Load<TextAsset>("TowerTemplates/stars");
         GetdificultyLevels(CSVReader.readCSV(data.text));
     }
 
@@ -364,9 +364,9 @@ public class SwipeMap_v4 : MonoBehaviour
             }
         }
 
-        float divNumbers = (float)currentLevel / (float)numLevels;
-        float multNumbers = currentLevel * (float)maxSizeMap / maxLevel;
-        scrollVert.value = (float)multNumbers / (float)maxSizeMap;
+        float divNumbers = currentLevel / (float)numLevels;
+        float multNumbers = currentLevel * maxSizeMap / maxLevel;
+        scrollVert.value = multNumbers / maxSizeMap;
 
         float scrollBarValue = scrollVert.value * 1;
 
@@ -1020,7 +1020,7 @@ public class SwipeMap_v4 : MonoBehaviour
             {
                 bandLoadLvl = true;
                 bandLoadLvl2 = true;
-                currentLevel = (int)savelevel;
+                currentLevel = savelevel;
                 paraArriba = true;
 
                 if (savelevel != previousLevel)
@@ -1163,7 +1163,7 @@ public class SwipeMap_v4 : MonoBehaviour
                 bandLoadLvl3 = true;
                 bandLoadLvl4 = true;
                 paraArriba = false;
-                currentLevel = (int)savelevel;
+                currentLevel = savelevel;
 
                 worldNumber = worldNumberReturn(currentLevel);
 
@@ -1190,7 +1190,7 @@ public class SwipeMap_v4 : MonoBehaviour
                         }
 
 
-                        int savecurrentlevel = (int)savelevel;
+                        int savecurrentlevel = savelevel;
                         Transform w1 = levelsFromWorld.GetChild(aux);
                         w1.GetChild(0).GetComponent<TextMesh>().text = "" + savecurrentlevel;
 

@@ -536,7 +536,7 @@ public partial class TowerControll : MonoBehaviour
         if (colorCoolDown < 0)
         {
             float degrees = 360 / col;
-            int pickedValue = (int)UnityEngine.Random.Range(1f, (float)(initialBlockList.Count - 1));
+            int pickedValue = (int)UnityEngine.Random.Range(1f, initialBlockList.Count - 1);
             blockGrid[nRen, nCol] = initialBlockList[pickedValue].gameObject;
             initialBlockList.RemoveAt(pickedValue);
             blockGrid[nRen, nCol].GetComponent<Block>().isBussyFalling = false;
@@ -590,7 +590,7 @@ public partial class TowerControll : MonoBehaviour
             }
             if (init >= initialBlockList.Count)
             {
-                init = (int)UnityEngine.Random.Range(1f, (float)(initialBlockList.Count - 1));
+                init = (int)UnityEngine.Random.Range(1f, initialBlockList.Count - 1);
             }
             blockGrid[nRen, nCol] = initialBlockList[init].gameObject;
             initialBlockList.RemoveAt(init);
@@ -604,7 +604,7 @@ public partial class TowerControll : MonoBehaviour
             }
             if (init >= remanentBlockList.Count)
             {
-                init = (int)UnityEngine.Random.Range(0f, (float)(remanentBlockList.Count - 1));
+                init = (int)UnityEngine.Random.Range(0f, remanentBlockList.Count - 1);
             }
             blockGrid[nRen, nCol] = remanentBlockList[init].gameObject;
             remanentBlockList.RemoveAt(init);

@@ -36,7 +36,7 @@ public partial class TowerControll : MonoBehaviour
 		blockGrid[ro, co].GetComponent<Block>().setWinConditionLego();
 		// The piece is created at the block mesh's world position and rotation, then parented to
 		// the block, so it starts on the cell and moves with the block afterwards.
-		blockGrid[ro, co].GetComponent<Block>().winConditionInstance = Instantiate(legoPrefab, blockGrid[ro, co].GetComponent<Block>().blockMesh.position, blockGrid[ro, co].GetComponent<Block>().blockMesh.rotation) as Transform;
+		blockGrid[ro, co].GetComponent<Block>().winConditionInstance = Instantiate(legoPrefab, blockGrid[ro, co].GetComponent<Block>().blockMesh.position, blockGrid[ro, co].GetComponent<Block>().blockMesh.rotation);
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().ren = ro;
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().col = co;
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().hits = hits;
@@ -82,7 +82,7 @@ public partial class TowerControll : MonoBehaviour
 		hits = 2;
 		moleCounter--;
 		blockGrid[ro, co].GetComponent<Block>().setWinConditionMole();
-		blockGrid[ro, co].GetComponent<Block>().winConditionInstance = Instantiate(molePrefab, blockGrid[ro, co].GetComponent<Block>().blockMesh.position, blockGrid[ro, co].GetComponent<Block>().blockMesh.rotation) as Transform;
+		blockGrid[ro, co].GetComponent<Block>().winConditionInstance = Instantiate(molePrefab, blockGrid[ro, co].GetComponent<Block>().blockMesh.position, blockGrid[ro, co].GetComponent<Block>().blockMesh.rotation);
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().ren = ro;
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().col = co;
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().hits = hits;
@@ -167,7 +167,7 @@ public partial class TowerControll : MonoBehaviour
         }
         honeyCombCounter--;
 		blockGrid[ro, co].GetComponent<Block>().setWinConditionHoneyComb();
-		blockGrid[ro, co].GetComponent<Block>().winConditionInstance = Instantiate(honeyCombPrefab, blockGrid[ro, co].GetComponent<Block>().blockMesh.position, blockGrid[ro, co].GetComponent<Block>().blockMesh.rotation) as Transform;
+		blockGrid[ro, co].GetComponent<Block>().winConditionInstance = Instantiate(honeyCombPrefab, blockGrid[ro, co].GetComponent<Block>().blockMesh.position, blockGrid[ro, co].GetComponent<Block>().blockMesh.rotation);
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().ren = ro;
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().col = co;
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().hits = hits;
@@ -208,7 +208,7 @@ public partial class TowerControll : MonoBehaviour
         }
         lightSerieCounter--;
         blockGrid[ro, co].GetComponent<Block>().setWinConditionLightSerie();
-        blockGrid[ro, co].GetComponent<Block>().winConditionInstance = Instantiate(lightSeriePrefab, blockGrid[ro, co].GetComponent<Block>().blockMesh.position, blockGrid[ro, co].GetComponent<Block>().blockMesh.rotation) as Transform;
+        blockGrid[ro, co].GetComponent<Block>().winConditionInstance = Instantiate(lightSeriePrefab, blockGrid[ro, co].GetComponent<Block>().blockMesh.position, blockGrid[ro, co].GetComponent<Block>().blockMesh.rotation);
         blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().ren = ro;
         blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().col = co;
         blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().hits = hits;
@@ -241,7 +241,7 @@ public partial class TowerControll : MonoBehaviour
 		}
 		colorLegoCounter--;
 		blockGrid[ro, co].GetComponent<Block>().setWinConditionColorLego();
-		blockGrid[ro, co].GetComponent<Block>().winConditionInstance = Instantiate(colorLegoPrefab, blockGrid[ro, co].GetComponent<Block>().blockMesh.position, blockGrid[ro, co].GetComponent<Block>().blockMesh.rotation) as Transform;
+		blockGrid[ro, co].GetComponent<Block>().winConditionInstance = Instantiate(colorLegoPrefab, blockGrid[ro, co].GetComponent<Block>().blockMesh.position, blockGrid[ro, co].GetComponent<Block>().blockMesh.rotation);
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().ren = ro;
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().col = co;
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().hits = 1;
@@ -306,7 +306,7 @@ public partial class TowerControll : MonoBehaviour
 		// Any power-up on the block is reset first, because the piece takes over the cell.
 		blockGrid[ro, co].GetComponent<Block>().resetPowerUp();
 		blockGrid[ro, co].GetComponent<Block>().setWinConditionIce();
-		blockGrid[ro, co].GetComponent<Block>().winConditionInstance = Instantiate(iceGeneratorPrefab, blockGrid[ro, co].GetComponent<Block>().blockMesh.position, blockGrid[ro, co].GetComponent<Block>().blockMesh.rotation) as Transform;
+		blockGrid[ro, co].GetComponent<Block>().winConditionInstance = Instantiate(iceGeneratorPrefab, blockGrid[ro, co].GetComponent<Block>().blockMesh.position, blockGrid[ro, co].GetComponent<Block>().blockMesh.rotation);
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().ren = ro;
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().col = co;
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.parent = blockGrid[ro, co].transform;
@@ -338,7 +338,7 @@ public partial class TowerControll : MonoBehaviour
 		}
 		blockGrid[ro, co].GetComponent<Block>().resetPowerUp();
 		blockGrid[ro, co].GetComponent<Block>().setWinConditionIce();
-		blockGrid[ro, co].GetComponent<Block>().winConditionInstance = Instantiate(icePrefab, blockGrid[ro, co].GetComponent<Block>().blockMesh.position, blockGrid[ro, co].GetComponent<Block>().blockMesh.rotation) as Transform;
+		blockGrid[ro, co].GetComponent<Block>().winConditionInstance = Instantiate(icePrefab, blockGrid[ro, co].GetComponent<Block>().blockMesh.position, blockGrid[ro, co].GetComponent<Block>().blockMesh.rotation);
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().ren = ro;
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().col = co;
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.parent = blockGrid[ro, co].transform;
@@ -563,7 +563,7 @@ public partial class TowerControll : MonoBehaviour
 		}
 		blockGrid[ro, co].GetComponent<Block>().resetPowerUp();
 		blockGrid[ro, co].GetComponent<Block>().setWinConditionJelly();
-		blockGrid[ro, co].GetComponent<Block>().winConditionInstance = Instantiate(jellyPrefab, blockGrid[ro, co].GetComponent<Block>().blockMesh.position, blockGrid[ro, co].GetComponent<Block>().blockMesh.rotation) as Transform;
+		blockGrid[ro, co].GetComponent<Block>().winConditionInstance = Instantiate(jellyPrefab, blockGrid[ro, co].GetComponent<Block>().blockMesh.position, blockGrid[ro, co].GetComponent<Block>().blockMesh.rotation);
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().ren = ro;
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().col = co;
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.parent = blockGrid[ro, co].transform;
@@ -752,7 +752,7 @@ public partial class TowerControll : MonoBehaviour
 		}
 		jailCounter--;
 		blockGrid[ro, co].GetComponent<Block>().setWinConditionJail();
-		blockGrid[ro, co].GetComponent<Block>().winConditionInstance = Instantiate(jailPrefab, blockGrid[ro, co].GetComponent<Block>().blockMesh.position, blockGrid[ro, co].GetComponent<Block>().blockMesh.rotation) as Transform;
+		blockGrid[ro, co].GetComponent<Block>().winConditionInstance = Instantiate(jailPrefab, blockGrid[ro, co].GetComponent<Block>().blockMesh.position, blockGrid[ro, co].GetComponent<Block>().blockMesh.rotation);
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().ren = ro;
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().col = co;
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().hits = 1;
@@ -800,7 +800,7 @@ public partial class TowerControll : MonoBehaviour
 		}
 		prisonerCounter--;
 		blockGrid[ro, co].GetComponent<Block>().setWinConditionPrisoner();
-		blockGrid[ro, co].GetComponent<Block>().winConditionInstance = Instantiate(prisonerPrefab, blockGrid[ro, co].GetComponent<Block>().blockMesh.position, blockGrid[ro, co].GetComponent<Block>().blockMesh.rotation) as Transform;
+		blockGrid[ro, co].GetComponent<Block>().winConditionInstance = Instantiate(prisonerPrefab, blockGrid[ro, co].GetComponent<Block>().blockMesh.position, blockGrid[ro, co].GetComponent<Block>().blockMesh.rotation);
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().ren = ro;
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.GetComponent<WinCondition>().col = co;
 		blockGrid[ro, co].GetComponent<Block>().winConditionInstance.parent = blockGrid[ro, co].transform;

@@ -189,7 +189,7 @@ public partial class TowerControll : MonoBehaviour
 	WinCondition attachCondition(Transform prefab, int ro, int co, int hits)
 	{
 		Block block = blockGrid[ro, co].GetComponent<Block>();
-		block.winConditionInstance = Instantiate(prefab, block.blockMesh.position, block.blockMesh.rotation) as Transform;
+		block.winConditionInstance = Instantiate(prefab, block.blockMesh.position, block.blockMesh.rotation);
 		WinCondition condition = block.winConditionInstance.GetComponent<WinCondition>();
 		condition.ren = ro;
 		condition.col = co;
@@ -1285,7 +1285,7 @@ public partial class TowerControll : MonoBehaviour
 		}
 		bubbleCounter--;
 		Block block = blockGrid[ro, co].GetComponent<Block>();
-		Transform bubble = Instantiate(bubblePrefab, block.blockMesh.position, block.blockMesh.rotation) as Transform;
+		Transform bubble = Instantiate(bubblePrefab, block.blockMesh.position, block.blockMesh.rotation);
 		bubble.GetComponent<Bubble>().ren = ro;
 		bubble.GetComponent<Bubble>().col = co;
 		bubble.parent = transform;
@@ -1326,7 +1326,7 @@ public partial class TowerControll : MonoBehaviour
 			flyingVoodiePrefab = Resources.Load("Conditions/FlyingVoodie", typeof(Transform)) as Transform;
 		}
 		flyingVoodieCounter--;
-		Transform voodie = Instantiate(flyingVoodiePrefab, blockGrid[ro, co].transform.position, blockGrid[ro, co].transform.rotation) as Transform;
+		Transform voodie = Instantiate(flyingVoodiePrefab, blockGrid[ro, co].transform.position, blockGrid[ro, co].transform.rotation);
 		FliyingNPC fly = voodie.GetComponent<FliyingNPC>();
 		fly.ren = ro;
 		fly.col = co;
@@ -1378,7 +1378,7 @@ public partial class TowerControll : MonoBehaviour
 			piecePrefab = blockEaterPrefab;
 		}
 		Block block = blockGrid[ro, co].GetComponent<Block>();
-		Transform piece = Instantiate(piecePrefab, block.blockMesh.position, block.blockMesh.rotation) as Transform;
+		Transform piece = Instantiate(piecePrefab, block.blockMesh.position, block.blockMesh.rotation);
 		piece.parent = blockGrid[ro, co].transform;
 		BlockEater eater = piece.GetComponent<BlockEater>();
 		eater.ren = ro;
@@ -1437,7 +1437,7 @@ public partial class TowerControll : MonoBehaviour
 		}
 		// The tower's axis is the world y axis (spawnBlock), so the lane is centred on it at the
 		// row's height.
-		Transform ring = Instantiate(right ? ringSwapperRightPrefab : ringSwapperLeftPrefab, new Vector3(0f, row * colHeight, 0f), Quaternion.identity) as Transform;
+		Transform ring = Instantiate(right ? ringSwapperRightPrefab : ringSwapperLeftPrefab, new Vector3(0f, row * colHeight, 0f), Quaternion.identity);
 		ring.parent = transform;
 		if (ring.GetComponent<RingSwapper>() != null)
 		{

@@ -185,14 +185,14 @@ public partial class TowerControll : MonoBehaviour {
 
 	public void shootVerticalParticles(int re, int co, Transform particleToSpawn){
 
-		Transform upPart = (Transform)Instantiate(particleToSpawn, blockGrid[re, co].GetComponent<Block>().particleSpawnPoint.position, Quaternion.identity);
+		Transform upPart = Instantiate(particleToSpawn, blockGrid[re, co].GetComponent<Block>().particleSpawnPoint.position, Quaternion.identity);
 
         if (upPart.GetComponent<ArrowParticleOrientation>() != null)
         {
             upPart.GetComponent<ArrowParticleOrientation>().arrowTop();
         }
 
-        Transform downPart = (Transform)Instantiate(particleToSpawn, blockGrid[re, co].GetComponent<Block>().particleSpawnPoint.position, Quaternion.identity);
+        Transform downPart = Instantiate(particleToSpawn, blockGrid[re, co].GetComponent<Block>().particleSpawnPoint.position, Quaternion.identity);
 
         if (downPart.GetComponent<ArrowParticleOrientation>() != null)
         {
@@ -205,21 +205,21 @@ public partial class TowerControll : MonoBehaviour {
 
 	 public void shootHammerParticles(int re, int co, Transform particleToSpawn){
 		
-		Transform downPart = (Transform)Instantiate(particleToSpawn, blockGrid[ren - 2,  co].GetComponent<Block>().jumpPoint.position, Quaternion.identity);
+		Transform downPart = Instantiate(particleToSpawn, blockGrid[ren - 2,  co].GetComponent<Block>().jumpPoint.position, Quaternion.identity);
 		
 		downPart.DOMoveY((-2) * blockGrid[re, co].GetComponent<Block>().blockHeight, blockGrid[re, co].GetComponent<Block>().blockHeight * re * 0.25f, false).OnComplete(() => {destroyParticle(downPart);}).SetEase((Ease.InQuart));
 	}
 	
 	public void shootHorizontalParticles(int re, int co, Transform particleToSpawn){
 
-		Transform leftPart = (Transform)Instantiate(particleToSpawn, blockGrid[re, co].GetComponent<Block>().particleSpawnPoint.position, Quaternion.identity);
+		Transform leftPart = Instantiate(particleToSpawn, blockGrid[re, co].GetComponent<Block>().particleSpawnPoint.position, Quaternion.identity);
 
         if (leftPart.GetComponent<ArrowParticleOrientation>() != null)
         {
             leftPart.GetComponent<ArrowParticleOrientation>().arrowLeft();
         }
 
-        Transform rightPart = (Transform)Instantiate(particleToSpawn, blockGrid[re, co].GetComponent<Block>().particleSpawnPoint.position, Quaternion.identity);
+        Transform rightPart = Instantiate(particleToSpawn, blockGrid[re, co].GetComponent<Block>().particleSpawnPoint.position, Quaternion.identity);
 
         if (rightPart.GetComponent<ArrowParticleOrientation>() != null)
         {
@@ -261,7 +261,7 @@ public partial class TowerControll : MonoBehaviour {
 
 	public void shootPlaneParticles(int re, int co, Transform particleToSpawn){
 
-		Transform rightPart = (Transform)Instantiate(particleToSpawn, blockGrid[re, co].GetComponent<Block>().jumpPoint.position, Quaternion.identity);
+		Transform rightPart = Instantiate(particleToSpawn, blockGrid[re, co].GetComponent<Block>().jumpPoint.position, Quaternion.identity);
 
 		Vector3[] pathRight = new Vector3[col];
 		
@@ -301,14 +301,14 @@ public partial class TowerControll : MonoBehaviour {
 	
 	public void shootCrossParticles(int re, int co, Transform particleToSpawn){
 		
-		Transform upPart = (Transform)Instantiate(particleToSpawn, blockGrid[re, co].GetComponent<Block>().particleSpawnPoint.position, Quaternion.identity);
+		Transform upPart = Instantiate(particleToSpawn, blockGrid[re, co].GetComponent<Block>().particleSpawnPoint.position, Quaternion.identity);
 
         if (upPart.GetComponent<ArrowParticleOrientation>() != null)
         {
             upPart.GetComponent<ArrowParticleOrientation>().arrowTop();
         }
 
-        Transform downPart = (Transform)Instantiate(particleToSpawn, blockGrid[re, co].GetComponent<Block>().particleSpawnPoint.position, Quaternion.identity);
+        Transform downPart = Instantiate(particleToSpawn, blockGrid[re, co].GetComponent<Block>().particleSpawnPoint.position, Quaternion.identity);
 
         if (downPart.GetComponent<ArrowParticleOrientation>() != null)
         {
@@ -318,14 +318,14 @@ public partial class TowerControll : MonoBehaviour {
 		upPart.DOMoveY((ren + 2) * blockGrid[re, co].GetComponent<Block>().blockHeight, (blockGrid[re, co].GetComponent<Block>().blockHeight * (ren - re)) * 0.25f, false).OnComplete(() => {destroyParticle(upPart);}).SetEase((Ease.InQuart));
 		downPart.DOMoveY((-2) * blockGrid[re, co].GetComponent<Block>().blockHeight, blockGrid[re, co].GetComponent<Block>().blockHeight * re * 0.25f, false).OnComplete(() => {destroyParticle(downPart);}).SetEase((Ease.InQuart));
 		
-		Transform leftPart = (Transform)Instantiate(particleToSpawn, blockGrid[re, co].GetComponent<Block>().particleSpawnPoint.position, Quaternion.identity);
+		Transform leftPart = Instantiate(particleToSpawn, blockGrid[re, co].GetComponent<Block>().particleSpawnPoint.position, Quaternion.identity);
 
         if (leftPart.GetComponent<ArrowParticleOrientation>() != null)
         {
             leftPart.GetComponent<ArrowParticleOrientation>().arrowLeft();
         }
 
-        Transform rightPart = (Transform)Instantiate(particleToSpawn, blockGrid[re, co].GetComponent<Block>().particleSpawnPoint.position, Quaternion.identity);
+        Transform rightPart = Instantiate(particleToSpawn, blockGrid[re, co].GetComponent<Block>().particleSpawnPoint.position, Quaternion.identity);
 
         if (rightPart.GetComponent<ArrowParticleOrientation>() != null)
         {
@@ -371,22 +371,22 @@ public partial class TowerControll : MonoBehaviour {
 
 	private IEnumerator shootBombParticles(int re, int co){
 		
-		Transform bombPart = (Transform)Instantiate(GameControll.instance.vfxControll.bombPlane, blockGrid[re, co].GetComponent<Block>().jumpPoint.position, Quaternion.identity);
+		Transform bombPart = Instantiate(GameControll.instance.vfxControll.bombPlane, blockGrid[re, co].GetComponent<Block>().jumpPoint.position, Quaternion.identity);
 
 		yield return new WaitForSeconds(0.3f);
 
-		Transform particle = (Transform)Instantiate(GameControll.instance.vfxControll.particleBomb, blockGrid[re, co].GetComponent<Block>().jumpPoint.position, Quaternion.identity);
+		Transform particle = Instantiate(GameControll.instance.vfxControll.particleBomb, blockGrid[re, co].GetComponent<Block>().jumpPoint.position, Quaternion.identity);
 
 	}
 
 	private IEnumerator shootBigBombParticles(int re, int co){
 		
 		
-		Transform bombPart = (Transform)Instantiate(GameControll.instance.vfxControll.bigBombPlane, blockGrid[re, co].GetComponent<Block>().jumpPoint.position, Quaternion.identity);
+		Transform bombPart = Instantiate(GameControll.instance.vfxControll.bigBombPlane, blockGrid[re, co].GetComponent<Block>().jumpPoint.position, Quaternion.identity);
 
 		yield return new WaitForSeconds(0.3f);
 
-		Transform particle = (Transform)Instantiate(GameControll.instance.vfxControll.particleBigBomb, blockGrid[re, co].GetComponent<Block>().jumpPoint.position, Quaternion.identity);
+		Transform particle = Instantiate(GameControll.instance.vfxControll.particleBigBomb, blockGrid[re, co].GetComponent<Block>().jumpPoint.position, Quaternion.identity);
 
 
 	}
@@ -394,18 +394,18 @@ public partial class TowerControll : MonoBehaviour {
 	private IEnumerator shootTNTParticles(int re, int co){
 
 		
-		Transform tntPart = (Transform)Instantiate(GameControll.instance.vfxControll.tnt, blockGrid[re, co].GetComponent<Block>().jumpPoint.position, blockGrid[re, co].GetComponent<Block>().jumpPoint.localRotation);
+		Transform tntPart = Instantiate(GameControll.instance.vfxControll.tnt, blockGrid[re, co].GetComponent<Block>().jumpPoint.position, blockGrid[re, co].GetComponent<Block>().jumpPoint.localRotation);
 
 		yield return new WaitForSeconds(0.75f);
 
 
-		Transform explosionPart1 = (Transform)Instantiate(GameControll.instance.vfxControll.particleOpenBbomb, blockGrid[re, co].GetComponent<Block>().jumpPoint.position, Quaternion.identity);
-		Transform particle = (Transform)Instantiate(GameControll.instance.vfxControll.particleBigBomb, blockGrid[re, co].GetComponent<Block>().jumpPoint.position, Quaternion.identity);
+		Transform explosionPart1 = Instantiate(GameControll.instance.vfxControll.particleOpenBbomb, blockGrid[re, co].GetComponent<Block>().jumpPoint.position, Quaternion.identity);
+		Transform particle = Instantiate(GameControll.instance.vfxControll.particleBigBomb, blockGrid[re, co].GetComponent<Block>().jumpPoint.position, Quaternion.identity);
 
 
 		yield return new WaitForSeconds(0.35f);
 
-		Transform explosionPart2 = (Transform)Instantiate(GameControll.instance.vfxControll.particleOpenBbomb, blockGrid[re, co].GetComponent<Block>().jumpPoint.position, Quaternion.identity);
+		Transform explosionPart2 = Instantiate(GameControll.instance.vfxControll.particleOpenBbomb, blockGrid[re, co].GetComponent<Block>().jumpPoint.position, Quaternion.identity);
 
 		yield return new WaitForSeconds(0.35f);
 
@@ -417,7 +417,7 @@ public partial class TowerControll : MonoBehaviour {
 
         print("getting color index of: " + color) ;
 
-        Transform firePart = (Transform)Instantiate(GameControll.instance.vfxControll.particleFireWorkStart, pos, Quaternion.Euler(0,0,0));
+        Transform firePart = Instantiate(GameControll.instance.vfxControll.particleFireWorkStart, pos, Quaternion.Euler(0,0,0));
         firePart.GetChild(0).GetComponent<CajaFuegos>().newColor = color;
 
         foreach (GameObject g in selectedBlocks) {
@@ -443,7 +443,7 @@ public partial class TowerControll : MonoBehaviour {
 
     public void shootUnicornParticles(Vector3 pos) {
 
-		Transform unicornPart = (Transform)Instantiate(GameControll.instance.vfxControll.particleUnicornStart, new Vector3(0,0,0), Camera.main.transform.rotation);
+		Transform unicornPart = Instantiate(GameControll.instance.vfxControll.particleUnicornStart, new Vector3(0,0,0), Camera.main.transform.rotation);
 
 		AudioSource.PlayClipAtPoint(GameControll.instance.soundControll.megaphonePU, GameControll.instance.soundControll.transform.position);
 		AudioSource.PlayClipAtPoint(GameControll.instance.soundControll.unicornPU, GameControll.instance.soundControll.transform.position);

@@ -138,8 +138,8 @@ public partial class TowerControll : MonoBehaviour
 
 	private void addPup1Random () {
 		while (pup1Counter > 0) {
-			int actualCol = (int)UnityEngine.Random.Range (0,col);
-			int actualRen = (int)UnityEngine.Random.Range (0,ren-1);
+			int actualCol = UnityEngine.Random.Range (0,col);
+			int actualRen = UnityEngine.Random.Range (0,ren-1);
 			if (blockGrid [actualRen, actualCol].GetComponent<Block> ().winConditionInstance == null) {
 				if (blockGrid [actualRen, actualCol].GetComponent<Block> ().powerUpInstance == null) {
 					if (blockGrid [actualRen, actualCol].GetComponent<Block> ().staticBlock == false) {
@@ -151,8 +151,8 @@ public partial class TowerControll : MonoBehaviour
 	}
 
 	private bool addOnePup1Random () {
-		int actualCol = (int)UnityEngine.Random.Range (0,col);
-		int actualRen = (int)UnityEngine.Random.Range (0,ren-1);
+		int actualCol = UnityEngine.Random.Range (0,col);
+		int actualRen = UnityEngine.Random.Range (0,ren-1);
 		if (blockGrid [actualRen, actualCol].GetComponent<Block> ().winConditionInstance != null) {
 			blockGrid [actualRen, actualCol].GetComponent<Block>().inmediateFreeWinCondition ();
 		}
@@ -179,8 +179,8 @@ public partial class TowerControll : MonoBehaviour
 
 	private void addPup2Random () {
 		while (pup2Counter > 0) {
-			int actualCol = (int)UnityEngine.Random.Range (0,col);
-			int actualRen = (int)UnityEngine.Random.Range (0,ren-1);
+			int actualCol = UnityEngine.Random.Range (0,col);
+			int actualRen = UnityEngine.Random.Range (0,ren-1);
 			if (blockGrid [actualRen, actualCol].GetComponent<Block> ().winConditionInstance == null) {
 				if (blockGrid [actualRen, actualCol].GetComponent<Block> ().powerUpInstance == null) {
 					if (blockGrid [actualRen, actualCol].GetComponent<Block> ().staticBlock == false) {
@@ -203,8 +203,8 @@ public partial class TowerControll : MonoBehaviour
 
 	private void addPup3Random () {
 		while (pup3Counter > 0) {
-			int actualCol = (int)UnityEngine.Random.Range (0,col);
-			int actualRen = (int)UnityEngine.Random.Range (0,ren-1);
+			int actualCol = UnityEngine.Random.Range (0,col);
+			int actualRen = UnityEngine.Random.Range (0,ren-1);
 			if (blockGrid [actualRen, actualCol].GetComponent<Block> ().winConditionInstance == null) {
 				if (blockGrid [actualRen, actualCol].GetComponent<Block> ().powerUpInstance == null) {
 					if (blockGrid [actualRen, actualCol].GetComponent<Block> ().staticBlock == false) {
@@ -266,7 +266,7 @@ public partial class TowerControll : MonoBehaviour
 		int randRen = 0;
 		while (pup1Counter > 0) {
 			if (ro [randRen] != 1) {
-				randRen = (int)UnityEngine.Random.Range (0, ren - 1);
+				randRen = UnityEngine.Random.Range (0, ren - 1);
 			}
 
 			if (ro [randRen] < 2) {
@@ -323,7 +323,7 @@ public partial class TowerControll : MonoBehaviour
 		int randRen = 0;
 		while (pup2Counter > 0) {
 			if (ro [randRen] != 1) {
-				randRen = (int)UnityEngine.Random.Range (0, ren - 1);
+				randRen = UnityEngine.Random.Range (0, ren - 1);
 			}
 
 			if (ro [randRen] < 2) {

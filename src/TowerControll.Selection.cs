@@ -228,7 +228,7 @@ public partial class TowerControll : MonoBehaviour
 						selectedBlocks.Add(lastSelectedBlock);
 						
 						Instantiate(selectParticle,lastSelectedBlock.GetComponent<Block>().jumpPoint.position,Quaternion.Euler(new Vector3(0,0,0)));
-						lastSelectedBlock.GetComponent<Block>().addMarker((Instantiate(selectionPrefab,lastSelectedBlock.GetComponent<Block>().jumpPoint.position,lastSelectedBlock.GetComponent<Block>().jumpPoint.rotation) as Transform));
+						lastSelectedBlock.GetComponent<Block>().addMarker(Instantiate(selectionPrefab,lastSelectedBlock.GetComponent<Block>().jumpPoint.position,lastSelectedBlock.GetComponent<Block>().jumpPoint.rotation));
 					}
 					else
 					{
@@ -246,7 +246,7 @@ public partial class TowerControll : MonoBehaviour
 							
 							lastSelectedBlock.GetComponent<Block>().selectBlock();
 							selectedBlocks.Add(lastSelectedBlock);
-							lastSelectedBlock.GetComponent<Block>().addMarker((Instantiate(selectionPrefab,lastSelectedBlock.GetComponent<Block>().jumpPoint.position,lastSelectedBlock.GetComponent<Block>().jumpPoint.rotation) as Transform));                                       
+							lastSelectedBlock.GetComponent<Block>().addMarker(Instantiate(selectionPrefab,lastSelectedBlock.GetComponent<Block>().jumpPoint.position,lastSelectedBlock.GetComponent<Block>().jumpPoint.rotation));                                       
 						}
                         else if((lastSelectedBlock.GetComponent<Block>().color == currentSelected.GetComponent<Block>().color || GameControll.instance.actualChainCounter > 0) &&
 							!currentSelected.GetComponent<Block>().staticBlock && !currentSelected.GetComponent<Block>().isDetached && !isDiagonal(lastSelectedBlock,currentSelected) && isAdjacent(lastSelectedBlock,currentSelected))
@@ -515,25 +515,25 @@ public partial class TowerControll : MonoBehaviour
 			b = blockGrid[upBlock(fR),fC];
 			if(b != firstMatch && !b.GetComponent<Block>().staticBlock)
 			{
-                b.GetComponent<Block>().addMarker((Instantiate(selectionPrefab,b.GetComponent<Block>().jumpPoint.position,b.GetComponent<Block>().jumpPoint.rotation) as Transform));
+                b.GetComponent<Block>().addMarker(Instantiate(selectionPrefab,b.GetComponent<Block>().jumpPoint.position,b.GetComponent<Block>().jumpPoint.rotation));
 			}
 
 			b = blockGrid[downBlock(fR),fC];
 			if(b != firstMatch && !b.GetComponent<Block>().staticBlock)
 			{
-                b.GetComponent<Block>().addMarker((Instantiate(selectionPrefab,b.GetComponent<Block>().jumpPoint.position,b.GetComponent<Block>().jumpPoint.rotation) as Transform));
+                b.GetComponent<Block>().addMarker(Instantiate(selectionPrefab,b.GetComponent<Block>().jumpPoint.position,b.GetComponent<Block>().jumpPoint.rotation));
 			}
 
 			b = blockGrid[fR,rightBlock(fC)];
 			if(b != firstMatch && !b.GetComponent<Block>().staticBlock)
 			{
-                b.GetComponent<Block>().addMarker((Instantiate(selectionPrefab,b.GetComponent<Block>().jumpPoint.position,b.GetComponent<Block>().jumpPoint.rotation) as Transform));
+                b.GetComponent<Block>().addMarker(Instantiate(selectionPrefab,b.GetComponent<Block>().jumpPoint.position,b.GetComponent<Block>().jumpPoint.rotation));
 			}
 
 			b = blockGrid[fR,leftBlock(fC)];
 			if(b != firstMatch && !b.GetComponent<Block>().staticBlock)
 			{
-                b.GetComponent<Block>().addMarker((Instantiate(selectionPrefab,b.GetComponent<Block>().jumpPoint.position,b.GetComponent<Block>().jumpPoint.rotation) as Transform));
+                b.GetComponent<Block>().addMarker(Instantiate(selectionPrefab,b.GetComponent<Block>().jumpPoint.position,b.GetComponent<Block>().jumpPoint.rotation));
 			}
 
 		}
@@ -706,7 +706,7 @@ public partial class TowerControll : MonoBehaviour
 			
 			selectedBlocks.Add(blockGrid[r,c]);
 
-			blockGrid[r,c].GetComponent<Block>().addMarker((Instantiate(selectionPrefab,blockGrid[r,c].GetComponent<Block>().jumpPoint.position,blockGrid[r,c].GetComponent<Block>().jumpPoint.rotation) as Transform));
+			blockGrid[r,c].GetComponent<Block>().addMarker(Instantiate(selectionPrefab,blockGrid[r,c].GetComponent<Block>().jumpPoint.position,blockGrid[r,c].GetComponent<Block>().jumpPoint.rotation));
 				
 			blockGrid[r,c].GetComponent<Block>().visited = true;
 

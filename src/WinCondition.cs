@@ -283,7 +283,7 @@ public class WinCondition : MonoBehaviour
         for (int i = 0; i < pins.Length; i++)
         {
             Vector3 tempPos = pins[i].transform.localPosition;
-            int j = (int)UnityEngine.Random.Range(0, pins.Length);
+            int j = UnityEngine.Random.Range(0, pins.Length);
             pins[i].transform.localPosition = pins[j].transform.localPosition;
             pins[j].transform.localPosition = tempPos;
         }
@@ -912,10 +912,10 @@ public class WinCondition : MonoBehaviour
 
     public void setRandMatch()
     {
-        int newMatch = (((int)UnityEngine.Random.Range(0, pins.Length - 1)) + col) % pins.Length;
+        int newMatch = ((UnityEngine.Random.Range(0, pins.Length - 1)) + col) % pins.Length;
         while (newMatch == GameControll.instance.towerControll.lastMatch)
         {
-            newMatch = (((int)UnityEngine.Random.Range(0, pins.Length - 1)) + col) % pins.Length;
+            newMatch = ((UnityEngine.Random.Range(0, pins.Length - 1)) + col) % pins.Length;
         }
         GameControll.instance.towerControll.lastMatch = newMatch;
         pins[newMatch].gameObject.SetActive(true);

@@ -440,9 +440,9 @@ public class iPhoneXUI : MonoBehaviour {
 		int max = Screen.width > Screen.height ? Screen.width : Screen.height;
 		int min = Screen.width < Screen.height ? Screen.width : Screen.height;
 
-		if (((float)max / (float)min) >= 2) {
+		if ((max / (float)min) >= 2) {
 			// extra large iphone
-			extraLargeDeviceSafeMargin = (float)max * 0.09f;
+			extraLargeDeviceSafeMargin = max * 0.09f;
 			extraLargeDevice = true;
 		} else {
 			extraLargeDeviceSafeMargin = 0;
