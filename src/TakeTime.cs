@@ -50,7 +50,7 @@ public class TakeTime : MonoBehaviour {
         if(PlayerPrefs.HasKey("Lifes")){
             this.NumberLifes = PlayerPrefs.GetInt("Lifes");
         }else{
-            this.NumberLifes= 5;
+            this.NumberLifes= numVidas;
         }
 
 
@@ -193,7 +193,7 @@ public class TakeTime : MonoBehaviour {
         }
 
         if(PlayerPrefs.GetInt("FirstTime") == 0){
-            PlayerPrefs.SetInt("Lifes", 5);
+            PlayerPrefs.SetInt("Lifes", numVidas);
             PlayerPrefs.SetInt("FirstTime", 1);
         }else{
             BeginningDirector();
@@ -467,11 +467,11 @@ public class TakeTime : MonoBehaviour {
 
     public void GiveALife() {
         int lives = PlayerPrefs.GetInt("Lifes");
-        if (PlayerPrefs.GetInt("Lifes") < 5)
+        if (PlayerPrefs.GetInt("Lifes") < numVidas)
         {
             PlayerPrefs.SetInt("Lifes", lives + 1);
         }else{
-            PlayerPrefs.SetInt("Lifes", 5);
+            PlayerPrefs.SetInt("Lifes", numVidas);
         }
 
         for (int i = 0; i < Lifers.Length; i++)
@@ -520,7 +520,7 @@ public class TakeTime : MonoBehaviour {
     public void GiveASet() {
         int lives = PlayerPrefs.GetInt("Lifes");
         
-        PlayerPrefs.SetInt("Lifes", 5);
+        PlayerPrefs.SetInt("Lifes", numVidas);
         
 
         for (int i = 0; i < Lifers.Length; i++)
@@ -612,11 +612,11 @@ public class TakeTime : MonoBehaviour {
             if (cont == 0) {
 				exito = true;
                 int lives = PlayerPrefs.GetInt("Lifes");
-                if (PlayerPrefs.GetInt("Lifes") < 5)
+                if (PlayerPrefs.GetInt("Lifes") < numVidas)
                 {
                     PlayerPrefs.SetInt("Lifes", lives + 1);
                 }else{
-                    PlayerPrefs.SetInt("Lifes", 5);
+                    PlayerPrefs.SetInt("Lifes", numVidas);
                 }
 
                 for (int i = 0; i < Lifers.Length; i++)
