@@ -30,8 +30,7 @@ public class BtnSocialActivation : MonoBehaviour
 
             // When logged in, the Image on the second child becomes fully opaque.
             Image image = btnEnviar.transform.GetChild(1).GetComponent<Image>();
-            Color newColor = new Color();
-            newColor = image.color;
+            Color newColor = image.color;
             newColor.a = 1f;
             image.color = newColor;
         }
@@ -39,8 +38,7 @@ public class BtnSocialActivation : MonoBehaviour
         {
             // Otherwise the Text on the first child drops to half opacity.
             Text text = btnEnviar.transform.GetChild(0).GetComponent<Text>();
-            Color newColor = new Color();
-            newColor = text.color;
+            Color newColor = text.color;
             newColor.a = 0.5f;
             text.color = newColor;
 

@@ -49,13 +49,11 @@ public class BtnsActivation : MonoBehaviour {
 						btnPromo.transform.GetComponent<RectTransform>().sizeDelta = auxPromo.transform.GetComponent<RectTransform>().sizeDelta;
 						btnPack.transform.localPosition = new Vector2(7f,btnPack.transform.localPosition.y);
 						btnPack.transform.GetComponent<RectTransform>().sizeDelta=new Vector2(220f,btnPack.transform.GetComponent<RectTransform>().sizeDelta.y);
-							ColorBlock cb = new ColorBlock();
-							cb = btnPack.colors;
+							ColorBlock cb = btnPack.colors;
 							cb.normalColor = new Color (171f/255f, 208f/255f, 219f/255f, 255f/255f);
 							btnPack.colors = cb;	
 						btnCoins.transform.localPosition = new Vector2(228f,btnCoins.transform.localPosition.y);
 						btnCoins.transform.GetComponent<RectTransform>().sizeDelta=new Vector2(220f,btnCoins.transform.GetComponent<RectTransform>().sizeDelta.y);
-							cb = new ColorBlock();
 							cb = btnCoins.colors;
 							cb.normalColor = new Color (171f/255f, 208f/255f, 219f/255f);
 							btnCoins.colors = cb;
@@ -65,14 +63,12 @@ public class BtnsActivation : MonoBehaviour {
 						btnPack.transform.localPosition = new Vector2(-163f,btnPack.transform.localPosition.y);
 						btnPack.transform.GetComponent<RectTransform>().sizeDelta=new Vector2(335f,btnPack.transform.GetComponent<RectTransform>().sizeDelta.y);
 
-							ColorBlock cb = new ColorBlock();
-							cb = btnPack.colors;
+							ColorBlock cb = btnPack.colors;
 							cb.normalColor = new Color (1f, 1f, 1f,255f/255f);
 							btnPack.colors = cb;
 						btnCoins.transform.localPosition = new Vector2(170f,btnCoins.transform.localPosition.y);
 						btnCoins.transform.GetComponent<RectTransform>().sizeDelta=new Vector2(335f,btnCoins.transform.GetComponent<RectTransform>().sizeDelta.y);
 
-							cb = new ColorBlock();
 							cb = btnCoins.colors;
 							cb.normalColor =  new Color (171f/255f, 208f/255f, 219f/255f);
 							btnCoins.colors = cb;
@@ -82,13 +78,11 @@ public class BtnsActivation : MonoBehaviour {
 				btnPack.enabled = true;			
 				btnPack.transform.localPosition = new Vector2(-163f,btnPack.transform.localPosition.y);
 				btnPack.transform.GetComponent<RectTransform>().sizeDelta=new Vector2(335f,btnPack.transform.GetComponent<RectTransform>().sizeDelta.y);
-					ColorBlock cb = new ColorBlock();
-					cb = btnPack.colors;
+					ColorBlock cb = btnPack.colors;
 					cb.normalColor = new Color (1f, 1f, 1f,255f/255f);
 					btnPack.colors = cb;
 				btnCoins.transform.localPosition = new Vector2(170f,btnCoins.transform.localPosition.y);
 				btnCoins.transform.GetComponent<RectTransform>().sizeDelta=new Vector2(335f,btnCoins.transform.GetComponent<RectTransform>().sizeDelta.y);
-					cb = new ColorBlock();
 					cb = btnCoins.colors;
 					cb.normalColor =  new Color (171f/255f, 208f/255f, 219f/255f);
 					btnCoins.colors = cb;
@@ -105,17 +99,14 @@ public class BtnsActivation : MonoBehaviour {
 
 	public void clickPromo(){
 		ColorBlock cb = new ColorBlock();
-		cb = new ColorBlock();
 		cb = btnPack.colors;
 		cb.normalColor = new Color (171f/255f, 208f/255f, 219f/255f);
 		btnPack.colors = cb;
 		
-		cb = new ColorBlock();
 		cb = btnCoins.colors;
 		cb.normalColor = new Color (171f/255f, 208f/255f, 219f/255f);
 		btnCoins.colors = cb;
 		
-		cb = new ColorBlock();
 		cb = btnPromo.colors;
 		cb.normalColor = new Color(1f,1f,1f);
 		btnPromo.colors = cb;	
@@ -123,17 +114,14 @@ public class BtnsActivation : MonoBehaviour {
 	
 	public void clickPack(){
 		ColorBlock cb = new ColorBlock();
-		cb = new ColorBlock();
 		cb = btnPromo.colors;
 		cb.normalColor = new Color (171f/255f, 208f/255f, 219f/255f);
 		btnPromo.colors = cb;
 		
-		cb = new ColorBlock();
 		cb = btnCoins.colors;
 		cb.normalColor = new Color (171f/255f, 208f/255f, 219f/255f);
 		btnCoins.colors = cb;
 		
-		cb = new ColorBlock();
 		cb = btnPack.colors;
 		cb.normalColor = new Color(1f,1f,1f);
 		btnPack.colors = cb;
@@ -141,17 +129,14 @@ public class BtnsActivation : MonoBehaviour {
 	
 	public void clickCoins(){
 		ColorBlock cb = new ColorBlock();
-		cb = new ColorBlock();
 		cb = btnPromo.colors;
 		cb.normalColor = new Color (171f/255f, 208f/255f, 219f/255f);
 		btnPromo.colors = cb;
 		
-		cb = new ColorBlock();
 		cb = btnPack.colors;
 		cb.normalColor = new Color (171f/255f, 208f/255f, 219f/255f);
 		btnPack.colors = cb;
 		
-		cb = new ColorBlock();
 		cb = btnCoins.colors;
 		cb.normalColor =new Color(1f,1f,1f);
 		btnCoins.colors = cb;

@@ -51,8 +51,7 @@ public class LifeShowGet : MonoBehaviour {
             btnBuyLifes.SetActive(true);
             btnBuyLifes.gameObject.GetComponent<Button>().interactable = true;
             Text txt = btnBuyLifes.gameObject.transform.GetChild(0).GetComponent<Text>();
-            Color txtActive = new Color();
-            txtActive = txt.color;
+            Color txtActive = txt.color;
             txtActive.a = 1f;
             txt.color = txtActive;
 
@@ -83,8 +82,7 @@ public class LifeShowGet : MonoBehaviour {
             btnVideoAd.gameObject.SetActive(true);
             btnVideoAd.gameObject.GetComponent<Button>().interactable = true;
             Text txt = btnVideoAd.gameObject.transform.GetChild(0).GetComponent<Text>();
-            Color txtActive = new Color();
-            txtActive = txt.color;
+            Color txtActive = txt.color;
             txtActive.a = 1f;
             txt.color = txtActive;
         }
@@ -93,8 +91,7 @@ public class LifeShowGet : MonoBehaviour {
             btnVideoAd.gameObject.SetActive(true);
             btnVideoAd.gameObject.GetComponent<Button>().interactable = false;
             Text txt = btnVideoAd.gameObject.transform.GetChild(0).GetComponent<Text>();
-            Color txtActive = new Color();
-            txtActive = txt.color;
+            Color txtActive = txt.color;
             txtActive.a = 0.5f;
             txt.color = txtActive;
         }

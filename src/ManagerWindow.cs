@@ -66,8 +66,7 @@ public class ManagerWindow : MonoBehaviour {
 	}
     public void ReviewDailyReward()
     {
-        List<string> values = new List<string>();
-        values = StackSQL.getValues("Daily_reward7");
+        List<string> values = StackSQL.getValues("Daily_reward7");
         if (values[1] != "0" && int.Parse(values[7]) == 1)
         {
             if (!cheat)
@@ -83,9 +82,8 @@ public class ManagerWindow : MonoBehaviour {
     }
     public void ShowButtonUI()
     {
-        List<string> values = new List<string>();
+        List<string> values = StackSQL.getValues("Roulette");
 
-        values = StackSQL.getValues("Roulette");
         if (SqlQuery.getMaxLevel() < int.Parse(values[5]))
         {
             roulette1.transform.localScale = new Vector3(0, 0, 0);
@@ -108,8 +106,7 @@ public class ManagerWindow : MonoBehaviour {
         {
             StackSQL.YesAvailable("LifeWindow");
 
-            List<string> values = new List<string>();
-            values = StackSQL.getValues("LifeWindow");
+            List<string> values = StackSQL.getValues("LifeWindow");
 
             if (!cheat)
             {
@@ -258,8 +255,7 @@ public class ManagerWindow : MonoBehaviour {
     }
     public void ReviewStarBottle()
     { 
-        List<string> values = new List<string>();
-        values = StackSQL.getValues("StarBottle");
+        List<string> values = StackSQL.getValues("StarBottle");
         if (values[1] != "0" && int.Parse(values[7]) == 1)
         {
             if (!cheat)

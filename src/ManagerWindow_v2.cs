@@ -272,8 +272,7 @@ public class ManagerWindow_v2 : MonoBehaviour {
     }
 
     public void checkTagActivation() {
-        List<string> tags = new List<string>();
-        tags = StackSQL.getTagsWithLvlAndDates();
+        List<string> tags = StackSQL.getTagsWithLvlAndDates();
         if (tags != null) {
             foreach (string tag in tags) {
                 if (StackSQL.getDates(tag) != "0" && StackSQL.getLevels(tag) != "0") {

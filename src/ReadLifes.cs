@@ -37,7 +37,6 @@ public class ReadLifes : MonoBehaviour {
         // they are.
         if (NumberLifes == 5) {
 
-            DataBase miBase = new DataBase();
 
             for (int i = 0; i < Timers.Length; i++) {
                 Timers[i].transform.GetChild(0).GetComponent<Text>().text = "FULL";

@@ -38,8 +38,7 @@ public class RouletteEvent : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        List<string> actualStack = new List<string>();
-        actualStack = StackSQL.getValues("Roulette");
+        List<string> actualStack = StackSQL.getValues("Roulette");
         doPunchScaleObj = GetComponent<DOPunchScale>();
         m_messageText.text = GameControll.instance.dataBase.getInGameText("Gift_b");
         if (SqlQuery.getMaxLevel() > int.Parse(actualStack[5]) && oneDayPassed())

@@ -129,8 +129,7 @@ public class ShowButtonUI : MonoBehaviour
 
     public void ShowButtonUICanvas()
     {
-        List<string> states = new List<string>();
-        states = StackSQL.getValues("Roulette");
+        List<string> states = StackSQL.getValues("Roulette");
         int val = 9;
         if (SqlQuery.getMaxLevel() < val)
         {

@@ -80,15 +80,13 @@ public class TakeTime : MonoBehaviour {
             routineRunning = false;
             StartCoroutine(waitForStartCoroutine());
 
-            DataBase productsLenguages = new DataBase();
 
             for(int i=0; i<Timers.Length; i++){
                 Timers[i].transform.GetChild(0).GetComponent<Text>().text = "FULL";
                 if(btnBuyLives!=null){
                     btnBuyLives.gameObject.GetComponent<Button>().interactable = false;
                     Text txt = btnBuyLives.gameObject.transform.GetChild(0).GetComponent<Text>();
-                        Color auxColor = new Color();
-                        auxColor = txt.color;
+                        Color auxColor = txt.color;
                         auxColor.a = 0.5f;
                         txt.color = auxColor;
 
@@ -97,8 +95,7 @@ public class TakeTime : MonoBehaviour {
                 if(btnWatchVideo!=null){
                     btnWatchVideo.gameObject.GetComponent<Button>().interactable = false;
                     Text txt = btnWatchVideo.gameObject.transform.GetChild(0).GetComponent<Text>();
-                        Color auxColor = new Color();
-                        auxColor = txt.color;
+                        Color auxColor = txt.color;
                         auxColor.a = 0.5f;
                         txt.color = auxColor;
 
@@ -113,7 +110,6 @@ public class TakeTime : MonoBehaviour {
     IEnumerator waitForStartCoroutine(){
         yield return new WaitForSeconds(1);
 
-        DataBase productsLenguages = new DataBase();
 
 
         for(int i=0; i<Timers.Length; i++){
@@ -121,8 +117,7 @@ public class TakeTime : MonoBehaviour {
                 if(btnBuyLives!=null){
                     btnBuyLives.gameObject.GetComponent<Button>().interactable = false;
                     Text txt = btnBuyLives.gameObject.transform.GetChild(0).GetComponent<Text>();
-                        Color auxColor = new Color();
-                        auxColor = txt.color;
+                        Color auxColor = txt.color;
                         auxColor.a = 0.5f;
                         txt.color = auxColor;
 
@@ -131,8 +126,7 @@ public class TakeTime : MonoBehaviour {
                 if(btnWatchVideo!=null){
                     btnWatchVideo.gameObject.GetComponent<Button>().interactable = false;
                     Text txt = btnWatchVideo.gameObject.transform.GetChild(0).GetComponent<Text>();
-                        Color auxColor = new Color();
-                        auxColor = txt.color;
+                        Color auxColor = txt.color;
                         auxColor.a = 0.5f;
                         txt.color = auxColor;
 
@@ -247,8 +241,7 @@ public class TakeTime : MonoBehaviour {
             if(btnBuyLives!=null){
                  btnBuyLives.gameObject.GetComponent<Button>().interactable = true;
                  Text txt = btnBuyLives.gameObject.transform.GetChild(0).GetComponent<Text>();
-                        Color auxColor = new Color();
-                        auxColor = txt.color;
+                        Color auxColor = txt.color;
                         auxColor.a = 1f;
                         txt.color = auxColor;
             }
@@ -256,8 +249,7 @@ public class TakeTime : MonoBehaviour {
             if(btnWatchVideo!=null){
                 btnWatchVideo.gameObject.GetComponent<Button>().interactable = true;
                 Text txt = btnWatchVideo.gameObject.transform.GetChild(0).GetComponent<Text>();
-                        Color auxColor = new Color();
-                        auxColor = txt.color;
+                        Color auxColor = txt.color;
                         auxColor.a = 1f;
                         txt.color = auxColor;
 
@@ -373,7 +365,6 @@ public class TakeTime : MonoBehaviour {
             if (vidasActuales >= numVidas)
             {
 
-                DataBase productsLenguages = new DataBase();
 
                 for(int i=0; i<Timers.Length; i++){
                     Timers[i].transform.GetChild(0).GetComponent<Text>().text = "FULL";
@@ -383,8 +374,7 @@ public class TakeTime : MonoBehaviour {
                     if(btnBuyLives!=null){
                         btnBuyLives.gameObject.GetComponent<Button>().interactable = false;
                         Text txt = btnBuyLives.gameObject.transform.GetChild(0).GetComponent<Text>();
-                            Color auxColor = new Color();
-                            auxColor = txt.color;
+                            Color auxColor = txt.color;
                             auxColor.a = 0.5f;
                             txt.color = auxColor;
                     }
@@ -392,8 +382,7 @@ public class TakeTime : MonoBehaviour {
                     if(btnWatchVideo!=null){
                         btnWatchVideo.gameObject.GetComponent<Button>().interactable = false;
                         Text txt = btnWatchVideo.gameObject.transform.GetChild(0).GetComponent<Text>();
-                            Color auxColor = new Color();
-                            auxColor = txt.color;
+                            Color auxColor = txt.color;
                             auxColor.a = 0.5f;
                             txt.color = auxColor;
 
@@ -421,16 +410,14 @@ public class TakeTime : MonoBehaviour {
                 if(btnBuyLives!=null){
                     btnBuyLives.gameObject.GetComponent<Button>().interactable = true;
                     Text txt = btnBuyLives.gameObject.transform.GetChild(0).GetComponent<Text>();
-                            Color auxColor = new Color();
-                            auxColor = txt.color;
+                            Color auxColor = txt.color;
                             auxColor.a = 1f;
                             txt.color = auxColor;
                 }
                 if(btnWatchVideo!=null){
                     btnWatchVideo.gameObject.GetComponent<Button>().interactable = true;
                     Text txt = btnWatchVideo.gameObject.transform.GetChild(0).GetComponent<Text>();
-                        Color auxColor = new Color();
-                        auxColor = txt.color;
+                        Color auxColor = txt.color;
                         auxColor.a = 1f;
                         txt.color = auxColor;
 
@@ -487,23 +474,20 @@ public class TakeTime : MonoBehaviour {
         {
 
             StopAllCoroutines();
-            DataBase productsLenguages = new DataBase();
             for(int i=0; i<Timers.Length; i++){
                 Timers[i].transform.GetChild(0).GetComponent<Text>().text = "FULL";
 
                 if(btnBuyLives!=null){
                     btnBuyLives.gameObject.GetComponent<Button>().interactable = false;
                     Text txt = btnBuyLives.gameObject.transform.GetChild(0).GetComponent<Text>();
-                            Color auxColor = new Color();
-                            auxColor = txt.color;
+                            Color auxColor = txt.color;
                             auxColor.a = 0.5f;
                             txt.color = auxColor;
                 }
                 if(btnWatchVideo!=null){
                     btnWatchVideo.gameObject.GetComponent<Button>().interactable = false;
                     Text txt = btnWatchVideo.gameObject.transform.GetChild(0).GetComponent<Text>();
-                        Color auxColor = new Color();
-                        auxColor = txt.color;
+                        Color auxColor = txt.color;
                         auxColor.a = 0.5f;
                         txt.color = auxColor;
 
@@ -536,23 +520,20 @@ public class TakeTime : MonoBehaviour {
         {
 
             StopAllCoroutines();
-            DataBase productsLenguages = new DataBase();
             for(int i=0; i<Timers.Length; i++){
                 Timers[i].transform.GetChild(0).GetComponent<Text>().text = "FULL";
 
                 if(btnBuyLives!=null){
                     btnBuyLives.gameObject.GetComponent<Button>().interactable = false;
                     Text txt = btnBuyLives.gameObject.transform.GetChild(0).GetComponent<Text>();
-                            Color auxColor = new Color();
-                            auxColor = txt.color;
+                            Color auxColor = txt.color;
                             auxColor.a = 0.5f;
                             txt.color = auxColor;
                 }
                 if(btnWatchVideo!=null){
                     btnWatchVideo.gameObject.GetComponent<Button>().interactable = false;
                     Text txt = btnWatchVideo.gameObject.transform.GetChild(0).GetComponent<Text>();
-                        Color auxColor = new Color();
-                        auxColor = txt.color;
+                        Color auxColor = txt.color;
                         auxColor.a = 0.5f;
                         txt.color = auxColor;
 
@@ -632,7 +613,6 @@ public class TakeTime : MonoBehaviour {
                 else
                 {
 
-                    DataBase productsLenguages = new DataBase();
 					
 					if(PlayerPrefs.GetInt("Unlimited") == 1){
                         PlayerPrefs.SetInt("Unlimited", 0);
@@ -650,8 +630,7 @@ public class TakeTime : MonoBehaviour {
                         if(btnBuyLives!=null){
                             btnBuyLives.gameObject.GetComponent<Button>().interactable = false;
                             Text txt = btnBuyLives.gameObject.transform.GetChild(0).GetComponent<Text>();
-                            Color auxColor = new Color();
-                            auxColor = txt.color;
+                            Color auxColor = txt.color;
                             auxColor.a = 0.5f;
                             txt.color = auxColor;
 
@@ -659,8 +638,7 @@ public class TakeTime : MonoBehaviour {
                         if(btnWatchVideo!=null){
                             btnWatchVideo.gameObject.GetComponent<Button>().interactable = false;
                             Text txt = btnWatchVideo.gameObject.transform.GetChild(0).GetComponent<Text>();
-                            Color auxColor = new Color();
-                            auxColor = txt.color;
+                            Color auxColor = txt.color;
                             auxColor.a = 0.5f;
                             txt.color = auxColor;
 
