@@ -201,13 +201,13 @@ public class StackSQL : MonoBehaviour
 					}
             	    myreader.Close();
             	    myreader = null;
+                    reader.Close();
+                    mycon.Close();
                     // Free up any resources
                     dbcmd.Dispose();
                     dbcmd = null;
                     dbconn.Close();
                     dbconn = null;
-                    reader.Close();
-                    mycon.Close();
                  } else {
                   myreader.Close();
                   reader.Close();
@@ -347,6 +347,8 @@ public static void NoAvailable(string windowTag){
             SqliteDataReader myreader = mycom.ExecuteReader ();
 		myreader.Close ();
 		myreader = null;
+         reader.Close();
+         mycon.Close();
 
 
          // Free up any resources
@@ -354,8 +356,6 @@ public static void NoAvailable(string windowTag){
          dbcmd = null;
          dbconn.Close();
          dbconn = null;
-         reader.Close();
-         mycon.Close();
      }
 
 //metodo para que se censure la ventana una vez que se llega al nivel al que lo despierta
@@ -392,6 +392,8 @@ public static void QuitLvlReq(string windowTag){
              SqliteDataReader myreader = mycom.ExecuteReader ();
 		myreader.Close ();
 		myreader = null;
+         reader.Close();
+         mycon.Close();
 
 
          // Free up any resources
@@ -399,8 +401,6 @@ public static void QuitLvlReq(string windowTag){
          dbcmd = null;
          dbconn.Close();
          dbconn = null;
-         reader.Close();
-         mycon.Close();
 
      }
 
@@ -437,6 +437,8 @@ public static void YesAvailable(string windowTag){
             SqliteDataReader myreader = mycom.ExecuteReader ();
 		myreader.Close ();
 		myreader = null;
+         reader.Close();
+         mycon.Close();
 
 
          // Free up any resources
@@ -444,8 +446,6 @@ public static void YesAvailable(string windowTag){
          dbcmd = null;
          dbconn.Close();
          dbconn = null;
-         reader.Close();
-         mycon.Close();
 
      }
 
