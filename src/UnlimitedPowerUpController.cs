@@ -24,6 +24,7 @@ public class UnlimitedPowerUpController : MonoBehaviour
     [SerializeField] private Transform[] frameFXpos;
 
     private CurveAnimation[] coins;
+    [SerializeField] private CurveAnimation coinFollower;
 
     public Vector3 worldPoint;
     public float scaleOffset = .1f;
@@ -175,6 +176,8 @@ public class UnlimitedPowerUpController : MonoBehaviour
         for (int i = 0; i < amount - 1; i++)
         {
             yield return new WaitForSeconds(.5f / coinAmount);
+            coins[i] = Instantiate(coinFollower, transform);
+            coins[i].finalPosGO = pickupCoin.finalPosGO;
             coins[i].TriggerTravel();
 
             if (i == (amount - 2))
