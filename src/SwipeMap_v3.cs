@@ -322,7 +322,7 @@ public class SwipeMap_v3 : MonoBehaviour {
         }
         if (currentLevel > 2)
         {
-            for (int y = 0; y < CurrentPosGlass - 1; y++)
+            for (int y = 0; y < CurrentPosGlass; y++)
             {
                 Transform child = levelsFromWorld.GetChild(y);
                 child.GetChild(0).GetComponent<TextMesh>().text = "" + currentLevel;
